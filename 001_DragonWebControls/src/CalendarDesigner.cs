@@ -1,0 +1,39 @@
+using System.IO;
+using System.Web.UI;
+using System.Web.UI.Design;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace DragonWebControls
+{
+	/// <summary>
+	/// Description résumée de CalendarDesigner.
+	/// </summary>
+	internal class CalendarDesigner : ControlDesigner
+	{
+		public override string GetDesignTimeHtml()
+		{
+			try
+			{
+				XPCalendar calendar = (XPCalendar)this.Component;
+				StringWriter str = new StringWriter();
+				HtmlTextWriter tex = new HtmlTextWriter(str);
+				DropDownList drop = new DropDownList();
+				drop.Items.Add(calendar.Text);
+				drop.Width = calendar.Width;
+				drop.Height = calendar.Height;
+				drop.BorderStyle = calendar.BorderStyle;
+				drop.BorderColor = calendar.BorderColor;
+				drop.BackColor = calendar.BackColor;
+				drop.Font.CopyFrom(calendar.Font);
+				drop.ForeColor = calendar.ForeColor;
+				drop.RenderControl(tex);
+				return str.ToString();
+			}
+			catch
+			{
+				return base.GetDesignTimeHtml();
+			}
+		}
+	}
+}

@@ -1,0 +1,242 @@
+namespace ASP
+{
+    using DotNetTextBox;
+    using TorneRen;
+    using System;
+    using System.Data;
+    using System.Web;
+    using System.Web.Profile;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+
+    public class UI_jcxm : Page, IRequiresSessionState
+    {
+        private DataSet ds;
+        protected Button btnall;
+        protected Button btnExecute;
+        protected Button btnok;
+        protected LinkButton btnFirst;
+        protected LinkButton btnLast;
+        protected LinkButton btnNext;
+        protected LinkButton btnPrev;
+        protected DropDownList ddlmb;
+        protected DropDownList ddlOper;
+        protected GridView gvList;
+        protected HtmlForm form1;
+        protected HtmlHead Head1;
+        protected Label Label1;
+        protected Label Label2;
+        protected Label Label3;
+        protected Label Label4;
+        protected Label Label5;
+        protected Label Label6;
+        protected Label LblCurrentIndex;
+        protected Label LblPageCount;
+        protected Label LblRecordCount;
+        protected TextBox txbtitle;
+        protected WebEditor txbcontent;
+
+        private void bindData()
+        {
+            string str = "select * from jcxm  order by id desc";
+            this.ds = TorneRen.shujuku.GetDataSet(str);
+            this.gvList.DataSource = this.ds;
+            this.gvList.DataBind();
+            this.LblCurrentIndex.Text = (this.gvList.PageIndex + 1).ToString();
+            this.LblPageCount.Text = this.gvList.PageCount.ToString();
+            this.LblRecordCount.Text = this.ds.Tables[0].Rows.Count.ToString();
+            if((this.ds.Tables[0].Rows.Count == 0))
+            {
+                this.btnFirst.Visible = false;
+                this.btnPrev.Visible = false;
+                this.btnNext.Visible = false;
+                this.btnLast.Visible = false;
+                this.LblCurrentIndex.Visible = false;
+                this.LblPageCount.Visible = false;
+                this.LblRecordCount.Visible = false;
+                this.Label1.Visible = false;
+                this.Label1.Visible = false;
+                this.Label2.Visible = false;
+                this.Label3.Visible = false;
+                this.Label4.Visible = false;
+                this.Label5.Visible = false;
+                this.Label6.Visible = false;
+            }
+            else
+            {
+                if((this.gvList.PageCount == 1))
+                {
+                    this.btnFirst.Visible = false;
+                    this.btnPrev.Visible = false;
+                    this.btnNext.Visible = false;
+                    this.btnLast.Visible = false;
+                }
+            }
+            this.btnFirst.CommandName = "1";
+            this.btnPrev.CommandName = (((this.gvList.PageIndex == 0)) ? "1" : this.gvList.PageIndex.ToString());
+            this.btnNext.CommandName = (((this.gvList.PageCount == 1)) ? this.gvList.PageCount.ToString() : (this.gvList.PageIndex + 2).ToString());
+            this.btnLast.CommandName = this.gvList.PageCount.ToString();
+        }
+
+        protected void btnall_Click(object sender, EventArgs e)
+        {
+            if((this.btnall.Text == "选择全部"))
+            {
+                foreach (GridViewRow row1 in this.gvList.Rows)
+                {
+                    ((CheckBox)(row1.Cells[0].FindControl("chkContentId"))).Checked = true;
+                }
+                this.btnall.Text = "取消全选";
+            }
+            else
+            {
+                foreach (GridViewRow row2 in this.gvList.Rows)
+                {
+                    ((CheckBox)(row2.Cells[0].FindControl("chkContentId"))).Checked = false;
+                }
+                this.btnall.Text = "选择全部";
+            }
+        }
+
+        protected void btnExecute_Click(object sender, EventArgs e)
+        {
+            int text3;
+            string text1 = "";
+            string text2 = this.ddlOper.SelectedValue.ToString();
+            if((text2 == "del"))
+            {
+                text1 = "delete from jcxm where id=";
+            }
+            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            {
+                if (((CheckBox)(this.gvList.Rows[num1].Cells[0].FindControl("chkContentId"))).Checked)
+                {
+                    string text4;
+                    text3 = Convert.ToInt32(this.gvList.Rows[num1].Cells[1].Text);
+                    text4 = (text1 + text3);
+                    if(TorneRen.shujuku.ExecuteSql(text4))
+                    {
+                        log.log2DB("用户:"
+                                        + base.Session["master_name"].ToString()
+                                        + "删除了编号为"
+                                        + text3
+                                        + "的基础项目信息");
+                    }
+                }
+            }
+            this.bindData();
+            this.btnall.Text = "选择全部";
+        }
+
+        protected void btnok_Click(object sender, EventArgs e)
+        {
+            string text1 = TorneRen.basic.FilterSQL(this.txbtitle.Text);
+            string text2 = TorneRen.basic.SafeRequest(this.txbcontent.Text);
+            string text3 = TorneRen.basic.FilterSQL(this.ddlmb.SelectedValue);
+            if(((text1.Length <= 0) || (text2.Length <= 0)))
+            {
+                TorneRen.JS.Alert("请填写标题、内容");
+            }
+            else
+            {
+                string text4 = null;
+                if((this.btnok.Text == "确定修改"))
+                {
+                    int id;
+                    int.TryParse(base.Request["id"], out id);
+                    text4 = ("update jcxm set muban=\'" + text3 + "\',title=\'" + text1 + "\',content=\'" + text2 + "\' where id="
+                                    + id);
+                }
+                else
+                {
+                    text4 = ("insert into jcxm (muban,title,content)values(\'" + text3 + "\',\'" + text1 + "\',\'" + text2 + "\')");
+                }
+                TorneRen.UImsg.PageRender(TorneRen.shujuku.ExecuteSql(text4));
+            }
+        }
+
+        protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            int num = this.gvList.PageCount;
+            if((num > 1))
+            {
+                this.gvList.PageIndex = e.NewPageIndex;
+                this.bindData();
+            }
+            else
+            {
+                this.LblCurrentIndex.Text = this.gvList.EditIndex.ToString();
+            }
+        }
+
+        protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            {
+                if ((e.Row.RowType == DataControlRowType.DataRow))
+                {
+                    e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor=\'#f4f5eb\'");
+                    e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
+                }
+            }
+        }
+
+        protected void Getmuban()
+        {
+            string str = "select title,id from muban";
+            DataTable dataTable = TorneRen.shujuku.GetDataTable(str);
+            this.ddlmb.DataSource = dataTable.DefaultView;
+            this.ddlmb.DataTextField = "title";
+            this.ddlmb.DataValueField = "id";
+            this.ddlmb.DataBind();
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            basic.CheckAdmin(this);
+            if(!base.IsPostBack)
+            {
+                this.bindData();
+                this.Getmuban();
+                if((base.Request["action"] == "xiugai"))
+                {
+                    this.switchtype();
+                }
+            }
+        }
+
+        protected void PagerButtonClick(object sender, EventArgs e)
+        {
+            this.gvList.PageIndex = (Convert.ToInt32(((LinkButton)sender).CommandName) - 1);
+            this.bindData();
+            this.btnall.Text = "选择全部";
+        }
+
+        private void switchtype()
+        {
+            int id;
+            int.TryParse(base.Request["id"], out id);
+            this.txbcontent.Text = TorneRen.shujuku.GetValueByKey("content,id", "jcxm", ("id=" + id));
+            this.txbtitle.Text = TorneRen.shujuku.GetValueByKey("title,id", "jcxm", ("id=" + id));
+            this.btnok.Text = "确定修改";
+        }
+
+        protected DefaultProfile Profile
+        {
+            get
+            {
+                return ((DefaultProfile)(this.Context.Profile));
+            }
+        }
+
+        protected global_asax ApplicationInstance
+        {
+            get
+            {
+                return ((global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+public partial class UI_member
+{
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    protected global::System.Web.UI.WebControls.Panel panqx;
+    protected global::System.Web.UI.WebControls.TextBox txbuname;
+    protected global::System.Web.UI.WebControls.TextBox txbnicheng;
+    protected global::System.Web.UI.WebControls.DropDownList ddluquan;
+    protected global::System.Web.UI.WebControls.TextBox txbupsw;
+    protected global::System.Web.UI.WebControls.TextBox txbupsw2;
+    protected global::System.Web.UI.WebControls.Label lblflag;
+    protected global::System.Web.UI.WebControls.Button btnok;
+    protected global::System.Web.UI.WebControls.Panel panlist;
+    protected global::System.Web.UI.WebControls.GridView gvList;
+    protected global::System.Web.UI.WebControls.Label Label1;
+    protected global::System.Web.UI.WebControls.Label Label2;
+    protected global::System.Web.UI.WebControls.Label Label3;
+    protected global::System.Web.UI.WebControls.Label Label4;
+    protected global::System.Web.UI.WebControls.Label Label5;
+    protected global::System.Web.UI.WebControls.Label Label6;
+    protected global::System.Web.UI.WebControls.Label LblCurrentIndex;
+    protected global::System.Web.UI.WebControls.Label LblPageCount;
+    protected global::System.Web.UI.WebControls.Label LblRecordCount;
+    protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+    protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+    protected global::System.Web.UI.WebControls.LinkButton btnNext;
+    protected global::System.Web.UI.WebControls.LinkButton btnLast;
+}

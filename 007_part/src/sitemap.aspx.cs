@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+
+    public partial class site_sitemap :System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Server.Execute("templates/default/sitemap.aspx?id=" + TorneRen.basic.FilterSQL(Request["id"])+"&cid=" + TorneRen.basic.FilterSQL(Request["cid"]));
+        }
+
+}

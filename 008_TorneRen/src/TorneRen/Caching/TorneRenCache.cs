@@ -1,0 +1,50 @@
+using System.Web;
+using System.Web.Caching;
+using System;
+using System.Data.SQLite;
+using System.Collections;
+
+namespace TorneRen.Caching
+{
+    public class TorneRenCache
+    {
+
+        public static bool AddCache(string key, string value)
+        {
+            int cachetime = basic.GetCacheSj();
+            HttpContext.Current.Cache.Insert(key, value, null, DateTime.UtcNow.AddSeconds(cachetime), TimeSpan.Zero);
+            return true;
+        }
+
+        public static string GetCache(string key)
+        {
+            return HttpContext.Current.Cache.Get(key).ToString();
+        }
+
+        public static bool IsExits(string key)
+        {
+            bool isexits = false;
+            if (HttpContext.Current.Cache.Get(key) != null)
+            {
+                isexits = true;
+            }
+            return isexits;
+        }
+
+        public static void RemoveAllCache()
+        {
+            IDictionaryEnumerator CacheEnum = HttpContext.Current.Cache.GetEnumerator();
+            while (CacheEnum.MoveNext())
+            {
+                try
+                {
+                    HttpContext.Current.Cache.Remove(CacheEnum.Key.ToString());
+                }
+                catch
+                {
+
+                }
+            }
+        }
+    }
+}
