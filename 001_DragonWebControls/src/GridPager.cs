@@ -11,6 +11,7 @@ namespace DragonWebControls
     using System.Text.RegularExpressions;
     using System.Web;
     using System.Drawing.Design;
+    using SortCommandEventHandler = System.Web.UI.WebControls.DataGridSortCommandEventHandler;
 
     /// <summary>
     /// Pages the linked DataGrid. It hides the grid's own pager, keeps page index and sort state in

@@ -22,13 +22,13 @@ public partial class UI_adv : System.Web.UI.Page
     }
     private void ShowAdv()
     {
-        txbafterlist.Text = TorneRen.Api.adv.Getafterlist();
-        txbafternews.Text = TorneRen.Api.adv.Getafternews();
-        txbbeforelist.Text = TorneRen.Api.adv.Getbeforelist();
-        txbbeforenews.Text = TorneRen.Api.adv.Getbeforenews();
-        txbinnews.Text = TorneRen.Api.adv.Getinnews();
-        txbsidelist.Text = TorneRen.Api.adv.Getlistside();
-        txbsidenews.Text = TorneRen.Api.adv.Getnewsside();
+        txbafterlist.Text = TorneRen.Api.Advertisement.Getafterlist();
+        txbafternews.Text = TorneRen.Api.Advertisement.Getafternews();
+        txbbeforelist.Text = TorneRen.Api.Advertisement.Getbeforelist();
+        txbbeforenews.Text = TorneRen.Api.Advertisement.Getbeforenews();
+        txbinnews.Text = TorneRen.Api.Advertisement.Getinnews();
+        txbsidelist.Text = TorneRen.Api.Advertisement.Getlistside();
+        txbsidenews.Text = TorneRen.Api.Advertisement.Getnewsside();
 
     }
 

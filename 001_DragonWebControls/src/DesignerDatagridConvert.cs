@@ -10,12 +10,12 @@ namespace DragonWebControls
 	using System.Collections;
 	using System.Drawing.Design;
 
-	#region DatagridConvert
+	#region DesignerDatagridConvert
 	/// <summary>
-	/// Type converter that fills the designer drop-down for the DataGrid property. The list is
+	/// Type converter that fills a designer drop-down from a DesignerConnection. The list is
 	/// exclusive, so only the listed entries can be chosen.
 	/// </summary>
-	public class DatagridConvert:System.ComponentModel.TypeConverter
+	public class DesignerDatagridConvert:System.ComponentModel.TypeConverter
 	{
 		private DesignerConnection dc;
 

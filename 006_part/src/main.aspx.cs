@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public class main : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     public string flagsf = "游客";
 

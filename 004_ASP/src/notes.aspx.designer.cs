@@ -1,0 +1,4 @@
+public partial class UI_notes
+{
+    protected global::System.Web.UI.WebControls.GridView gvList;
+}

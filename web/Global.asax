@@ -1,0 +1,1 @@
+<%@ Application ClassName="TorneRenApplication" Inherits="ASP.global_asax" Language="C#" %>
