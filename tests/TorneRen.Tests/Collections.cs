@@ -6,10 +6,10 @@ namespace TorneRen.Tests
     /// <summary>
     /// Every test class is in this one collection. Under Mono, once a test makes an HttpContext or a Page,
     /// the configuration goes through System.Web and can no longer be read outside a host, so the
-    /// connection string is read first.
+    /// connection string is read first. The site is started once for the web tests.
     /// </summary>
     [CollectionDefinition("db", DisableParallelization = true)]
-    public class DbCollection : ICollectionFixture<ConnectionStringRead>
+    public class DbCollection : ICollectionFixture<ConnectionStringRead>, ICollectionFixture<SiteHost>
     {
     }
 
