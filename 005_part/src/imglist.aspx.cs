@@ -55,7 +55,7 @@ public partial class site_Templates_default_imglist : System.Web.UI.Page
 		// the end gets no pager.
 		if(ds.Tables[0].Rows.Count>0)
 		{
-			litpager.Text=TorneRen.Api.Pager.GetPager(sqlpager,thisPage,cid.ToString(),pageSize);
+			litpager.Text=TorneRen.Api.Pager.GetPager(sqlpager,thisPage,cid.ToString(),pageSize).Replace("list.aspx?","imglist.aspx?");
 		}
         
 	}

@@ -90,7 +90,7 @@ using System.Data;
             dlNews.DataBind();
             if (ds.Tables[0].Rows.Count > 0)
             {
-                litpager.Text = TorneRen.Api.Pager.GetPager(sql, page, cid.ToString(), pageSize);
+                litpager.Text = TorneRen.Api.Pager.GetPager(sql, page, cid.ToString(), pageSize).Replace("list.aspx?", "liuyan.aspx?");
             }
         }
 }
