@@ -56,7 +56,7 @@ public partial class UI_login : System.Web.UI.Page
                 Session["pname"] = dtio.Rows[0]["pname"].ToString();
                 Session["luruid"] = dtio.Rows[0]["id"].ToString();
                 userip = basic.GetUserIp(this);
-                string updates = "update [master] Set cookiess='" + cookiess + "',[lastime]='" + basic.GetSqliteDate() + "',[lastip]='" + userip + "' where master_name='" + bydhaf + "'";
+                string updates = "update [master] Set cookiess='" + cookiess + "',[lastime]='" + basic.GetSqliteDate() + "',[lastip]='" + userip + "' where id=" + dtio.Rows[0]["id"];
                 shujuku.ExecuteSql(updates);
                 log.log2DB(this,"用户:"+bydhaf+"登陆成功");
                 JS.AlertAndRedirect("登陆成功!", "../main.aspx");

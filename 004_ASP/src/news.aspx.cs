@@ -129,7 +129,9 @@ public partial class UI_news : System.Web.UI.Page
             //当点击的是最后一页的时候直接把把最后一页清空，当少于最后一页的时候执行下面的代码
             try
             {
-                txbcontent.Text = this.ViewState[(delpage + 1).ToString()].ToString();
+                String[] mrArray = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase).Split(this.ViewState[(delpage + 1).ToString()].ToString());
+                txbcontent.Text = mrArray[0];
+                txbpagetitle.Text = mrArray[1];
                 for (int i = 0; i < TotlePage - delpage; i++)
                 {
                     string info = this.ViewState[(delpage + i + 1).ToString()].ToString();

@@ -322,7 +322,10 @@ namespace TorneRen.Tests
         [Fact]
         public void Blocked_ip_gets_the_limit_page_instead_of_public_pages()
         {
-            string ip = site.Scalar("insert into iptable (bip,eip) values ('127.0.0.1','127.0.0.1'); select last_insert_rowid()");
+            // A range beside the client's address blocks nothing; ranges compare as numbers, not text.
+            site.Sql("insert into iptable (bip,eip) values ('127.0.0.2','127.0.0.9')");
+            Assert.Contains("<h1>", site.NewBrowser().Get("site/default.aspx"));
+            site.Sql("insert into iptable (bip,eip) values ('9.0.0.0','200.0.0.0')");
             try
             {
                 Browser b = site.NewBrowser();
@@ -335,7 +338,7 @@ namespace TorneRen.Tests
             }
             finally
             {
-                site.Sql("delete from iptable where id=" + ip);
+                site.Sql("delete from iptable");
             }
         }
 
