@@ -605,25 +605,27 @@ namespace TorneRen.Tests
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(b.Html, "<input[^>]*>"))
             {
-                string name = Attr(m.Value, "name");
-                string type = Attr(m.Value, "type") ?? "text";
+                string name = Browser.Attr(m.Value, "name");
+                string type = Browser.Attr(m.Value, "type") ?? "text";
                 bool box = type == "checkbox" || type == "radio";
                 if (name != null && type != "hidden" && type != "submit" && type != "file" && (!box || m.Value.Contains("checked=")))
-                    form[name] = WebUtility.HtmlDecode(Attr(m.Value, "value") ?? (box ? "on" : ""));
+                    form[name] = WebUtility.HtmlDecode(Browser.Attr(m.Value, "value") ?? (box ? "on" : ""));
             }
             foreach (Match m in Regex.Matches(b.Html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
             {
                 foreach (Match o in Regex.Matches(m.Groups[2].Value, "<option[^>]*>"))
                 {
                     if (!form.ContainsKey(m.Groups[1].Value) || o.Value.Contains("selected="))
-                        form[m.Groups[1].Value] = WebUtility.HtmlDecode(Attr(o.Value, "value"));
+                        form[m.Groups[1].Value] = WebUtility.HtmlDecode(Browser.Attr(o.Value, "value"));
                 }
             }
             foreach (Match m in Regex.Matches(b.Html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
                 form[m.Groups[1].Value] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", ""));
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[pairs[i]] = pairs[i + 1];
-            return b.PostBack(form);
+            List<string> all = new List<string>();
+            foreach (KeyValuePair<string, string> f in form)
+                all.AddRange(new string[] { f.Key, f.Value });
+            all.AddRange(pairs);
+            return b.PostBack(all.ToArray());
         }
 
         /// <summary>The name of the grid row checkbox of the record with this id.</summary>
@@ -647,10 +649,5 @@ namespace TorneRen.Tests
             }
         }
 
-        private static string Attr(string tag, string name)
-        {
-            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
-            return m.Success ? m.Groups[1].Value : null;
-        }
     }
 }

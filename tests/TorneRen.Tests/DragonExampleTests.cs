@@ -38,17 +38,9 @@ namespace TorneRen.Tests
 			return b;
 		}
 
-		private static Dictionary<string, string> Fields(params string[] pairs)
-		{
-			Dictionary<string, string> d = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-				d[pairs[i]] = pairs[i + 1];
-			return d;
-		}
-
 		private static string Event(Browser b, string target, string argument)
 		{
-			return b.PostBack(Fields("__EVENTTARGET", target, "__EVENTARGUMENT", argument));
+			return b.PostBack("__EVENTTARGET", target, "__EVENTARGUMENT", argument);
 		}
 
 		[Fact]
@@ -71,7 +63,7 @@ namespace TorneRen.Tests
 		{
 			Browser b = Open();
 			Assert.Contains("SColor=\"White\" EColor=\"CornflowerBlue\"", b.Html);
-			b.PostBack(Fields("btn", "点我"));
+			b.PostBack("btn", "点我");
 			Assert.Contains("XPButton clicked at", b.Html);
 			Assert.Contains("showMessage(\"XPButton\",\"服务器上的 Click 已运行\")", b.Html);
 		}
@@ -81,7 +73,7 @@ namespace TorneRen.Tests
 		{
 			Browser b = Open();
 			Assert.Contains("popCalendar(document.all('cal'),", b.Html);
-			b.PostBack(Fields("cal", "2024-05-01"));
+			b.PostBack("cal", "2024-05-01");
 			Assert.Contains("Date: 2024-05-01", b.Html);
 			Assert.Contains("value='" + new DateTime(2024, 5, 1).ToShortDateString() + "'", b.Html);
 		}
@@ -90,7 +82,7 @@ namespace TorneRen.Tests
 		public void EditDropDownList_TakesATypedValue()
 		{
 			Browser b = Open();
-			b.PostBack(Fields("edl", "广州"));
+			b.PostBack("edl", "广州");
 			Assert.Contains("Value: 广州", b.Html);
 			Assert.Contains("<option selected=\"selected\" value=\"广州\">广州</option>", b.Html);
 		}
@@ -129,10 +121,10 @@ namespace TorneRen.Tests
 			Assert.Equal("PNG", Encoding.ASCII.GetString(b.Response.Content.ReadAsByteArrayAsync().Result, 1, 3));
 
 			b.Get("Default.aspx");
-			b.PostBack(Fields("txtCode", "wrong!", "btnCode", "验证"));
+			b.PostBack("txtCode", "wrong!", "btnCode", "验证");
 			Match m = Regex.Match(b.Html, "Validate: false \\(code (\\w{4})\\)");
 			Assert.True(m.Success, b.Html);
-			b.PostBack(Fields("txtCode", m.Groups[1].Value, "btnCode", "验证"));
+			b.PostBack("txtCode", m.Groups[1].Value, "btnCode", "验证");
 			Assert.Contains("Validate: true (code " + m.Groups[1].Value + ")", b.Html);
 		}
 

@@ -175,7 +175,7 @@ namespace TorneRen.Tests
             Assert.DoesNotContain("无关文章", b.Html);
 
             b.Get("site/search.aspx");
-            b.PostBack(new Dictionary<string, string> { { "txbkeys", "含有甲乙丙" }, { "btnok", "搜索" } });
+            b.PostBack("txbkeys", "含有甲乙丙", "btnok", "搜索");
             Assert.Contains("search.aspx?keys=", b.Url);
             Assert.Contains("href='s" + hit + ".aspx'", b.Html);
             Assert.DoesNotContain("href='s" + body + ".aspx'", b.Html);
@@ -244,11 +244,11 @@ namespace TorneRen.Tests
             Assert.Matches("^[0-9A-Z]{4}$", code);
 
             b.Get("site/liuyan.aspx");
-            b.PostBack(new Dictionary<string, string> { { "txbname", "留言人" }, { "txbneirong", "错码留言" }, { "txbcode", "0000" }, { "btnok", "提交留言" } });
+            b.PostBack("txbname", "留言人", "txbneirong", "错码留言", "txbcode", "0000", "btnok", "提交留言");
             Assert.Contains("alert('验证码错误！')", b.Html);
             Assert.Equal("0", site.Scalar("select count(*) from liuyan where neirong='错码留言'"));
 
-            b.PostBack(new Dictionary<string, string> { { "txbname", "留言人" }, { "txbneirong", "对码留言" }, { "txbcode", code.ToLower() }, { "btnok", "提交留言" } });
+            b.PostBack("txbname", "留言人", "txbneirong", "对码留言", "txbcode", code.ToLower(), "btnok", "提交留言");
             Assert.Contains("感谢您的留言", b.Html);
             Assert.Equal("未审核", site.Scalar("select ispass from liuyan where neirong='对码留言' and uname='留言人'"));
 
@@ -272,7 +272,7 @@ namespace TorneRen.Tests
             b.Get("site/yzm.aspx");
             string code = b.Cookies.GetCookies(new Uri(site.BaseUrl + "site/"))["yzmcode"].Value;
             b.Get("site/s" + id + ".aspx");
-            b.PostBack(new Dictionary<string, string> { { "txbpl", "一条新评论" }, { "txbcode", code }, { "btnplok", "发表评论" } });
+            b.PostBack("txbpl", "一条新评论", "txbcode", code, "btnplok", "发表评论");
             Assert.Contains("感谢您的评论！');location.href='s" + id + ".aspx'", b.Html);
             Assert.Equal("未审核", site.Scalar("select ispass from pinglun where artid=" + id + " and pinglun='一条新评论'"));
             Assert.DoesNotContain("一条新评论", b.Get("site/s" + id + ".aspx"));
@@ -290,7 +290,7 @@ namespace TorneRen.Tests
             string code = b.Cookies.GetCookies(new Uri(site.BaseUrl + "site/"))["yzmcode"].Value;
             b.Get("site/tougao.aspx");
             Assert.Contains("<option value=\"" + cid + "\">投稿栏目</option>", b.Html);
-            b.PostBack(new Dictionary<string, string> { { "ddllm", cid }, { "txbtitle", "访客投稿" }, { "txbauthor", "投稿人" }, { "txbsource", "来源" }, { "txbjianjie", "简介" }, { "txbcontent", "投稿正文" }, { "txbcode", code }, { "btnplok", "提交" } });
+            b.PostBack("ddllm", cid, "txbtitle", "访客投稿", "txbauthor", "投稿人", "txbsource", "来源", "txbjianjie", "简介", "txbcontent", "投稿正文", "txbcode", code, "btnplok", "提交");
             Assert.Contains("感谢您的信息推荐", b.Html);
             Assert.Equal(cid + "|投稿栏目|1|0|0|投稿正文", site.Scalar("select lanmuid||'|'||lanmuname||'|'||tougao||'|'||ispass||'|'||isdel||'|'||content from content where title='访客投稿' and author='投稿人'"));
         }

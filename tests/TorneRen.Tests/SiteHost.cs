@@ -163,8 +163,8 @@ namespace TorneRen.Tests
             return Read(client.GetAsync(new Uri(baseUri, path)).Result);
         }
 
-        /// <summary>Posts the form of the last page with its hidden fields, the given fields and, if given, the button that was pressed.</summary>
-        public string PostBack(Dictionary<string, string> fields)
+        /// <summary>Posts the form of the last page with its hidden fields and the given name/value pairs (fields, the button that was pressed).</summary>
+        public string PostBack(params string[] pairs)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
@@ -173,8 +173,8 @@ namespace TorneRen.Tests
                 if (name != null)
                     form[name] = WebUtility.HtmlDecode(Attr(m.Value, "value") ?? "");
             }
-            foreach (KeyValuePair<string, string> f in fields)
-                form[f.Key] = f.Value;
+            for (int i = 0; i < pairs.Length; i += 2)
+                form[pairs[i]] = pairs[i + 1];
             Match action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
             Uri target = action.Success ? new Uri(new Uri(Url), WebUtility.HtmlDecode(action.Groups[1].Value)) : new Uri(Url);
             return Read(client.PostAsync(target, new FormUrlEncodedContent(form)).Result);
@@ -188,7 +188,7 @@ namespace TorneRen.Tests
             return Html;
         }
 
-        private static string Attr(string tag, string name)
+        public static string Attr(string tag, string name)
         {
             Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
             return m.Success ? m.Groups[1].Value : null;

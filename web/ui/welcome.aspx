@@ -11,14 +11,14 @@
     <p>您的身份：<%=flagsf%>（<%=Session["master_name"]%>）</p>
     <table border="1" cellpadding="4" cellspacing="0">
         <tr><th colspan="2">网站概况</th></tr>
-        <tr><td>文章总数</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "content", "1=1")%> 条</td></tr>
-        <tr><td>待审文章</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "content", "ispass=0")%> 条</td></tr>
-        <tr><td>图片文章</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "content", "isimg=1")%> 条</td></tr>
-        <tr><td>回收站</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "content", "isdel=1")%> 条</td></tr>
-        <tr><td>总点击</td><td><%=TorneRen.shujuku.GetValueByKey("sum(hit)", "content", "1=1")%> 次</td></tr>
-        <tr><td>栏目数量</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "lanmu", "parentid!=0")%> 个</td></tr>
-        <tr><td>留言数量</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "liuyan", "1=1")%> 条</td></tr>
-        <tr><td>评论数量</td><td><%=TorneRen.shujuku.GetValueByKey("count(id)", "pinglun", "1=1")%> 条</td></tr>
+        <tr><td>文章总数</td><td><%=TorneRen.Api.state.ArtCount%> 条</td></tr>
+        <tr><td>待审文章</td><td><%=TorneRen.Api.state.NopassArtCount%> 条</td></tr>
+        <tr><td>图片文章</td><td><%=TorneRen.Api.state.ImgArtCount%> 条</td></tr>
+        <tr><td>回收站</td><td><%=TorneRen.Api.state.DelArtCount%> 条</td></tr>
+        <tr><td>总点击</td><td><%=TorneRen.Api.state.HitCount%> 次</td></tr>
+        <tr><td>栏目数量</td><td><%=TorneRen.Api.state.ColumnCount%> 个</td></tr>
+        <tr><td>留言数量</td><td><%=TorneRen.Api.state.LiuyanCount%> 条</td></tr>
+        <tr><td>评论数量</td><td><%=TorneRen.Api.state.CommentCount%> 条</td></tr>
         <tr><td>在线人数</td><td><%=Application["online"]%> 人</td></tr>
     </table>
     <p><a href="tongji.aspx">详细统计</a></p>
