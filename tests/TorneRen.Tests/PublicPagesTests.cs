@@ -200,6 +200,34 @@ namespace TorneRen.Tests
         }
 
         [Fact]
+        public void Template_test_page_shows_headline_picture_and_link_blocks_with_their_files()
+        {
+            string cid = Column("图片栏目", 0, 0);
+            string first = Article(cid, "图片文章一");
+            string second = Article(cid, "图片文章二");
+            site.Sql("update content set isimg=1, img='upload/p'||id||'.jpg' where id in (" + first + "," + second + ")");
+            site.Sql("insert into links (fenlei,title,link,logo,paixu) values (0,'链接甲','http://a.example/','',99),(0,'链接乙','http://b.example/','',98)");
+
+            Browser b = site.NewBrowser();
+            string html = b.Get("site/templates/default/test.aspx");
+            Assert.Contains("title=\"图片文章二\" >图片文章二</a></center>", html);
+            Assert.Contains("var files='upload/p" + second + ".jpg|upload/p" + first + ".jpg';", html);
+            Assert.Contains("<img src='upload/p" + second + ".jpg' border=0 width='270' height='170'>", html);
+            Assert.Contains("<option value=\"http://a.example/\">链接甲</option>", html);
+            Assert.Contains("<div id=oRollV class=\"oRollV\" ><a href='http://a.example/' target='_blank'>链接甲</a><br/>", html);
+            Assert.Contains("<tr><td><a href='http://a.example/' target='_blank'>链接甲</a></td><td><a href='http://b.example/' target='_blank'>链接乙</a></td></tr>", html);
+
+            // The blocks name their files relative to /site/, as the page's <base> resolves them.
+            Uri baseUri = new Uri(new Uri(b.Url), Browser.Attr(Regex.Match(html, "<base [^>]*>").Value, "href"));
+            foreach (string file in new[] { "js/scrollpic.js", "js/bcastr.swf", "pic/pic_bg.jpg" })
+            {
+                Assert.Equal(site.BaseUrl + "site/" + file, new Uri(baseUri, file).ToString());
+                b.Get(new Uri(baseUri, file).ToString());
+                Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
+            }
+        }
+
+        [Fact]
         public void Rss_feed_is_valid_rss_of_the_columns_articles()
         {
             string cid = Column("订阅栏目", 0, 0);
@@ -340,12 +368,6 @@ namespace TorneRen.Tests
             {
                 site.Sql("delete from iptable");
             }
-        }
-
-        [Fact]
-        public void Template_test_page_runs()
-        {
-            Assert.Contains("<h3>模板测试页</h3>", site.NewBrowser().Get("site/templates/default/test.aspx"));
         }
 
         private string Column(string name, int pinglun, int tougao)
