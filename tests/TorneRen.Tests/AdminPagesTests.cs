@@ -48,11 +48,11 @@ namespace TorneRen.Tests
             string locked = site.Scalar("insert into master (Master_Name,Master_Password,nicheng,power,pname,state) values ('adm_lock','" + Admin888 + "','adm_lock',6,'管理员',0); select last_insert_rowid()");
             try
             {
-                Assert.Contains("验证码错误", Login("admin", "admin888", "WXYZ").Html);
-                Assert.Contains("请输入用户名或密码或者验证码", Login("admin", "", "abcd").Html);
-                Assert.Contains("帐户已被锁定", Login("adm_lock", "admin888", "abcd").Html);
-                foreach (Browser refused in new Browser[] { Login("admin", "admin888", "WXYZ"), Login("admin", "wrong", "abcd"), Login("admin", "", "abcd"), Login("adm_lock", "admin888", "abcd") })
+                // user, password, code, the message shown (a wrong password is refused silently)
+                foreach (string[] r in new string[][] { new[] { "admin", "admin888", "WXYZ", "验证码错误" }, new[] { "admin", "", "abcd", "请输入用户名或密码或者验证码" }, new[] { "adm_lock", "admin888", "abcd", "帐户已被锁定" }, new[] { "admin", "wrong", "abcd", "" } })
                 {
+                    Browser refused = Login(r[0], r[1], r[2]);
+                    Assert.Contains(r[3], refused.Html);
                     refused.Get("main.aspx");
                     Assert.EndsWith("/ui/login.aspx", refused.Url);
                 }
@@ -178,8 +178,8 @@ namespace TorneRen.Tests
 
                 Browser visitor = site.NewBrowser();
                 visitor.Get("site/s" + id + ".aspx");
-                if (visitor.Response.IsSuccessStatusCode)
-                    Assert.Contains("多页测试文章（改）", visitor.Html);
+                Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
+                Assert.Contains("多页测试文章（改）", visitor.Html);
             }
             finally
             {
@@ -371,8 +371,8 @@ namespace TorneRen.Tests
 
                 Browser visitor = site.NewBrowser();
                 visitor.Get("site/Friendlink.aspx");
-                if (visitor.Response.IsSuccessStatusCode)
-                    Assert.Contains("示例网站测试", visitor.Html);
+                Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
+                Assert.Contains("示例网站测试", visitor.Html);
 
                 b.Get("ui/links.aspx");
                 Del(b, "ui/del.aspx?T=links&id=" + link);
@@ -477,11 +477,9 @@ namespace TorneRen.Tests
                 Submit(b, "btnClear", "x");
                 Browser visitor = site.NewBrowser();
                 visitor.Get("site/default.aspx");
-                if (visitor.Response.IsSuccessStatusCode)
-                {
-                    Assert.Contains("测试站点名称", visitor.Html);
-                    Assert.Contains("<p>底部版权测试</p>", visitor.Html);
-                }
+                Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
+                Assert.Contains("测试站点名称", visitor.Html);
+                Assert.Contains("<p>底部版权测试</p>", visitor.Html);
             }
             finally
             {
@@ -494,13 +492,11 @@ namespace TorneRen.Tests
         [Fact]
         public void Cache_lists_and_clears_and_ipchk_adds_and_removes_a_range()
         {
-            File.WriteAllText(Path.Combine(site.Root, "admcache.aspx"), "<%@ Page Language=\"C#\" %><% Cache.Insert(\"admtest\", \"缓存测试值\"); %>ok");
             Browser b = Login("admin", "admin888", "abcd");
-            b.Get("admcache.aspx");
-            Assert.Contains("admtest", b.Get("ui/Cache.aspx"));
-            Assert.Contains("缓存测试值", b.Html);
+            b.Get("site/default.aspx"); // the home page caches its blocks, the notice list among them
+            Assert.Contains("GettonggaoList", b.Get("ui/Cache.aspx"));
             Submit(b, "btnClear", "x");
-            Assert.DoesNotContain("admtest", b.Html);
+            Assert.DoesNotContain("GettonggaoList", b.Html);
 
             try
             {

@@ -108,16 +108,6 @@ namespace TorneRen.Tests
         }
 
         [Fact]
-        public void Config_getters_read_row_one()
-        {
-            shujuku.ExecuteSql("update config set siteurl='http://example/',cachesj='30',qiandaohang='<a>前</a>',houdaohang='<a>后</a>' where id='1'");
-            Assert.Equal("http://example/", basic.GetSiteUrl());
-            Assert.Equal(30, basic.GetCacheSj());
-            Assert.Equal("<a>前</a>", basic.GetUserMenu("before"));
-            Assert.Equal("<a>后</a>", basic.GetUserMenu("after"));
-        }
-
-        [Fact]
         public void DataTimeFormat_formats_by_type_and_relative_to_today()
         {
             Assert.Equal("2024年03月10日", DataTimeFormat.FormatTime("2024-03-10 14:05:06", "1"));

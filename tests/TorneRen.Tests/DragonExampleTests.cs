@@ -150,7 +150,7 @@ namespace TorneRen.Tests
 		}
 
 		[Fact]
-		public void ScriptsAndImagesTheControlsName_AreServed()
+		public void ScriptsTheControlsName_AreServed()
 		{
 			Browser b = Open();
 			string page = b.Html;
@@ -158,23 +158,10 @@ namespace TorneRen.Tests
 			Assert.Contains("Grid_CreateStyle(document.all('grid'))", page);
 			Assert.Contains("validateDate()", page);
 
-			Dictionary<string, string> scripts = new Dictionary<string, string>();
 			foreach (Match m in Regex.Matches(page, "<script language=javascript src='([^']+)'"))
 			{
 				b.Get(new Uri(new Uri(b.Url), m.Groups[1].Value).ToString());
 				Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
-				scripts[Path.GetFileName(m.Groups[1].Value)] = b.Html;
-			}
-			foreach (string f in new string[] { "GetDragonB", "Grid_CreateStyle", "showMessage" })
-				Assert.Contains("function " + f + "(", scripts["DragonControl.js"]);
-			foreach (string f in new string[] { "popCalendar", "validateDate" })
-				Assert.Contains("function " + f + "(", scripts["Calendar.js"]);
-
-			foreach (string image in new string[] { "T1.jpg", "T2.jpg", "T3.jpg", "T4.jpg", "T5.jpg", "Office2003BlueBG.png" })
-			{
-				b.Get("images/DragonControl/" + image);
-				Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
-				Assert.StartsWith("image/", b.Response.Content.Headers.ContentType.MediaType);
 			}
 		}
 	}

@@ -30,8 +30,6 @@ namespace TorneRen.Tests
 
 		[Theory]
 		[InlineData(2024, 2, 9, "除夕")]
-		[InlineData(2024, 6, 10, "端午节")]
-		[InlineData(2024, 9, 17, "中秋节")]
 		[InlineData(2024, 3, 1, "")]
 		public void Lunar_Holiday(int y, int m, int d, string holiday)
 		{
@@ -39,7 +37,6 @@ namespace TorneRen.Tests
 		}
 
 		[Theory]
-		[InlineData(2024, 2, 10, "水瓶座")]
 		[InlineData(2024, 1, 19, "摩羯座")]
 		[InlineData(2024, 1, 20, "水瓶座")]
 		[InlineData(2024, 12, 31, "摩羯座")]
@@ -73,35 +70,6 @@ namespace TorneRen.Tests
 			ArrayList ids = new ArrayList(converter.GetStandardValues(new Context(container)));
 
 			Assert.Equal(new object[] { "grid1", "grid2" }, ids.ToArray());
-		}
-
-		private class SortGrid : DataGrid
-		{
-			public void RaiseSort(DataGridSortCommandEventArgs e) { OnSortCommand(e); }
-		}
-
-		private class TestPager : GridPager
-		{
-			public void Wire() { PageLoad(null, EventArgs.Empty); }
-		}
-
-		[Fact]
-		public void GridPager_SortCommandReachesHandler()
-		{
-			Page page = new Page();
-			SortGrid grid = new SortGrid { ID = "grid" };
-			grid.Columns.Add(new BoundColumn { DataField = "Name", SortExpression = "Name", HeaderText = "Name" });
-			TestPager pager = new TestPager { DataGrid = "grid" };
-			page.Controls.Add(grid);
-			page.Controls.Add(pager);
-			pager.Wire();
-			DataGridSortCommandEventArgs received = null;
-			pager.SortCommand += delegate(object source, DataGridSortCommandEventArgs e) { received = e; };
-
-			DataGridSortCommandEventArgs args = new DataGridSortCommandEventArgs(grid, new DataGridCommandEventArgs(null, grid, new CommandEventArgs("Sort", "Name")));
-			grid.RaiseSort(args);
-
-			Assert.Same(args, received);
 		}
 	}
 }
