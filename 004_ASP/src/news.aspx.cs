@@ -529,7 +529,7 @@ public partial class UI_news : System.Web.UI.Page
         {
             System.IO.Directory.CreateDirectory(filePath);
         }
-        string Ssj = System.DateTime.Now.ToString().Replace(":", "").Replace("-", "").Replace(" ", "");
+        string Ssj = System.DateTime.Now.ToString().Replace(":", "").Replace("-", "").Replace(" ", "").Replace("/", "");
         int i = fudoc.FileName.LastIndexOf(".");
         string exstr = fudoc.FileName.Substring(i, fudoc.FileName.Length - i).ToUpper();
         Ssj = Ssj + exstr;

@@ -62,7 +62,7 @@ public partial class site_RssFeed : System.Web.UI.Page
             string title = row["title"].ToString();
             string url = TorneRen.basic.GetSiteUrl() + "site/s" + row["id"].ToString() + ".aspx";
             string description = row["jianjie"].ToString();
-            string datepublished = TorneRen.DataTimeFormat.FormatTime((DateTime)row["data"], "r");
+            string datepublished = TorneRen.DataTimeFormat.FormatTime(((DateTime)row["data"]).ToUniversalTime(), "r");
             oBuilder.Append("<item>");
             oBuilder.Append("<title>");
             oBuilder.Append(title);

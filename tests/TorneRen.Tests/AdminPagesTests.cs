@@ -153,6 +153,7 @@ namespace TorneRen.Tests
             {
                 Browser b = Login("admin", "admin888", "abcd");
                 b.Get("ui/news.aspx");
+                Assert.Contains("name=\"__EVENTVALIDATION\"", b.Html);
                 Submit(b, "txbTitle", "多页测试文章", "ddllm", col, "txbjianjie", "测试摘要", "txbkeys", "测试关键字", "ddltitleColor", "Red", "chktj", "on",
                     "txbpagetitle", "第一页", "txbcontent", "<p>第一页内容</p>", "btninsert", "x");
                 Assert.Contains("id=\"lblpagecurrent\">2<", b.Html);
@@ -180,6 +181,16 @@ namespace TorneRen.Tests
                 visitor.Get("site/s" + id + ".aspx");
                 Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
                 Assert.Contains("多页测试文章（改）", visitor.Html);
+
+                // 上传附件: the file lands in uploads/{column}/ and its link in 转向链接.
+                b.Get("ui/news.aspx");
+                Submit(b, "btnupload", "x");
+                b.Upload = new string[] { "fudoc", "attach.gif" };
+                b.UploadData = new byte[] { 0x47, 0x49, 0x46, 0x38, 0x39, 0x61 };
+                Assert.Contains("alert('上传成功！')", Submit(b, "ddllm", col, "btnupok", "x"));
+                string url = Browser.Attr(Regex.Match(b.Html, "<input[^>]*name=\"txbUrl\"[^>]*>").Value, "value");
+                Assert.Matches("uploads/" + col + "/[^/]+\\.GIF$", url);
+                Assert.True(File.Exists(Path.Combine(site.Root, "uploads", col, Path.GetFileName(url))));
             }
             finally
             {
@@ -341,6 +352,29 @@ namespace TorneRen.Tests
             finally
             {
                 site.Sql("delete from jcxm where title='关于我们测试'");
+                if (!hadProfile)
+                    site.Sql("delete from grjj where userid=1");
+            }
+        }
+
+        [Fact]
+        public void Profile_saved_in_grjj_shows_at_its_link()
+        {
+            bool hadProfile = site.Scalar("select count(*) from grjj where userid=1") != "0";
+            try
+            {
+                Browser b = Login("admin", "admin888", "abcd");
+                b.Get("ui/grjj.aspx");
+                Submit(b, "txbcontent", "<p>公开的简介</p>", "btnok", "x");
+                string link = Regex.Match(b.Get("ui/grjj.aspx"), "<a title='点击访问' target='_blank' href='([^']*)'>").Groups[1].Value;
+                b.Get(new Uri(link).PathAndQuery);
+                Assert.Contains("<h3>admin 简介</h3>", b.Html);
+                Assert.Contains("<p>公开的简介</p>", b.Html);
+                foreach (string id in new string[] { "abc", "999999" })
+                    Assert.Contains("暂无记录", b.Get("comm/teacher.aspx?id=" + id));
+            }
+            finally
+            {
                 if (!hadProfile)
                     site.Sql("delete from grjj where userid=1");
             }

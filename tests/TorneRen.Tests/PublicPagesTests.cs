@@ -107,6 +107,7 @@ namespace TorneRen.Tests
         public void Article_shows_its_fields_pages_links_comments_related_and_comment_form()
         {
             string cid = Column("文章栏目", 1, 0);
+            Article(cid, "最早文章");
             string before = Article(cid, "前一篇文章");
             string id = Article(cid, "正文文章");
             string after = Article(cid, "后一篇文章");

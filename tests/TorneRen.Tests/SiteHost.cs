@@ -158,6 +158,10 @@ namespace TorneRen.Tests
 
         public HttpResponseMessage Response;
 
+        /// <summary>A file (field, file name, bytes) that the next PostBack sends, as multipart/form-data.</summary>
+        public string[] Upload;
+        public byte[] UploadData;
+
         public string Get(string path)
         {
             return Read(client.GetAsync(new Uri(baseUri, path)).Result);
@@ -177,7 +181,17 @@ namespace TorneRen.Tests
                 form[pairs[i]] = pairs[i + 1];
             Match action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
             Uri target = action.Success ? new Uri(new Uri(Url), WebUtility.HtmlDecode(action.Groups[1].Value)) : new Uri(Url);
-            return Read(client.PostAsync(target, new FormUrlEncodedContent(form)).Result);
+            HttpContent content = new FormUrlEncodedContent(form);
+            if (Upload != null)
+            {
+                MultipartFormDataContent multipart = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> f in form)
+                    multipart.Add(new StringContent(f.Value), f.Key);
+                multipart.Add(new ByteArrayContent(UploadData), Upload[0], Upload[1]);
+                content = multipart;
+                Upload = null;
+            }
+            return Read(client.PostAsync(target, content).Result);
         }
 
         private string Read(HttpResponseMessage response)

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="comm_pinglun" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="comm_pinglun" EnableEventValidation="false" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head>
@@ -12,9 +12,9 @@
 <div id="header"><%=TorneRen.basic.GetSiteLogo()%><h1><%=TorneRen.basic.GetSiteName()%></h1><%=TorneRen.basic.GetSiteBanner()%></div>
 <%=TorneRen.Api.navbar.NavBar(cid.ToString())%>
 <script type="text/javascript"><%=TorneRen.Api.navbar.GetMenuChild()%></script>
-<%=TorneRen.Api.navbar.NavSub("文章评论", "s" + id + ".aspx")%>
+<%=TorneRen.Api.navbar.NavSub("文章评论", "s" + HttpUtility.HtmlEncode(id) + ".aspx")%>
 <form id="form1" runat="server">
-<div class="box"><h3>网友评论 <a href="s<%=id%>.aspx">返回文章</a></h3>
+<div class="box"><h3>网友评论 <a href="s<%=HttpUtility.HtmlEncode(id)%>.aspx">返回文章</a></h3>
   <%=TorneRen.Api.pinglun.GetPinglun(id)%>
 </div>
 <div class="box"><h3>发表评论</h3>

@@ -17,7 +17,7 @@ function popCalendar(box, style) {
 	style.replace(/(\w+)='([^']*)'/g, function (m, k, v) { c[k] = v; });
 	var old = document.getElementById('DragonCalendar');
 	if (old) old.parentNode.removeChild(old);
-	var day = new Date(Date.parse(box.value));
+	var p = box.value.split('-'), day = new Date(p[0], p[1] - 1, p[2]);
 	if (isNaN(day)) day = new Date();
 	var pad = function (x) { return (x < 10 ? '0' : '') + x; };
 	var div = document.createElement('div');

@@ -22,7 +22,8 @@ namespace TorneRen
             object luruid = page.Session["luruid"];
             if (masterid != null && luruid != null && PageValidate.IsNumber(luruid.ToString()))
             {
-                string cookiess = shujuku.GetValueByKey("cookiess", "master", "id=" + luruid.ToString());
+                DataTable dt = shujuku.GetDataSet("select cookiess from master where id=?", luruid.ToString()).Tables[0];
+                string cookiess = dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
                 if (cookiess != "" && MD5MK.MD5String(cookiess) == masterid.ToString())
                     return;
             }

@@ -25,9 +25,12 @@ namespace TorneRen
             }
         }
 
-        public static DataSet GetDataSet(string sql)
+        /// <summary>
+        /// values 依次绑定到 sql 中的 ? 参数。
+        /// </summary>
+        public static DataSet GetDataSet(string sql, params object[] values)
         {
-            return SQLiteHelper.ExecuteDataSet(sql);
+            return SQLiteHelper.ExecuteDataSet(sql, values);
         }
 
         public static DataTable GetDataTable(string sql)
@@ -63,8 +66,8 @@ namespace TorneRen
         {
             if (page < 1)
                 page = 1;
-            string sql = "select * from " + table + " where " + where + " order by id desc limit " + pageSize + " offset " + ((page - 1) * pageSize);
-            return GetDataSet(sql);
+            string sql = "select * from " + table + " where " + where + " order by id desc limit ? offset ?";
+            return GetDataSet(sql, pageSize, (page - 1) * pageSize);
         }
 
         /// <summary>

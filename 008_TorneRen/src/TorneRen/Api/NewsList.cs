@@ -200,7 +200,7 @@ namespace TorneRen.Api
             if (up.Length > 0)
             {
                 //上页
-                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id<" + id + " limit 1";
+                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id<" + id + " order by id desc limit 1";
                 if (shujuku.testread(lsm))
                 {
                     dt = shujuku.GetDataTable(lsm);
@@ -222,7 +222,7 @@ namespace TorneRen.Api
             else
             {
                 //下页
-                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id>" + id + " limit 1";
+                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id>" + id + " order by id limit 1";
                 if (shujuku.testread(lsm))
                 {
                     dt = shujuku.GetDataTable(lsm);

@@ -27,7 +27,10 @@ namespace TorneRen.DAL
             }
         }
 
-        public static DataSet ExecuteDataSet(string sql)
+        /// <summary>
+        /// values 依次绑定到 sql 中的 ? 参数。
+        /// </summary>
+        public static DataSet ExecuteDataSet(string sql, params object[] values)
         {
             CommonContext.Current.QueryExecutions++;
             DataSet ds = new DataSet();
@@ -36,6 +39,8 @@ namespace TorneRen.DAL
                 conn.Open();
                 using (SQLiteDataAdapter da = new SQLiteDataAdapter(sql, conn))
                 {
+                    foreach (object value in values)
+                        da.SelectCommand.Parameters.Add(new SQLiteParameter(null, value));
                     da.Fill(ds);
                 }
             }
