@@ -52,7 +52,7 @@ public partial class site_RssFeed : System.Web.UI.Page
     public void AppendItems(StringBuilder oBuilder)
     {
         string q =TorneRen.basic.FilterSQL( Request["cid"]);
-        string condi = (q.Length == 0 || !TorneRen.PageValidate.IsNumber(q) ? " 1=1 " : "lanmuid=" + q);
+        string condi = (q.Length == 0 || q == "0" || !TorneRen.PageValidate.IsNumber(q) ? " 1=1 " : "lanmuid=" + q);
         string sql = "select * from content where " + condi;
         DataView ds = new DataView(TorneRen.shujuku.GetDataTable(sql));
 

@@ -247,6 +247,9 @@ namespace TorneRen.Tests
             Assert.Equal("订阅文章一", items[0]["title"].InnerText);
             Assert.Equal(site.BaseUrl + "site/s" + a + ".aspx", items[0]["link"].InnerText);
             DateTime.ParseExact(items[0]["pubDate"].InnerText, "r", System.Globalization.CultureInfo.InvariantCulture);
+
+            xml.LoadXml(b.Get("site/rssFeed.aspx?cid=0"));
+            Assert.NotNull(xml.SelectSingleNode("/rss/channel/item[title='别的文章']"));
         }
 
         [Fact]
