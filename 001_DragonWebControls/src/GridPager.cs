@@ -926,6 +926,11 @@ namespace DragonWebControls
         private void Grid_DataBinding(object sender, EventArgs e)
         {
             GetDataSource();
+            if (_Table != null)
+            {
+                // Any value works here. The setter stores _Table.Rows.Count.
+                ReportCount = _Table.Rows.Count;
+            }
             if (AllowSorting)
             {
                 _DataGrid.AllowSorting = true;
@@ -945,9 +950,6 @@ namespace DragonWebControls
                 }
                 if (_Table != null)
                 {
-                    // Any value works here. The setter stores _Table.Rows.Count.
-                    ReportCount = _Table.Rows.Count;
-
                     if (ViewState["SortExpression"] != null)
                     {
                         // Sort state is kept in this control's ViewState. Example: "Name" + " " +

@@ -23,7 +23,7 @@ namespace DragonWebControls {
 				throw(new Exception("非法的数组项目数量，数组的项目数必须大于零。"));
 			}
 			for (int i=0;i<MultiLength;i++) {
-				if (Name[i]!=null && Name[i]!=string.Empty) {
+				if (i<Name.Length && Name[i]!=null && Name[i]!=string.Empty) {
 					Columns.Add(Name[i]);
 				}
 				else {
@@ -115,9 +115,12 @@ namespace DragonWebControls {
 
 		#region 方法
 		//添加的项目数为使用对象构造时的项目数，否则不能确定类型。
+		//类型由第一行的非空值确定，以后各行的值按该类型存入。
 		public int Add(params object[] value) {
 			for(int i=0;i<value.Length;i++) {
-				Columns[i].DataType=value[i].GetType();
+				if (Rows.Count==0 && value[i]!=null) {
+					Columns[i].DataType=value[i].GetType();
+				}
 			}
 			Rows.Add(value);
 			return Rows.Count-1;

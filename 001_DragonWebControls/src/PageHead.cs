@@ -734,12 +734,11 @@ namespace DragonWebControls
 			lbl.Font.CopyFrom(this.Font);
 			lbl.ForeColor=ForeColor;
 			lbl.BackColor=BackColor;
-			lbl.Text=this.Title;
+			lbl.Text=HttpUtility.HtmlEncode(this.Title);
 
-			// The title is placed into a JavaScript string literal as it is, so a title containing
-			// a single quote ends the literal early. The fixed key "Title" means only one PageHead
-			// per page sets document.title.
-			this.Page.RegisterStartupScript("Title","<Script language='JavaScript'>document.title='"+this.Title +"'</Script>");
+			// The title is encoded for the JavaScript string literal, so quotes in it stay text.
+			// The fixed key "Title" means only one PageHead per page sets document.title.
+			this.Page.RegisterStartupScript("Title","<Script language='JavaScript'>document.title='"+HttpUtility.JavaScriptStringEncode(this.Title) +"'</Script>");
 			lbl.RenderControl(writer);
 
 			writer.RenderEndTag();
@@ -761,9 +760,8 @@ namespace DragonWebControls
             //判断是否设置Validate控件
 			if (this.Page.Validators.Count>0)
 			{
-				  // Page_ClientValidate is called without checking its result, so a failed
-				  // validation does not block the postback that follows.
-				  validJs="if (typeof(Page_ClientValidate) == 'function') Page_ClientValidate(); ";
+				  // A failed Page_ClientValidate returns false, so the postback that follows is not run.
+				  validJs="if (typeof(Page_ClientValidate) == 'function' && !Page_ClientValidate()) return false; ";
 			}
 
 			if (this.ButtonList.Count==0)

@@ -389,16 +389,18 @@ namespace DragonWebControls
 		[Description("对验证码进行验证!")]
 		public virtual bool Validate (string ClientCode)
 		{
+			string code = this.Code ;
+			GetRandomizeCode () ;			//验证过的验证码作废，防止重复使用和穷举
 			if ( this.CompareLowerUpper )		//判断大小写
 			{
-				if ( ClientCode == this.Code )
+				if ( ClientCode == code )
 					return true ;
 				else
 					return false ;
 			}
 			else
 			{
-				if ( ClientCode.ToUpper () == this.Code.ToUpper() )
+				if ( ClientCode.ToUpper () == code.ToUpper() )
 					return true ;
 				else
 					return false ;
@@ -418,16 +420,18 @@ namespace DragonWebControls
 				throw new Exception ("为指定错误的控件ID，不能进行验证！") ;
 			}
 			//判断
+			string code = this.Code ;
+			GetRandomizeCode () ;			//验证过的验证码作废，防止重复使用和穷举
 			if ( this.CompareLowerUpper )
 			{
-				if ( this.Page.Request [ this.ControltoValidate ] == this.Code )
+				if ( this.Page.Request [ this.ControltoValidate ] == code )
 					return true ;
 				else
 					return false ;
 			}
 			else
 			{
-				if ( this.Page.Request [ this.ControltoValidate ].ToUpper() == this.Code.ToUpper())
+				if ( this.Page.Request [ this.ControltoValidate ] != null && this.Page.Request [ this.ControltoValidate ].ToUpper() == code.ToUpper())
 					return true ;
 				else
 					return false ;
@@ -537,13 +541,13 @@ namespace DragonWebControls
 				_js +="try\r\n{\r\n\tmyPost=new ActiveXObject('Microsoft.XMLHTTP');\r\n }\r\ncatch(e)\r\n{\r\n";
 				_js +="\t try\r\n\t {\r\n\t  myPost=new ActiveXObject('MSXML2.XMLHTTP');\r\n\t}\r\n\t catch(e)\r\n\t {\r\n";
 				_js +="\t throw(new Error(-1,'创建对象失败！'))\r\n\t return false;\r\n\t }\r\n}\r\n";
-				_js +="myPost.open('POST','" + this.Page.Request.Path + "?" + this.UniqueID + "=Validate',false);\r\n";
+				_js +="myPost.open('POST','" + System.Web.HttpUtility.JavaScriptStringEncode(this.Page.Request.Path) + "?" + this.UniqueID + "=Validate',false);\r\n";
 				_js +="myPost.send(document.all('" + this.ControltoValidate + "').value);\r\n";
 				_js +="if (myPost.responseText=='true')\r\n{\r\n";
 				_js +="\treturn true;\r\n}\r\n";
 				_js +="else\r\n{\r\n";
 				_js +="\talert('" + this.ErrorMessage + "');\r\n";
-				_js +="\tdocument.all('" + this.UniqueID + "').src='" + this.ImageUrl + "';\r\n";
+				_js +="\tdocument.all('" + this.UniqueID + "').src='" + System.Web.HttpUtility.JavaScriptStringEncode(this.ImageUrl) + "';\r\n";
 				_js +="\tdocument.all('" + this.ControltoValidate + "').focus();\r\n";
 				_js +="\treturn false;\r\n}\r\n";
 				_js +="}\r\n</Script>" ;
@@ -573,7 +577,8 @@ namespace DragonWebControls
 			StrFmt.Alignment = Alignment ;
 			StrFmt.LineAlignment = LineAlignment;
 			//画背景
-			g.FillRectangle (new SolidBrush (this.BackColor),0f,0f,(float)this.Width.Value,(float)this.Height.Value) ;
+			using ( SolidBrush back = new SolidBrush (this.BackColor) )
+				g.FillRectangle (back,0f,0f,(float)this.Width.Value,(float)this.Height.Value) ;
 
 			//是否生成随机斑点
 			if ( this.stain )
@@ -584,12 +589,14 @@ namespace DragonWebControls
 				{
 					x = this.Width.Value * rnd.NextDouble () ;
 					y = this.Height.Value * rnd.NextDouble () ;
-					g.FillRectangle (new SolidBrush (this.ForeColor),(float)x,(float)y,1f,1f) ;
+					using ( SolidBrush dot = new SolidBrush (this.ForeColor) )
+						g.FillRectangle (dot,(float)x,(float)y,1f,1f) ;
 				}
 			}
 
 			//画验证码
-			g.DrawString (this.Code ,this.TextFont ,new SolidBrush (this.ForeColor) , new Rectangle (0,0,(int)this.Width.Value , (int)this.Height.Value),StrFmt);
+			using ( SolidBrush fore = new SolidBrush (this.ForeColor) )
+				g.DrawString (this.Code ,this.TextFont ,fore , new Rectangle (0,0,(int)this.Width.Value , (int)this.Height.Value),StrFmt);
 			//确定图像类型
 			ImageFormat format ;
 			switch ( this.ImageType )
@@ -618,6 +625,7 @@ namespace DragonWebControls
 			this.Page.Response.BinaryWrite (stream.ToArray()) ;
 			//释放资源
 			stream.Close();
+			StrFmt.Dispose();
 			g.Dispose();
 			bit.Dispose();
 		}
@@ -628,9 +636,18 @@ namespace DragonWebControls
 		#region 事件
 		#region 加载图像
 		/// <summary>
-		/// 加载图像
+		/// 加载图像：属性和Page要到EndInit时才设定完毕，图像和验证结果在EndInit中输出
 		/// </summary>
 		public void BeginInit  ()
+		{
+		}
+		#endregion
+ 
+		#region 判断请求是否正确
+		/// <summary>
+		/// 加载完毕后，输出图像或验证结果，并判断是否是图像
+		/// </summary>
+		public void EndInit ()
 		{
 			switch ( this.Page.Request [this.UniqueID] )
 			{
@@ -652,27 +669,24 @@ namespace DragonWebControls
 						if ( reader.ReadToEnd() == this.Code )
 							Page.Response.Write("true");						//返回信息情况JS
 						else
+						{
 							Page.Response.Write("false");
+							GetRandomizeCode () ;		//猜错即换验证码，防止穷举；猜对的留给提交后的服务器端验证
+						}
 					}
 					else
 					{
 						if ( reader.ReadToEnd().ToUpper() == this.Code.ToUpper() )
 							Page.Response.Write("true");
 						else
+						{
 							Page.Response.Write("false");
+							GetRandomizeCode () ;
+						}
 					}
 					reader.Close();
 					break ;
 			}
-		}
-		#endregion
- 
-		#region 判断请求是否正确
-		/// <summary>
-		/// 加载完毕后，判断是否是图像
-		/// </summary>
-		public void EndInit ()
-		{
 			if ( this.Page.Request [this.UniqueID] == "GetCode" || this.Page.Request [this.UniqueID] == "Validate" )
 				this.Page.Response.End();
 		}

@@ -117,9 +117,16 @@ namespace DragonWebControls
 		}
 
 		/// <summary>
-		/// 启动图像
+		/// 启动图像：属性和Page要到EndInit时才设定完毕，图像在EndInit中输出
 		/// </summary>
 		public void BeginInit  ()
+		{
+		}
+
+		/// <summary>
+		/// 输出图像，并判断是否是图像输出
+		/// </summary>
+		public void EndInit ()
 		{
 			switch ( this.Page.Request [this.UniqueID] )
 			{
@@ -129,7 +136,7 @@ namespace DragonWebControls
 
 					stm = asm.GetManifestResourceStream (this.Source);
 					if ( stm == null )
-						return ;
+						break ;
 					int tmp ;
 					while ((tmp=stm.ReadByte ()) != -1)
 					{
@@ -140,13 +147,6 @@ namespace DragonWebControls
 				default:
 					break;
 			}
-		}
-
-		/// <summary>
-		/// 判断是否是图像输出
-		/// </summary>
-		public void EndInit ()
-		{
 			if ( this.Page.Request [this.UniqueID] == "GetImage" )
 				this.Page.Response.End();
 		}

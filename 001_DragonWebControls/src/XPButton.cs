@@ -88,10 +88,14 @@ namespace DragonWebControls{
 			{
 				this.ViewState["_ShowConfirm"]=value;
 				// The onclick script uses the message current at this moment. Later ConfirmMessage
-				// changes reach it through the message setter.
+				// changes reach it through the message setter. Turning it off removes that script.
 				if(value==true)
 				{
 					this.Attributes["onclick"]="return confirm('"+this.ConfirmMessage+"');";
+				}
+				else if(this.Attributes["onclick"]=="return confirm('"+this.ConfirmMessage+"');")
+				{
+					this.Attributes.Remove("onclick");
 				}
 			}
 		}

@@ -292,8 +292,8 @@ namespace DragonWebControls
 			if(this.ForeColor!=Color.Empty)c+="COLOR:"+ColorTranslator.ToHtml(this.ForeColor)+";";
 			// With AutoPostBack, the postback fires only when the client validateDate() returns
 			// true.
-			if(this.AutoPostBack)this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+d+"'style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange="+"\"javaScript:if (validateDate()==true){"+this.Page.GetPostBackEventReference(this)+"}\""+">"));
-			else this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+d+"'style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange=javaScript:validateDate();>"));
+			if(this.AutoPostBack)this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+d+"style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange="+"\"javaScript:if (validateDate()==true){"+this.Page.GetPostBackEventReference(this)+"}\""+">"));
+			else this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+d+"style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange=javaScript:validateDate();>"));
 			c="WIDTH: 19px; FONT-FAMILY: Marlett;HEIGHT: 20px;";
 			if(this.ButtonColorType)
 			{
@@ -396,8 +396,9 @@ namespace DragonWebControls
 				// change.
 				if(!DateTime.TryParse(postValue,out postDate))return false;
 				// This compares full DateTime values, so a different time of day counts as a
-				// change.
-				if(postDate.Equals(this.Date))return false;
+				// change. A date typed into an empty box is a change even when it equals the kept
+				// stored date.
+				if(postDate.Equals(this.Date) && this.Text!=string.Empty)return false;
 				this.Date=postDate;
 
 				return true;

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web.UI;
 using DragonWebControls;
 using Xunit;
 
@@ -43,6 +45,18 @@ namespace TorneRen.Tests
 			return b.PostBack("__EVENTTARGET", target, "__EVENTARGUMENT", argument);
 		}
 
+		/// <summary>Serves a page of the given markup, with the library's tag prefix d, from the example's root.</summary>
+		private string Markup(Browser b, string name, string body)
+		{
+			File.WriteAllText(Path.Combine(host.Root, name), "<%@ Page Language=\"C#\" %><%@ Register TagPrefix=\"d\" Namespace=\"DragonWebControls\" Assembly=\"DragonWebControls\" %>" + body);
+			return b.Get(name);
+		}
+
+		private class Cal : XPCalendar
+		{
+			public string Input() { CreateChildControls(); return ((LiteralControl)Controls[0]).Text; }
+		}
+
 		[Fact]
 		public void PageHead_RendersTitleBarAndButtons_AndRaisesTheirEvents()
 		{
@@ -56,6 +70,14 @@ namespace TorneRen.Tests
 			Assert.Contains("添加 clicked", Event(b, "head", "Add"));
 			Assert.Contains("Hello clicked", Event(b, "head", "Hello"));
 			Assert.Contains("value=\"问候\"", b.Html);
+
+			// A title with a quote, and a button that validates on a page with a validator.
+			Markup(b, "head.aspx", "<form runat=\"server\"><asp:TextBox id=\"t\" runat=\"server\" /><asp:RequiredFieldValidator runat=\"server\" ControlToValidate=\"t\" />"
+				+ "<d:PageHead id=\"h\" runat=\"server\" IsDynamicLoad=\"false\" /></form><script runat=\"server\">void Page_Load(object s, EventArgs e) { h.Title = \"Tom's <b>\"; "
+				+ "h.AddButton(DragonWebControls.Enum.enumHeadButtonType.Save); h.AddValidButton(DragonWebControls.Enum.enumHeadButtonType.Save); }</script>");
+			Assert.Contains(">Tom&#39;s &lt;b&gt;</span>", b.Html);
+			Assert.Contains("document.title='Tom\\u0027s \\u003cb\\u003e'", b.Html);
+			Assert.Contains("!Page_ClientValidate()) return false; DragonPageHead__doPostBack(", b.Html);
 		}
 
 		[Fact]
@@ -66,6 +88,11 @@ namespace TorneRen.Tests
 			b.PostBack("btn", "点我");
 			Assert.Contains("XPButton clicked at", b.Html);
 			Assert.Contains("showMessage(\"XPButton\",\"服务器上的 Click 已运行\")", b.Html);
+
+			XPButton x = new XPButton();
+			x.ButtonType = DragonWebControls.Enum.enumButtonType.删除;
+			x.ButtonType = DragonWebControls.Enum.enumButtonType.默认;
+			Assert.Null(x.Attributes["onclick"]);
 		}
 
 		[Fact]
@@ -76,6 +103,15 @@ namespace TorneRen.Tests
 			b.PostBack("cal", "2024-05-01");
 			Assert.Contains("Date: 2024-05-01", b.Html);
 			Assert.Contains("value='" + new DateTime(2024, 5, 1).ToShortDateString() + "'", b.Html);
+			// Cleared, then given the kept date again.
+			b.PostBack("cal", "");
+			b.PostBack("cal", "2024-05-01");
+			Assert.Contains("value='" + new DateTime(2024, 5, 1).ToShortDateString() + "'", b.Html);
+
+			Cal c = new Cal();
+			c.ID = "c";
+			c.Enabled = false;
+			Assert.StartsWith("<input name='c' disabled style=", c.Input());
 		}
 
 		[Fact]
@@ -110,6 +146,12 @@ namespace TorneRen.Tests
 			Assert.Contains("Sort: Name", Event(b, sortLink, ""));
 			Assert.Contains("名称77", b.Html);
 			Assert.DoesNotContain("名称99", b.Html);
+
+			// Without sorting, over a list with unnamed items, a null and a second row of another type.
+			Markup(b, "grid.aspx", "<form runat=\"server\"><d:GridPager id=\"p\" runat=\"server\" DataGrid=\"g\" AllowSorting=\"false\" /><asp:DataGrid id=\"g\" runat=\"server\" /></form>"
+				+ "<script runat=\"server\">void Page_Load(object s, EventArgs e) { DragonWebControls.MultiArrayList l = new DragonWebControls.MultiArrayList(2); "
+				+ "l.Add(1, null); l.Add(\"2\", \"b\"); g.DataSource = l.DefaultView; g.DataBind(); }</script>");
+			Assert.Contains("共2条", b.Html);
 		}
 
 		[Fact]
@@ -125,7 +167,26 @@ namespace TorneRen.Tests
 			Match m = Regex.Match(b.Html, "Validate: false \\(code (\\w{4})\\)");
 			Assert.True(m.Success, b.Html);
 			b.PostBack("txtCode", m.Groups[1].Value, "btnCode", "验证");
-			Assert.Contains("Validate: true (code " + m.Groups[1].Value + ")", b.Html);
+			Assert.Contains("Validate: true (code ", b.Html);
+			// A checked code is replaced, so it cannot be posted again.
+			Assert.DoesNotContain("(code " + m.Groups[1].Value + ")", b.Html);
+			b.PostBack("txtCode", m.Groups[1].Value, "btnCode", "验证");
+			Assert.Contains("Validate: false", b.Html);
+
+			// The client check: a wrong guess replaces the code too.
+			string code = Regex.Match(b.Html, "\\(code (\\w{4})\\)").Groups[1].Value;
+			using (HttpClient c = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
+			{
+				Func<string, string> check = guess => c.PostAsync(host.BaseUrl + "Default.aspx?vcode=Validate", new StringContent(guess)).Result.Content.ReadAsStringAsync().Result;
+				Assert.Equal("true", check(code));
+				Assert.Equal("false", check("wrong!"));
+				Assert.Equal("false", check(code));
+			}
+
+			// The client check's script takes the request path, here with a quote in its path info.
+			Markup(b, "code.aspx", "<form runat=\"server\"><d:ValidateCode id=\"v\" runat=\"server\" AutoValidate=\"true\" ControltoValidate=\"t\" /><asp:TextBox id=\"t\" runat=\"server\" /></form>");
+			b.Get("code.aspx/a'b");
+			Assert.Contains("myPost.open('POST','/code.aspx/a\\u0027b?v=Validate',false);", b.Html);
 		}
 
 		[Fact]
