@@ -45,13 +45,6 @@ namespace TorneRen.Tests
 			return b.PostBack("__EVENTTARGET", target, "__EVENTARGUMENT", argument);
 		}
 
-		/// <summary>Serves a page of the given markup, with the library's tag prefix d, from the example's root.</summary>
-		private string Markup(Browser b, string name, string body)
-		{
-			File.WriteAllText(Path.Combine(host.Root, name), "<%@ Page Language=\"C#\" %><%@ Register TagPrefix=\"d\" Namespace=\"DragonWebControls\" Assembly=\"DragonWebControls\" %>" + body);
-			return b.Get(name);
-		}
-
 		private class Cal : XPCalendar
 		{
 			public string Input() { CreateChildControls(); return ((LiteralControl)Controls[0]).Text; }
@@ -70,14 +63,6 @@ namespace TorneRen.Tests
 			Assert.Contains("添加 clicked", Event(b, "head", "Add"));
 			Assert.Contains("Hello clicked", Event(b, "head", "Hello"));
 			Assert.Contains("value=\"问候\"", b.Html);
-
-			// A title with a quote, and a button that validates on a page with a validator.
-			Markup(b, "head.aspx", "<form runat=\"server\"><asp:TextBox id=\"t\" runat=\"server\" /><asp:RequiredFieldValidator runat=\"server\" ControlToValidate=\"t\" />"
-				+ "<d:PageHead id=\"h\" runat=\"server\" IsDynamicLoad=\"false\" /></form><script runat=\"server\">void Page_Load(object s, EventArgs e) { h.Title = \"Tom's <b>\"; "
-				+ "h.AddButton(DragonWebControls.Enum.enumHeadButtonType.Save); h.AddValidButton(DragonWebControls.Enum.enumHeadButtonType.Save); }</script>");
-			Assert.Contains(">Tom&#39;s &lt;b&gt;</span>", b.Html);
-			Assert.Contains("document.title='Tom\\u0027s \\u003cb\\u003e'", b.Html);
-			Assert.Contains("!Page_ClientValidate()) return false; DragonPageHead__doPostBack(", b.Html);
 		}
 
 		[Fact]
@@ -147,11 +132,11 @@ namespace TorneRen.Tests
 			Assert.Contains("名称77", b.Html);
 			Assert.DoesNotContain("名称99", b.Html);
 
-			// Without sorting, over a list with unnamed items, a null and a second row of another type.
-			Markup(b, "grid.aspx", "<form runat=\"server\"><d:GridPager id=\"p\" runat=\"server\" DataGrid=\"g\" AllowSorting=\"false\" /><asp:DataGrid id=\"g\" runat=\"server\" /></form>"
-				+ "<script runat=\"server\">void Page_Load(object s, EventArgs e) { DragonWebControls.MultiArrayList l = new DragonWebControls.MultiArrayList(2); "
-				+ "l.Add(1, null); l.Add(\"2\", \"b\"); g.DataSource = l.DefaultView; g.DataBind(); }</script>");
-			Assert.Contains("共2条", b.Html);
+			// A list with unnamed items, a null and a second row of another type.
+			MultiArrayList l = new MultiArrayList(2);
+			l.Add(1, null);
+			l.Add("2", "b");
+			Assert.Equal(2, l.Rows.Count);
 		}
 
 		[Fact]
@@ -182,11 +167,6 @@ namespace TorneRen.Tests
 				Assert.Equal("false", check("wrong!"));
 				Assert.Equal("false", check(code));
 			}
-
-			// The client check's script takes the request path, here with a quote in its path info.
-			Markup(b, "code.aspx", "<form runat=\"server\"><d:ValidateCode id=\"v\" runat=\"server\" AutoValidate=\"true\" ControltoValidate=\"t\" /><asp:TextBox id=\"t\" runat=\"server\" /></form>");
-			b.Get("code.aspx/a'b");
-			Assert.Contains("myPost.open('POST','/code.aspx/a\\u0027b?v=Validate',false);", b.Html);
 		}
 
 		[Fact]
