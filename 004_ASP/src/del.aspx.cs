@@ -12,7 +12,7 @@ public partial class UI_del : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         TorneRen.basic.CheckAdmin(this);    
-        if (Request.ServerVariables["HTTP_REFERER"] == null || Request.ServerVariables["HTTP_REFERER"].ToString() == "")
+        if (Request.UrlReferrer == null || Request.UrlReferrer.Host != Request.Url.Host)
         {
             return;
         }
@@ -22,7 +22,7 @@ public partial class UI_del : System.Web.UI.Page
         {
             return;
         }
-        if (!Regex.IsMatch(t, "^[A-Za-z_][A-Za-z0-9_]*$") || !Regex.IsMatch(id, "^[0-9]+$"))
+        if (!Regex.IsMatch(t, "^(lanmu|iptable|linkfl|links)$") || !Regex.IsMatch(id, "^[0-9]+$"))
         {
             return;
         }

@@ -18,8 +18,8 @@ public class UI_grjj : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+		TorneRen.basic.CheckAdmin(this);
 		if(!IsPostBack){
-			TorneRen.basic.CheckAdmin(this);
 			GetData();
 		}
     }

@@ -61,6 +61,11 @@ public partial class UI_login : System.Web.UI.Page
                 log.log2DB(this,"用户:"+bydhaf+"登陆成功");
                 JS.AlertAndRedirect("登陆成功!", "../main.aspx");
             }
+            else
+            {
+                log.log2DB(this,"用户:"+bydhaf+" 登陆失败");
+                JS.AlertAndRedirect("用户名密码错误", "login.aspx?title=用户名密码错误");
+            }
         }
         else
         {

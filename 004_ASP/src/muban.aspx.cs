@@ -28,7 +28,7 @@ public partial class UI_muban : System.Web.UI.Page//Page
         DataTable dt = TorneRen.shujuku.GetDataTable(strsql);
         for (int i = 0; i < dt.Rows.Count;i++ )
         {
-            s = s + "<a href='muban.aspx?id=" + dt.Rows[i]["id"].ToString() + "' target=\"_self\" >" + dt.Rows[i]["title"].ToString() + "</a>&nbsp;&nbsp;";
+            s = s + "<a href='muban.aspx?id=" + dt.Rows[i]["id"].ToString() + "' target=\"_self\" >" + TorneRen.basic.ForTXT(dt.Rows[i]["title"].ToString()) + "</a>&nbsp;&nbsp;";
         }
         litlinkes.Text = s;
     }

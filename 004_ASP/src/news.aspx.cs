@@ -111,7 +111,7 @@ public partial class UI_news : System.Web.UI.Page
     protected void btninsert_Click(object sender, EventArgs e)
     {
         TotlePage++;
-        Switch(CurrentPage, CurrentPage + 1);
+        Switch(CurrentPage, TotlePage);
         CurrentPage = TotlePage;
         lblpagecurrent.Text = CurrentPage.ToString();
         Fillddlpage();
@@ -129,15 +129,15 @@ public partial class UI_news : System.Web.UI.Page
             //当点击的是最后一页的时候直接把把最后一页清空，当少于最后一页的时候执行下面的代码
             try
             {
-                String[] mrArray = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase).Split(this.ViewState[(delpage + 1).ToString()].ToString());
+                String[] mrArray = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase).Split((this.ViewState[(delpage + 1).ToString()] ?? "TorneRenLoveYM").ToString());
                 txbcontent.Text = mrArray[0];
                 txbpagetitle.Text = mrArray[1];
                 for (int i = 0; i < TotlePage - delpage; i++)
                 {
-                    string info = this.ViewState[(delpage + i + 1).ToString()].ToString();
+                    string info = (this.ViewState[(delpage + i + 1).ToString()] ?? "TorneRenLoveYM").ToString();
                     this.ViewState[(delpage + i).ToString()] = info;
                 }
-                this.ViewState[TotlePage.ToString()] = "";
+                this.ViewState.Remove(TotlePage.ToString());
             }
             catch { }
 
@@ -149,6 +149,7 @@ public partial class UI_news : System.Web.UI.Page
             CurrentPage--;
             TotlePage--;
             txbcontent.Text = "";
+            txbpagetitle.Text = "";
             Switch(delpage, delpage - 1);
             Fillddlpage();
         }
@@ -221,7 +222,7 @@ public partial class UI_news : System.Web.UI.Page
     }
     protected void SaveToViewState()
     {
-        if (txbpagetitle.Text.Length != 0 || txbcontent.Text.Length != 0)
+        if (txbpagetitle.Text.Length != 0 || txbcontent.Text.Length != 0 || this.ViewState[ddlpage.SelectedValue] == null)
         {
             this.ViewState[ddlpage.SelectedValue] = txbcontent.Text + "TorneRenLoveYM" + txbpagetitle.Text;
         }
@@ -371,6 +372,7 @@ public partial class UI_news : System.Web.UI.Page
             //获取目前插入的文章ID
             Savefenye(TorneRen.shujuku.GetDataTable("select id from content order by id desc limit 1").Rows[0][0].ToString());
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "发布文章成功,标题是:" + title));
+            resetinput();
         }
         else
         {
@@ -469,6 +471,7 @@ public partial class UI_news : System.Web.UI.Page
         {
             Savefenye(id);
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "修改文章成功,ID为:" + Request["id"] + ",标题是:" + title));
+            resetinput();
         }
         else
         {
@@ -488,7 +491,6 @@ public partial class UI_news : System.Web.UI.Page
             InsetData();
 
         }
-        resetinput();
     }
     protected void resetinput()
     {
@@ -529,7 +531,7 @@ public partial class UI_news : System.Web.UI.Page
         {
             System.IO.Directory.CreateDirectory(filePath);
         }
-        string Ssj = System.DateTime.Now.ToString().Replace(":", "").Replace("-", "").Replace(" ", "").Replace("/", "");
+        string Ssj = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         int i = fudoc.FileName.LastIndexOf(".");
         string exstr = fudoc.FileName.Substring(i, fudoc.FileName.Length - i).ToUpper();
         Ssj = Ssj + exstr;

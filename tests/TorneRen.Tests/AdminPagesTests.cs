@@ -48,14 +48,15 @@ namespace TorneRen.Tests
             string locked = site.Scalar("insert into master (Master_Name,Master_Password,nicheng,power,pname,state) values ('adm_lock','" + Admin888 + "','adm_lock',6,'管理员',0); select last_insert_rowid()");
             try
             {
-                // user, password, code, the message shown (a wrong password is refused silently)
-                foreach (string[] r in new string[][] { new[] { "admin", "admin888", "WXYZ", "验证码错误" }, new[] { "admin", "", "abcd", "请输入用户名或密码或者验证码" }, new[] { "adm_lock", "admin888", "abcd", "帐户已被锁定" }, new[] { "admin", "wrong", "abcd", "" } })
+                // user, password, code, the message shown
+                foreach (string[] r in new string[][] { new[] { "admin", "admin888", "WXYZ", "验证码错误" }, new[] { "admin", "", "abcd", "请输入用户名或密码或者验证码" }, new[] { "adm_lock", "admin888", "abcd", "帐户已被锁定" }, new[] { "admin", "wrong", "abcd", "用户名密码错误" } })
                 {
                     Browser refused = Login(r[0], r[1], r[2]);
                     Assert.Contains(r[3], refused.Html);
                     refused.Get("main.aspx");
                     Assert.EndsWith("/ui/login.aspx", refused.Url);
                 }
+                Assert.Contains("用户:admin 登陆失败", site.Scalar("select content from blog order by id desc"));
 
                 Browser b = Login("admin", "admin888", "abcd");
                 b.Get("main.aspx");
@@ -164,18 +165,25 @@ namespace TorneRen.Tests
                 Submit(b, "btndel", "x");
                 Assert.Contains("&lt;p&gt;第三页内容&lt;/p&gt;</textarea>", b.Html);
                 Assert.Contains("value=\"第三页\"", b.Html);
-                Assert.Contains("alert('操作成功！')", Submit(b, "btnSaveContent", "x"));
+                // A page added from page 1 is a new, empty last page, and is saved empty.
+                Submit(b, "ddlpage", "1", "__EVENTTARGET", "ddlpage");
+                Assert.Contains("id=\"lblpagecurrent\">3<", Submit(b, "btninsert", "x"));
+                Assert.DoesNotContain("第三页内容", b.Html);
+                // A refused save keeps what was typed.
+                Assert.Contains("alert('请输入数字点击量')", Submit(b, "txbhit", "abc", "btnSaveContent", "x"));
+                Assert.Contains("value=\"多页测试文章\"", b.Html);
+                Assert.Contains("alert('操作成功！')", Submit(b, "txbhit", "0", "btnSaveContent", "x"));
 
                 string id = site.Scalar("select id from content where title='多页测试文章'");
                 Assert.Equal("<p>第一页内容</p>|第一页|" + col + "|测试新闻栏目|测试摘要|测试关键字|Red|1|1|0",
                     site.Scalar("select content||'|'||pagetitle||'|'||lanmuid||'|'||lanmuname||'|'||jianjie||'|'||keys||'|'||tcolor||'|'||tj||'|'||ispass||'|'||isdel from content where id=" + id));
-                Assert.Equal("2|第三页|<p>第三页内容</p>", site.Scalar("select group_concat(pageindex||'|'||pagetitle||'|'||pagecontent) from contentpage where artid=" + id));
+                Assert.Equal("2|第三页|<p>第三页内容</p>,3||", site.Scalar("select group_concat(pageindex||'|'||pagetitle||'|'||pagecontent) from contentpage where artid=" + id));
 
                 b.Get("ui/news.aspx?action=xiugai&id=" + id);
                 Assert.Contains("value=\"多页测试文章\"", b.Html);
                 Assert.Contains("alert('操作成功！')", Submit(b, "txbTitle", "多页测试文章（改）", "btnSaveContent", "x"));
                 Assert.Equal("多页测试文章（改）|1|1", site.Scalar("select title||'|'||ispass||'|'||tj from content where id=" + id));
-                Assert.Equal("1", site.Scalar("select count(*) from contentpage where artid=" + id));
+                Assert.Equal("2", site.Scalar("select count(*) from contentpage where artid=" + id));
 
                 Browser visitor = site.NewBrowser();
                 visitor.Get("site/s" + id + ".aspx");
@@ -189,7 +197,7 @@ namespace TorneRen.Tests
                 b.UploadData = new byte[] { 0x47, 0x49, 0x46, 0x38, 0x39, 0x61 };
                 Assert.Contains("alert('上传成功！')", Submit(b, "ddllm", col, "btnupok", "x"));
                 string url = Browser.Attr(Regex.Match(b.Html, "<input[^>]*name=\"txbUrl\"[^>]*>").Value, "value");
-                Assert.Matches("uploads/" + col + "/[^/]+\\.GIF$", url);
+                Assert.Matches("uploads/" + col + "/" + DateTime.Now.Year + "[0-9]{10}\\.GIF$", url);
                 Assert.True(File.Exists(Path.Combine(site.Root, "uploads", col, Path.GetFileName(url))));
             }
             finally
@@ -289,6 +297,7 @@ namespace TorneRen.Tests
                 Submit(b, Row(b, l2), "on", "ddlOper", "del", "btnExecute", "x");
                 Assert.Equal("0", site.Scalar("select count(*) from liuyan where id=" + l2));
                 Assert.Contains("liuyan.aspx?action=huifu&amp;id=" + l1, b.Html);
+                Assert.Contains("第 1 &amp; 2 号留言", b.Get("ui/liuyan.aspx?action=huifu&id=1%20%26%202"));
                 Assert.Contains("第 " + l1 + " 号留言", b.Get("ui/liuyan.aspx?action=huifu&id=" + l1));
                 Assert.Contains("alert('操作成功！')", Submit(b, "txbhuifu", "谢谢您的留言", "btnok", "x"));
                 Assert.Equal("谢谢您的留言", site.Scalar("select huifu from liuyan where id=" + l1));
@@ -348,6 +357,11 @@ namespace TorneRen.Tests
                 Assert.Contains("alert('操作成功！')", Submit(b, "txbcontent", "<p>我的简介</p>", "btnok", "x"));
                 Assert.Equal("<p>我的简介</p>|admin", site.Scalar("select grjj||'|'||username from grjj where userid=1"));
                 Assert.Contains("&lt;p&gt;我的简介&lt;/p&gt;</textarea>", b.Get("ui/grjj.aspx"));
+                // A later login ends this session's rights: its postback goes to login and writes nothing.
+                Login("admin", "admin888", "abcd");
+                Submit(b, "txbcontent", "<p>旧会话</p>", "btnok", "x");
+                Assert.EndsWith("/ui/login.aspx", b.Url);
+                Assert.Equal("<p>我的简介</p>", site.Scalar("select grjj from grjj where userid=1"));
             }
             finally
             {
@@ -534,13 +548,15 @@ namespace TorneRen.Tests
 
             try
             {
+                // Typed values win over the page's ip parameter, which the postbacks keep.
                 Assert.Contains("value=\"10.9.8.7\"", b.Get("ui/ipchk.aspx?ip=10.9.8.7"));
-                b.Get("ui/ipchk.aspx");
                 Submit(b, "txbbip", "10.9.8.1", "__EVENTTARGET", "txbbip");
                 Assert.Contains("value=\"10.9.8.1\" name=\"txbeip\"", b.Html);
                 Assert.Contains("alert('操作成功！')", Submit(b, "txbeip", "10.9.8.20", "btnok", "x"));
                 string id = site.Scalar("select id from iptable where bip='10.9.8.1' and eip='10.9.8.20'");
                 Assert.Contains("<td>10.9.8.1</td><td>10.9.8.20</td><td><a href='/ui/del.aspx?T=iptable&id=" + id + "' >", b.Html);
+                Del(b, "/ui/del.aspx?T=iptable&id=" + id, "http://example.com/");
+                Assert.Equal("1", site.Scalar("select count(*) from iptable where id=" + id));
                 Del(b, "/ui/del.aspx?T=iptable&id=" + id);
                 Assert.Equal("0", site.Scalar("select count(*) from iptable where id=" + id));
             }
@@ -555,11 +571,11 @@ namespace TorneRen.Tests
         {
             Browser b = Login("admin", "admin888", "abcd");
             b.Get("ui/muban.aspx");
-            Submit(b, "txbaddname", "测试模板", "btnaddok", "x");
-            string mb = site.Scalar("select id from muban where title='测试模板'");
+            Submit(b, "txbaddname", "测试<b>模板</b>", "btnaddok", "x");
+            string mb = site.Scalar("select id from muban where title='测试<b>模板</b>'");
             try
             {
-                Assert.Contains("muban.aspx?id=" + mb + "' target=\"_self\" >测试模板</a>", b.Get("ui/muban.aspx"));
+                Assert.Contains("muban.aspx?id=" + mb + "' target=\"_self\" >测试&lt;b&gt;模板&lt;/b&gt;</a>", b.Get("ui/muban.aspx"));
                 b.Get("ui/muban.aspx?id=" + mb);
                 Submit(b, "ddlxl", "show", "__EVENTTARGET", "ddlxl");
                 Assert.Contains("id=\"lblleibie\">内容页模板<", b.Html);
@@ -666,16 +682,18 @@ namespace TorneRen.Tests
             return m.Groups[1].Value;
         }
 
-        /// <summary>Follows a delete link (ui/del.aspx needs the referring page) and checks it goes back there.</summary>
-        private void Del(Browser b, string path)
+        /// <summary>Follows a delete link (ui/del.aspx needs the referring page) and checks it goes back there (or, from another site's page, follows no redirect).</summary>
+        private void Del(Browser b, string path, string from = null)
         {
             HttpClientHandler handler = new HttpClientHandler();
             handler.CookieContainer = b.Cookies;
+            handler.AllowAutoRedirect = from == null;
             using (HttpClient client = new HttpClient(handler))
             {
-                client.DefaultRequestHeaders.Referrer = new Uri(b.Url);
+                client.DefaultRequestHeaders.Referrer = new Uri(from ?? b.Url);
                 HttpResponseMessage response = client.GetAsync(new Uri(new Uri(site.BaseUrl), path)).Result;
-                Assert.Equal(b.Url, response.RequestMessage.RequestUri.ToString());
+                if (from == null)
+                    Assert.Equal(b.Url, response.RequestMessage.RequestUri.ToString());
             }
         }
 

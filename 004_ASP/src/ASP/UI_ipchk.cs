@@ -69,7 +69,7 @@ namespace ASP
             TorneRen.basic.CheckAdmin(this);
             try
             {
-                if((base.Request["ip"].Length > 0))
+                if((!base.IsPostBack && base.Request["ip"].Length > 0))
                 {
                     this.txbbip.Text = base.Request["ip"];
                     this.txbeip.Text = base.Request["ip"];

@@ -185,7 +185,7 @@ namespace ASP
             if((text1 == "huifu"))
             {
                 this.plhuifu.Visible = true;
-                this.lblmb.Text = ("第 " + basic.FilterSQL(base.Request["id"])) + " 号留言";
+                this.lblmb.Text = ("第 " + basic.ForTXT(basic.FilterSQL(base.Request["id"]))) + " 号留言";
             }
             else
             {
