@@ -491,6 +491,12 @@ public class UploadSettingsPage : System.Web.UI.Page
             xmld.LoadXml(CreateUploadConfig());
         else
             xmld.Load(pathname);
+        //每组单选按钮只留下读到的那一个选中
+        foreach (Control c in form1.Controls)
+        {
+            if (c is RadioButton)
+                ((RadioButton)c).Checked = false;
+        }
         if (xmld.SelectSingleNode("//configuration/maxAllUploadSize") != null)
         {
             dirMaxSize.Text = xmld.SelectSingleNode("//configuration/maxAllUploadSize").InnerText;

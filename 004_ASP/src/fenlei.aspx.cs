@@ -39,7 +39,7 @@ public partial class UI_fenlei : System.Web.UI.Page
     {
         plmodi.Visible = true;
         int id;
-        if (!int.TryParse(Request["id"], out id))
+        if (!int.TryParse(Request["id"], out id) || shujuku.GetDataSet("select id from lanmu where id=?", id).Tables[0].Rows.Count == 0)
         {
             return;
         }
@@ -75,7 +75,7 @@ public partial class UI_fenlei : System.Web.UI.Page
         foreach (DataRowView drv in dv)
         {
             string felgefu = MakeFelgefu(count);
-            litlist.Text += "<tr><td>" + felgefu + drv["context"].ToString() + "</td><td>" + drv["paixu"].ToString() +","+ drv["pinglun"].ToString() +"," + drv["tougao"].ToString() + "</td><td>" + drv["link"].ToString() + "</td><td> <a href=del.aspx?T=lanmu&id=" + drv["id"].ToString() + "><a href='?action=mod&id=" + drv["id"]
+            litlist.Text += "<tr><td>" + felgefu + drv["context"].ToString() + "</td><td>" + drv["paixu"].ToString() +","+ drv["pinglun"].ToString() +"," + drv["tougao"].ToString() + "</td><td>" + drv["link"].ToString() + "</td><td> <a href=del.aspx?T=lanmu&id=" + drv["id"].ToString() + "></a><a href='?action=mod&id=" + drv["id"]
                 + "'  title='header=[说明] body=[对分类名称、排序序号、是否允许评论等进行修改]'>修改</a> <a href='?action=del&id=" + drv["id"] + "' title='header=[删除说明] body=[被删除项如果包含子项，那么所有的子项也将被删除]'>删除</a></td></tr>";
             ListItem item1 = new ListItem(MakeFelgefu(count) + drv["context"].ToString(), drv["id"].ToString());
             ddllm.Items.Add(item1);

@@ -212,14 +212,10 @@ public partial class UI_member : System.Web.UI.Page
     }
     protected void gvList_RowDataBound(Object sender, GridViewRowEventArgs e)
     {
-        for (int num = 0; num < gvList.Rows.Count; num++)
+        if (e.Row.RowType == DataControlRowType.DataRow)
         {
-
-            if (e.Row.RowType == DataControlRowType.DataRow)
-            {
-                e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
-                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
-            }
+            e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
+            e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
         }
     }
     #endregion

@@ -254,7 +254,7 @@ public partial class UI_news : System.Web.UI.Page
     /// </summary>
     private void colorManipulation()
     {
-        for (int i = 0; i < ddltitleColor.Items.Count - 1; i++)
+        for (int i = 0; i < ddltitleColor.Items.Count; i++)
         {
             ddltitleColor.Items[i].Attributes.Add("style", "background-color:" + ddltitleColor.Items[i].Value);
         }
@@ -319,7 +319,7 @@ public partial class UI_news : System.Web.UI.Page
     {
         string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
         string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
-        string lanmuname = ddllm.SelectedItem.Text;
+        string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
         string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
         string author = Session["master_name"].ToString();
@@ -366,11 +366,10 @@ public partial class UI_news : System.Web.UI.Page
         string pagetitle = TorneRen.basic.SafeRequest(mrArray[0]);
         string ut = TorneRen.basic.SafeRequest(mrArray[1]);
         string str = "insert into [content] (pagetitle,ip,source,keys,jianjie,data,hit,istop,tj,tcolor,luruid,isimg,title,lanmuname,lanmuid,Img,Author,url,content,ispass) values ('" + ut + "','" + TorneRen.basic.GetUserIp(this) + "','" + source + "','" + keys + "','" + jianjie + "','" + data + "','" + hit + "','" + istop + "','" + tj + "','" + tcolor + "','" + luruid + "','" + isimg + "','" + title + "','" + lanmuname + "','" + lanmuid + "','" + img + "','" + author + "','" + url + "','" + pagetitle + "','" + pass + "') ";
-        TorneRen.JS.Alert(str);
         if (TorneRen.shujuku.ExecuteSql(str))
         {
             //获取目前插入的文章ID
-            Savefenye(TorneRen.shujuku.GetDataTable("select id from content order by id desc limit 1").Rows[0][0].ToString());
+            Savefenye(TorneRen.shujuku.GetDataSet("select id from content where luruid=? order by id desc limit 1", luruid).Tables[0].Rows[0][0].ToString());
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "发布文章成功,标题是:" + title));
             resetinput();
         }
@@ -421,7 +420,7 @@ public partial class UI_news : System.Web.UI.Page
     {
         string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
         string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
-        string lanmuname = ddllm.SelectedItem.Text;
+        string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
         string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
         string author = Session["Author"].ToString();

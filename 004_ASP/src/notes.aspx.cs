@@ -33,14 +33,10 @@ public partial class UI_notes : System.Web.UI.Page
 
     protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
     {
-        for (int i = 0; i < gvList.Rows.Count; i++)
+        if (e.Row.RowType == DataControlRowType.DataRow)
         {
-
-            if (e.Row.RowType == DataControlRowType.DataRow)
-            {
-                e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
-                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
-            }
+            e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
+            e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
         }
 
     }

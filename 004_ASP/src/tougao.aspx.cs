@@ -121,14 +121,11 @@ public partial class UI_tougao : System.Web.UI.Page//Page
     }
     protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
     {
-        for (int i=0;i<gvList.Rows.Count;i++)
-        { // 在此要说明一下：e.Row.RowType.DataRow是指数据行 譬如自动编号 还有其他的例如页脚什么的
-
-            if (e.Row.RowType == DataControlRowType.DataRow)
-            {
-                e.Row.Attributes.Add("onmouseover","c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
-                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
-            }
+        // 在此要说明一下：e.Row.RowType.DataRow是指数据行 譬如自动编号 还有其他的例如页脚什么的
+        if (e.Row.RowType == DataControlRowType.DataRow)
+        {
+            e.Row.Attributes.Add("onmouseover","c=this.style.backgroundColor;this.style.backgroundColor='#f4f5eb'");
+            e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
         }
     }
 

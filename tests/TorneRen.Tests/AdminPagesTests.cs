@@ -149,7 +149,8 @@ namespace TorneRen.Tests
         [Fact]
         public void News_writes_a_multi_page_article_edits_it_and_the_public_side_shows_it()
         {
-            string col = site.Scalar("insert into lanmu (parentid,context) values (1,'测试新闻栏目'); select last_insert_rowid()");
+            // A sub-column: the column list shows it as "├测试新闻栏目", the article keeps its name.
+            string col = site.Scalar("insert into lanmu (parentid,context) values (1,'测试新闻父栏目'); insert into lanmu (parentid,context) values (last_insert_rowid(),'测试新闻栏目'); select last_insert_rowid()");
             try
             {
                 Browser b = Login("admin", "admin888", "abcd");
@@ -190,6 +191,10 @@ namespace TorneRen.Tests
                 Assert.Equal(HttpStatusCode.OK, visitor.Response.StatusCode);
                 Assert.Contains("多页测试文章（改）", visitor.Html);
 
+                // A title and no body is published.
+                b.Get("ui/news.aspx");
+                Assert.Contains("alert('操作成功！')", Submit(b, "txbTitle", "空正文测试文章", "ddllm", col, "btnSaveContent", "x"));
+
                 // 上传附件: the file lands in uploads/{column}/ and its link in 转向链接.
                 b.Get("ui/news.aspx");
                 Submit(b, "btnupload", "x");
@@ -202,7 +207,7 @@ namespace TorneRen.Tests
             }
             finally
             {
-                site.Sql("delete from contentpage where artid in (select id from content where lanmuid=" + col + "); delete from content where lanmuid=" + col + "; delete from lanmu where id=" + col);
+                site.Sql("delete from contentpage where artid in (select id from content where lanmuid=" + col + "); delete from content where lanmuid=" + col + "; delete from lanmu where id=" + col + " or context='测试新闻父栏目'");
             }
         }
 

@@ -164,13 +164,10 @@ namespace ASP
 
         protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            if ((e.Row.RowType == DataControlRowType.DataRow))
             {
-                if ((e.Row.RowType == DataControlRowType.DataRow))
-                {
-                    e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor=\'#f4f5eb\'");
-                    e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
-                }
+                e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor=\'#f4f5eb\'");
+                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
             }
         }
 
