@@ -111,7 +111,7 @@ public partial class UI_news : System.Web.UI.Page
     protected void btninsert_Click(object sender, EventArgs e)
     {
         TotlePage++;
-        Switch(CurrentPage, CurrentPage + 1);
+        Switch(CurrentPage, TotlePage);
         CurrentPage = TotlePage;
         lblpagecurrent.Text = CurrentPage.ToString();
         Fillddlpage();
@@ -129,15 +129,15 @@ public partial class UI_news : System.Web.UI.Page
             //当点击的是最后一页的时候直接把把最后一页清空，当少于最后一页的时候执行下面的代码
             try
             {
-                String[] mrArray = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase).Split(this.ViewState[(delpage + 1).ToString()].ToString());
+                String[] mrArray = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase).Split((this.ViewState[(delpage + 1).ToString()] ?? "TorneRenLoveYM").ToString());
                 txbcontent.Text = mrArray[0];
                 txbpagetitle.Text = mrArray[1];
                 for (int i = 0; i < TotlePage - delpage; i++)
                 {
-                    string info = this.ViewState[(delpage + i + 1).ToString()].ToString();
+                    string info = (this.ViewState[(delpage + i + 1).ToString()] ?? "TorneRenLoveYM").ToString();
                     this.ViewState[(delpage + i).ToString()] = info;
                 }
-                this.ViewState[TotlePage.ToString()] = "";
+                this.ViewState.Remove(TotlePage.ToString());
             }
             catch { }
 
@@ -149,6 +149,7 @@ public partial class UI_news : System.Web.UI.Page
             CurrentPage--;
             TotlePage--;
             txbcontent.Text = "";
+            txbpagetitle.Text = "";
             Switch(delpage, delpage - 1);
             Fillddlpage();
         }
@@ -221,7 +222,7 @@ public partial class UI_news : System.Web.UI.Page
     }
     protected void SaveToViewState()
     {
-        if (txbpagetitle.Text.Length != 0 || txbcontent.Text.Length != 0)
+        if (txbpagetitle.Text.Length != 0 || txbcontent.Text.Length != 0 || this.ViewState[ddlpage.SelectedValue] == null)
         {
             this.ViewState[ddlpage.SelectedValue] = txbcontent.Text + "TorneRenLoveYM" + txbpagetitle.Text;
         }
@@ -253,7 +254,7 @@ public partial class UI_news : System.Web.UI.Page
     /// </summary>
     private void colorManipulation()
     {
-        for (int i = 0; i < ddltitleColor.Items.Count - 1; i++)
+        for (int i = 0; i < ddltitleColor.Items.Count; i++)
         {
             ddltitleColor.Items[i].Attributes.Add("style", "background-color:" + ddltitleColor.Items[i].Value);
         }
@@ -318,7 +319,7 @@ public partial class UI_news : System.Web.UI.Page
     {
         string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
         string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
-        string lanmuname = ddllm.SelectedItem.Text;
+        string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
         string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
         string author = Session["master_name"].ToString();
@@ -365,12 +366,12 @@ public partial class UI_news : System.Web.UI.Page
         string pagetitle = TorneRen.basic.SafeRequest(mrArray[0]);
         string ut = TorneRen.basic.SafeRequest(mrArray[1]);
         string str = "insert into [content] (pagetitle,ip,source,keys,jianjie,data,hit,istop,tj,tcolor,luruid,isimg,title,lanmuname,lanmuid,Img,Author,url,content,ispass) values ('" + ut + "','" + TorneRen.basic.GetUserIp(this) + "','" + source + "','" + keys + "','" + jianjie + "','" + data + "','" + hit + "','" + istop + "','" + tj + "','" + tcolor + "','" + luruid + "','" + isimg + "','" + title + "','" + lanmuname + "','" + lanmuid + "','" + img + "','" + author + "','" + url + "','" + pagetitle + "','" + pass + "') ";
-        TorneRen.JS.Alert(str);
         if (TorneRen.shujuku.ExecuteSql(str))
         {
             //获取目前插入的文章ID
-            Savefenye(TorneRen.shujuku.GetDataTable("select id from content order by id desc limit 1").Rows[0][0].ToString());
+            Savefenye(TorneRen.shujuku.GetDataSet("select id from content where luruid=? order by id desc limit 1", luruid).Tables[0].Rows[0][0].ToString());
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "发布文章成功,标题是:" + title));
+            resetinput();
         }
         else
         {
@@ -419,7 +420,7 @@ public partial class UI_news : System.Web.UI.Page
     {
         string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
         string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
-        string lanmuname = ddllm.SelectedItem.Text;
+        string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
         string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
         string author = Session["Author"].ToString();
@@ -469,6 +470,7 @@ public partial class UI_news : System.Web.UI.Page
         {
             Savefenye(id);
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "修改文章成功,ID为:" + Request["id"] + ",标题是:" + title));
+            resetinput();
         }
         else
         {
@@ -488,7 +490,6 @@ public partial class UI_news : System.Web.UI.Page
             InsetData();
 
         }
-        resetinput();
     }
     protected void resetinput()
     {
@@ -529,7 +530,7 @@ public partial class UI_news : System.Web.UI.Page
         {
             System.IO.Directory.CreateDirectory(filePath);
         }
-        string Ssj = System.DateTime.Now.ToString().Replace(":", "").Replace("-", "").Replace(" ", "").Replace("/", "");
+        string Ssj = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         int i = fudoc.FileName.LastIndexOf(".");
         string exstr = fudoc.FileName.Substring(i, fudoc.FileName.Length - i).ToUpper();
         Ssj = Ssj + exstr;
