@@ -265,17 +265,31 @@ public class StateManage : Page
     }
 
     /// <summary>
-    /// Values come from the query string of the current request. GetValue returns null when the key
-    /// is absent, and the first value when the key repeats.
+    /// Values come from a writable copy of the query string of the current request, taken on first
+    /// use; Add and Remove change that copy. GetValue returns null when the key is absent, and the
+    /// values joined by commas when the key repeats.
     /// </summary>
     public class QueryStringHelper  
     {
         private Page queryStringPage;
+        private System.Collections.Specialized.NameValueCollection queryString;
         public Page QueryStringPage
         {
             set
             {
                 queryStringPage = value;
+                queryString = null;
+            }
+        }
+        private System.Collections.Specialized.NameValueCollection QueryString
+        {
+            get
+            {
+                if (queryString == null)
+                {
+                    queryString = new System.Collections.Specialized.NameValueCollection(queryStringPage.Request.QueryString);
+                }
+                return queryString;
             }
         }
         public QueryStringHelper()
@@ -287,7 +301,7 @@ public class StateManage : Page
         /// </summary>
         public string GetValue(string key)
         {
-            return queryStringPage.Request.QueryString[key];
+            return QueryString[key];
         }
 
         /// <summary>
@@ -295,7 +309,7 @@ public class StateManage : Page
         /// </summary>
         public void Add(string key, string keyValue)
         {
-            queryStringPage.Request.QueryString.Add(key, keyValue);
+            QueryString.Add(key, keyValue);
         }
 
         /// <summary>
@@ -303,13 +317,13 @@ public class StateManage : Page
         /// </summary>
         public void Remove(string key)
         {
-            queryStringPage.Request.QueryString.Remove(key);
+            QueryString.Remove(key);
         }
     }
 
     /// <summary>
-    /// Works on the cookie collection of the request. GetValue returns null when the cookie is
-    /// absent rather than throwing.
+    /// Reads cookies from the request and sends them on the response. GetValue returns null when
+    /// the cookie is absent rather than throwing.
     /// </summary>
     public class CookieHelper
     {
@@ -342,7 +356,7 @@ public class StateManage : Page
         public void  Add(string key, string keyValue)
         {
             HttpCookie mycookie = new HttpCookie(key, keyValue);
-            cookiePage.Request.Cookies.Add(mycookie);
+            cookiePage.Response.Cookies.Add(mycookie);
         }
 
 
@@ -351,7 +365,9 @@ public class StateManage : Page
         /// </summary>
         public void Remove(string key)
         {
-            cookiePage.Request.Cookies.Remove(key);
+            HttpCookie mycookie = new HttpCookie(key);
+            mycookie.Expires = DateTime.Now.AddDays(-1);
+            cookiePage.Response.Cookies.Add(mycookie);
         }
     }
 }

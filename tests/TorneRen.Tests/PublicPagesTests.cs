@@ -80,6 +80,12 @@ namespace TorneRen.Tests
             b.Get("site/list.aspx?page=2&cid=" + cid);
             Assert.Single(Regex.Matches(b.Html, @"href='s\d+\.aspx'"));
             Assert.Contains("列表文章1号", b.Html);
+
+            // Ten articles fill one page: no link to an empty second page.
+            site.Sql("update content set isdel=1 where title='列表文章1号' and lanmuid=" + cid);
+            b.Get("site/list" + cid + ".aspx");
+            Assert.Contains("<li class=\"p_total\">1/1</li>", b.Html);
+            Assert.DoesNotContain("page=2&", b.Html);
         }
 
         [Fact]
@@ -204,6 +210,20 @@ namespace TorneRen.Tests
         public void Template_test_page_shows_headline_picture_and_link_blocks_with_their_files()
         {
             string cid = Column("图片栏目", 0, 0);
+            // With no approved article, then with a picture article that has no picture, the blocks come out empty.
+            site.Sql("update content set isdel=isdel+2");
+            try
+            {
+                Browser e = site.NewBrowser();
+                Assert.Contains("<div class=\"first\"><div id='firstHeadline'></div>", e.Get("site/templates/default/test.aspx"));
+                Assert.Contains("<h3>焦点图片</h3></div>", e.Html);
+                site.Sql("update content set isimg=1 where id=" + Article(cid, "无图文章"));
+                Assert.Contains("var files='';", e.Get("site/templates/default/test.aspx"));
+            }
+            finally
+            {
+                site.Sql("update content set isdel=isdel-2 where isdel>1; update content set isdel=1 where title='无图文章'");
+            }
             string first = Article(cid, "图片文章一");
             string second = Article(cid, "图片文章二");
             site.Sql("update content set isimg=1, img='upload/p'||id||'.jpg' where id in (" + first + "," + second + ")");

@@ -12,9 +12,9 @@ namespace TorneRen.Api
 
         public static string GetList(int list, int number, string laststr)
         {
-            if (TorneRen.Caching.TorneRenCache.IsExits("GetliuyanList" + list + number + laststr))
+            if (TorneRen.Caching.TorneRenCache.IsExits("GetliuyanList" + list + "_" + number + "_" + laststr))
             {
-                return TorneRen.Caching.TorneRenCache.GetCache("GetliuyanList" + list + number + laststr);
+                return TorneRen.Caching.TorneRenCache.GetCache("GetliuyanList" + list + "_" + number + "_" + laststr);
             }
             string str = string.Empty;
             DataTable dt = shujuku.GetDataTable("select * from liuyan where ispass='已审核' order by id desc limit " + list, "GetList");
@@ -24,7 +24,7 @@ namespace TorneRen.Api
                 str = str + "<li><a>" + HttpUtility.HtmlEncode(basic.GetSubString(dt.Rows[i]["neirong"].ToString(), number, laststr)) + "</a></li>";
             }
             str = str + "</ul>";
-            TorneRen.Caching.TorneRenCache.AddCache("GetliuyanList" + list + number + laststr, str);
+            TorneRen.Caching.TorneRenCache.AddCache("GetliuyanList" + list + "_" + number + "_" + laststr, str);
             return str;
         }
     }

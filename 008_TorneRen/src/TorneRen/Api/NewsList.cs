@@ -8,6 +8,7 @@ namespace TorneRen.Api
 {
     public static class NewsList
     {
+        [ThreadStatic]
         private static string ids = String.Empty;
 
         private static string MLSqlPart(string id)
@@ -206,11 +207,11 @@ namespace TorneRen.Api
                     dt = shujuku.GetDataTable(lsm);
                     if (dt.Rows[0]["url"].ToString() != "")
                     {
-                        last = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' traget='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
+                        last = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
                     }
                     else
                     {
-                        last = "<a href='" + basic.GetSiteUrl() + "site/s" + dt.Rows[0]["id"].ToString() + ".aspx' traget='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
+                        last = "<a href='" + basic.GetSiteUrl() + "site/s" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
                     }
                 }
                 else
@@ -228,11 +229,11 @@ namespace TorneRen.Api
                     dt = shujuku.GetDataTable(lsm);
                     if (dt.Rows[0]["url"].ToString() != "")
                     {
-                        next = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' traget='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
+                        next = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
                     }
                     else
                     {
-                        next = "<a href='" + basic.GetSiteUrl() + "site/s" + dt.Rows[0]["id"].ToString() + ".aspx' traget='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
+                        next = "<a href='" + basic.GetSiteUrl() + "site/s" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
                     }
 
                 }
@@ -284,9 +285,9 @@ namespace TorneRen.Api
         /// <returns></returns>
         public static string GetFalshlist(int width, int height, int list, int lanmuid)
         {
-            if (TorneRen.Caching.TorneRenCache.IsExits("flash"+list))
+            if (TorneRen.Caching.TorneRenCache.IsExits("flash" + width + "_" + height + "_" + list + "_" + lanmuid))
             {
-                return TorneRen.Caching.TorneRenCache.GetCache("flash" + list);
+                return TorneRen.Caching.TorneRenCache.GetCache("flash" + width + "_" + height + "_" + list + "_" + lanmuid);
             }
             else
             {
@@ -307,7 +308,10 @@ namespace TorneRen.Api
                     {
                         Regex reg = new Regex("IMG[^>]*?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|'(?<1>[^']*)')", RegexOptions.IgnoreCase);
                         MatchCollection mcs = reg.Matches(dt.Rows[i]["content"].ToString());
-                        jpg = mcs[0].Groups[1].Value;
+                        if (mcs.Count > 0)
+                        {
+                            jpg = mcs[0].Groups[1].Value;
+                        }
                     }
                     pictr = pictr + "|" + jpg;
 
@@ -319,6 +323,10 @@ namespace TorneRen.Api
                     linktr = linktr + "|" + furl;
 
                     litexttr = litexttr + "<li><a href=" + basic.GetSiteUrl() + "'site/s" + dt.Rows[i]["id"].ToString() + ".aspx'><img border='0' src='" + jpg + "'></a></li>";
+                }
+                if (pictr == null)
+                {
+                    return string.Empty;
                 }
                 lifiletr = pictr.Substring(1, pictr.Length - 1);
                 lifile = texttr.Substring(1, texttr.Length - 1);
@@ -334,12 +342,12 @@ namespace TorneRen.Api
                 str = str + "document.write('<param name=\"movie\" value=\"js/bcastr.swf\"><param name=\"quality\" value=\"high\">');\r\n";
                 str = str + "document.write('<param name=\"menu\" value=\"false\"><param name=wmode value=\"opaque\">');\r\n";
                 str = str + "document.write('<param name=\"FlashVars\" value=\"bcastr_file='+files+'&bcastr_link='+links+'&bcastr_title='+texts+'\">');\r\n";
-                str = str + "document.write('<embed src=\"js/bcastr.swf\" wmode=\"opaque\" FlashVars=\"bcastr_file='+files+'&bcastr_link='+links+'&bcastr_title='+texts+'& menu=\"false\" quality=\"high\" width=\"'+ swf_width +'\" height=\"'+ swf_height +'\" type=\"application/x-shockwave-flash\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" />');\r\n";
+                str = str + "document.write('<embed src=\"js/bcastr.swf\" wmode=\"opaque\" FlashVars=\"bcastr_file='+files+'&bcastr_link='+links+'&bcastr_title='+texts+'\" menu=\"false\" quality=\"high\" width=\"'+ swf_width +'\" height=\"'+ swf_height +'\" type=\"application/x-shockwave-flash\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" />');\r\n";
                 str = str + "document.write('</object>')\r\n";
                 str = str + "</script>\r\n";
 
 
-                TorneRen.Caching.TorneRenCache.AddCache("flash" + list, str);
+                TorneRen.Caching.TorneRenCache.AddCache("flash" + width + "_" + height + "_" + list + "_" + lanmuid, str);
                 return str;
 
             }
@@ -375,9 +383,9 @@ namespace TorneRen.Api
         /// <returns></returns>
         public static string GetLeftRightPics(int list,int lanmuid)
         {
-            if (TorneRen.Caching.TorneRenCache.IsExits("GetLeftRightPics"+list+lanmuid))
+            if (TorneRen.Caching.TorneRenCache.IsExits("GetLeftRightPics" + list + "_" + lanmuid))
             {
-                return TorneRen.Caching.TorneRenCache.GetCache("GetLeftRightPics" + list + lanmuid);
+                return TorneRen.Caching.TorneRenCache.GetCache("GetLeftRightPics" + list + "_" + lanmuid);
             }
             else
             {
@@ -394,7 +402,7 @@ namespace TorneRen.Api
                 str = str + "</tr></table>";
 
                 str = str + "</td><td id='demo2' valign='top'>&nbsp;</td></tr></tbody></table></div><script language='JavaScript' src='js/scrollpic.js'></script>";
-                TorneRen.Caching.TorneRenCache.AddCache("GetLeftRightPics" + list+lanmuid, str);
+                TorneRen.Caching.TorneRenCache.AddCache("GetLeftRightPics" + list + "_" + lanmuid, str);
                 return str;
             }
         }
@@ -410,7 +418,10 @@ namespace TorneRen.Api
             string djid = id == 0 ? "  isdel=0 and ispass=1  " : "  isdel=0 and ispass=1 and lanmuid=" + id;
             DataTable dt = shujuku.GetDataTable("select * from content where " + djid + " order by id desc limit 1", "headnews");
             string str = "<div id='firstHeadline'>";
-            str = str + "<center><a href='s" + dt.Rows[0]["id"] + ".aspx'  target=\"_blank\" class=\"title\" title=\"" + basic.GetSubString(dt.Rows[0]["title"].ToString(), headtitlewords, "…") + "\" >" + basic.GetSubString(dt.Rows[0]["title"].ToString(), headtitlewords, "…") + "</a></center>" + basic.GetSubString(dt.Rows[0]["jianjie"].ToString(), jianjiewords, "…");
+            if (dt.Rows.Count > 0)
+            {
+                str = str + "<center><a href='s" + dt.Rows[0]["id"] + ".aspx'  target=\"_blank\" class=\"title\" title=\"" + basic.GetSubString(dt.Rows[0]["title"].ToString(), headtitlewords, "…") + "\" >" + basic.GetSubString(dt.Rows[0]["title"].ToString(), headtitlewords, "…") + "</a></center>" + basic.GetSubString(dt.Rows[0]["jianjie"].ToString(), jianjiewords, "…");
+            }
             str = str + "</div>";
             return str;
         }

@@ -20,7 +20,7 @@ namespace TorneRen.Api
             {
                 return TorneRen.Caching.TorneRenCache.GetCache("pager" + CurrentPage + Sql + cid + PageSize);
             }
-            int PageCount = shujuku.GetDataTable(Sql).Rows.Count / PageSize + 1;
+            int PageCount = (shujuku.GetDataTable(Sql).Rows.Count + PageSize - 1) / PageSize;
             #endregion
 
             #region 生成上一页下一页的链接

@@ -6,6 +6,7 @@ namespace TorneRen.Api
 {
     public class navbar
     {
+        [System.ThreadStatic]
         public static string Templist = string.Empty;
         public static string NavBar(string cid)
         {
@@ -253,6 +254,7 @@ namespace TorneRen.Api
 
         #endregion
         #region 生成面包导航
+        [System.ThreadStatic]
         private static string artlj = string.Empty;//文章路径
         private static string MLcc(string lmid)//目录树计算 
         {

@@ -18,11 +18,11 @@ namespace TorneRen.Api
         }
         public static String GetList(int list, int number, string laststr)
         {
-            // The cache key joins the three arguments with no separator, so (1, 23, "") and (12,
-            // 3, "") share one entry.
-            if (TorneRenCache.IsExits("GetpinglunList" + list + number+laststr))
+            // The cache key joins the three arguments with a separator, so (1, 23, "") and (12,
+            // 3, "") keep their own entries.
+            if (TorneRenCache.IsExits("GetpinglunList" + list + "_" + number + "_" + laststr))
             {
-                return TorneRenCache.GetCache("GetpinglunList" + list + number + laststr);
+                return TorneRenCache.GetCache("GetpinglunList" + list + "_" + number + "_" + laststr);
             }
             string pinglunlittlest = "";
             // Only approved comments are listed, newest first, with at most list rows.
@@ -38,7 +38,7 @@ namespace TorneRen.Api
 
             }
             pinglunlittlest += "</ul>";
-            TorneRenCache.AddCache("GetpinglunList" + list + number + laststr, pinglunlittlest);
+            TorneRenCache.AddCache("GetpinglunList" + list + "_" + number + "_" + laststr, pinglunlittlest);
             return pinglunlittlest;
         }
         public static string GetPinglun(string id)

@@ -13,9 +13,9 @@ namespace TorneRen.Api
 
         public static string GetList(int list, int number, string laststr)
         {
-            if (TorneRen.Caching.TorneRenCache.IsExits("GettonggaoList" + list + number + laststr))
+            if (TorneRen.Caching.TorneRenCache.IsExits("GettonggaoList" + list + "_" + number + "_" + laststr))
             {
-                return TorneRen.Caching.TorneRenCache.GetCache("GettonggaoList" + list + number + laststr);
+                return TorneRen.Caching.TorneRenCache.GetCache("GettonggaoList" + list + "_" + number + "_" + laststr);
             }
             string str = string.Empty;
             DataTable dt = shujuku.GetDataTable("select * from tonggao  order by id desc limit " + list, "GetList");
@@ -25,7 +25,7 @@ namespace TorneRen.Api
                 str = str + "<li><a href='show.aspx?type=gonggao&id=" + dt.Rows[i]["id"] + "'>" + basic.GetSubString(dt.Rows[i]["title"].ToString(), number, laststr) + "</a></li>";
             }
             str = str + "</ul>";
-            TorneRen.Caching.TorneRenCache.AddCache("GettonggaoList" + list + number + laststr, str);
+            TorneRen.Caching.TorneRenCache.AddCache("GettonggaoList" + list + "_" + number + "_" + laststr, str);
             return str;
         }
     }}

@@ -12,13 +12,17 @@ namespace TorneRen.Caching
         public static bool AddCache(string key, string value)
         {
             int cachetime = basic.GetCacheSj();
-            HttpContext.Current.Cache.Insert(key, value, null, DateTime.UtcNow.AddSeconds(cachetime), TimeSpan.Zero);
+            if (cachetime > 0)
+            {
+                HttpContext.Current.Cache.Insert(key, value, null, DateTime.Now.AddSeconds(cachetime), TimeSpan.Zero);
+            }
             return true;
         }
 
         public static string GetCache(string key)
         {
-            return HttpContext.Current.Cache.Get(key).ToString();
+            object value = HttpContext.Current.Cache.Get(key);
+            return value == null ? string.Empty : value.ToString();
         }
 
         public static bool IsExits(string key)
