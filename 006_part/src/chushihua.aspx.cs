@@ -15,6 +15,7 @@ public class chushihua : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        TorneRen.basic.CheckAdmin(this);
         GetSiteUrl();
     }
     /// <summary>

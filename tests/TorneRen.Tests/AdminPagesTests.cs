@@ -29,7 +29,12 @@ namespace TorneRen.Tests
             string old = site.Scalar("select siteurl from config where id=1");
             try
             {
-                Browser b = site.NewBrowser();
+                // A visitor is sent to the login; the admin logs in first, with the seeded URL.
+                site.Sql("update config set siteurl='http://127.0.0.1/' where id=1");
+                Browser visitor = site.NewBrowser();
+                visitor.Get("chushihua.aspx");
+                Assert.EndsWith("/ui/login.aspx", visitor.Url);
+                Browser b = Login("admin", "admin888", "abcd");
                 Assert.Contains("建议参考值" + site.BaseUrl, b.Get("chushihua.aspx"));
                 Submit(b, "txbsiteurl", site.BaseUrl, "btnok", "x");
                 Assert.EndsWith("/ui/login.aspx", b.Url);
