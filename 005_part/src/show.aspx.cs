@@ -6,11 +6,10 @@ using System.Web.UI.WebControls;
 public partial class site_Templates_default_show : System.Web.UI.Page
 {
     /// <summary>
-    /// id and cid are static, so they are shared by every request in the application, and a
-    /// concurrent request can overwrite them mid-page.
+    /// id and cid belong to this request's page, so a concurrent request cannot overwrite them.
     /// </summary>
-    public static string id = string.Empty;
-    public static int cid=0;
+    public string id = string.Empty;
+    public int cid=0;
     public string NewsTitle = string.Empty;
     public string NewsDate = string.Empty;
     public string NewsAuthor = string.Empty;
@@ -129,7 +128,7 @@ public partial class site_Templates_default_show : System.Web.UI.Page
     /// Shows page numbers from CurrentPage-number up to CurrentPage+number-1, clamped to
     /// 1..PageCount. Example: page 7 of 20 with number 5 lists pages 2 to 11.
     /// </summary>
-    private static string GetrelatedPage(int CurrentPage, int PageCount, int number, string cid)
+    private string GetrelatedPage(int CurrentPage, int PageCount, int number, string cid)
     {
         string strreturn = string.Empty;
         int begnn = (CurrentPage - number) > 0 ? (CurrentPage - number) : 1;

@@ -139,6 +139,10 @@ namespace TorneRen.Tests
             b.Get("site/s" + Article(Column("无评论栏目", 0, 0), "不可评论文章") + ".aspx");
             Assert.Contains("不可评论文章", b.Html);
             Assert.DoesNotContain("action=\"pinglun.aspx", b.Html);
+
+            // Visitors opening two articles at the same time each get the article they asked for.
+            string[] ids = { before, after };
+            System.Threading.Tasks.Parallel.For(0, 20, i => Assert.Contains("action=\"pinglun.aspx?id=" + ids[i % 2] + "&amp;", site.NewBrowser().Get("site/s" + ids[i % 2] + ".aspx")));
         }
 
         [Fact]
