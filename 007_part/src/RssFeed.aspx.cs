@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using System.Web.UI;
 using System.Data;
@@ -25,7 +26,7 @@ public partial class site_RssFeed : System.Web.UI.Page
         oBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
         oBuilder.Append("<rss version=\"2.0\"><channel>");
         oBuilder.Append("<title>");
-        oBuilder.Append(sName);
+        oBuilder.Append(SecurityElement.Escape(sName));
         oBuilder.Append("</title>");
         oBuilder.Append("<link>");
         oBuilder.Append(sUrl);
@@ -53,7 +54,7 @@ public partial class site_RssFeed : System.Web.UI.Page
     {
         string q =TorneRen.basic.FilterSQL( Request["cid"]);
         string condi = (q.Length == 0 || q == "0" || !TorneRen.PageValidate.IsNumber(q) ? " 1=1 " : "lanmuid=" + q);
-        string sql = "select * from content where " + condi;
+        string sql = "select * from content where ispass=1 and isdel=0 and " + condi;
         DataView ds = new DataView(TorneRen.shujuku.GetDataTable(sql));
 
         foreach (DataRowView row in ds)
@@ -65,7 +66,7 @@ public partial class site_RssFeed : System.Web.UI.Page
             string datepublished = TorneRen.DataTimeFormat.FormatTime(((DateTime)row["data"]).ToUniversalTime(), "r");
             oBuilder.Append("<item>");
             oBuilder.Append("<title>");
-            oBuilder.Append(title);
+            oBuilder.Append(SecurityElement.Escape(title));
             oBuilder.Append("</title>");
             oBuilder.Append("<link>");
             oBuilder.Append(url);
@@ -74,7 +75,7 @@ public partial class site_RssFeed : System.Web.UI.Page
             oBuilder.Append(url);
             oBuilder.Append("</guid>");
             oBuilder.Append("<description>");
-            oBuilder.Append(description);
+            oBuilder.Append(SecurityElement.Escape(description));
             oBuilder.Append("</description>");
             oBuilder.Append("<pubDate>");
             oBuilder.Append(datepublished );

@@ -28,7 +28,7 @@ using System.Data;
         {
             string q = TorneRen.basic.FilterSQL(Request["cid"]);
             string condi = (q.Length == 0 || !TorneRen.PageValidate.IsNumber(q) ? " 1=1 " : "lanmuid=" + q);
-            string sql = "select * from content where " + condi;
+            string sql = "select * from content where ispass=1 and isdel=0 and " + condi;
             DataView ds = new DataView(TorneRen.shujuku.GetDataTable(sql));
 
             foreach (DataRowView row in ds)
@@ -37,7 +37,7 @@ using System.Data;
                 string title = row["title"].ToString();
                 string url = TorneRen.basic.GetSiteUrl() + "site/s" + row["id"].ToString() + ".aspx";
                 string description = row["jianjie"].ToString();
-                string datepublished = ((DateTime)row["data"]).ToString();
+                string datepublished = ((DateTime)row["data"]).ToString("yyyy-MM-dd");
                 oBuilder.Append("<url>");
                 oBuilder.Append("<loc>");
                 oBuilder.Append(url);

@@ -34,7 +34,7 @@ using System.Data;
         {
 
 
-            if (string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
+            if (Request.Cookies["yzmcode"] == null || string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
             {
                 TorneRen.JS.Alert("验证码错误！");
                 return;

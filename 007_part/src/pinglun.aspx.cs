@@ -36,7 +36,7 @@ using TorneRen;
         {
 
 
-            if (string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
+            if (Request.Cookies["yzmcode"] == null || string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
             {
                 TorneRen.JS.Alert("验证码错误！");
                 return;

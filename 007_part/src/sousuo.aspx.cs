@@ -31,7 +31,7 @@ using System.Web.UI.HtmlControls;
                 return;
             }
             string condii = "content like '%" + keys + "%' or title like '%" + keys + "%'";
-            string sql = "select * from content where " + condii;
+            string sql = "select * from content where ispass=1 and isdel=0 and (" + condii + ")";
             DataSet ds = TorneRen.shujuku.GetDataSet(sql);
             dlNews.DataSource = ds;
             dlNews.DataBind();

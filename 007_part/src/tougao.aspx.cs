@@ -29,7 +29,7 @@ using System.Web.UI.HtmlControls;
         {
          
 
-            if (string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
+            if (Request.Cookies["yzmcode"] == null || string.Compare(Request.Cookies["yzmcode"].Value, txbcode.Text, true) != 0)
             {
                 TorneRen.JS.Alert("验证码错误！");
                 return;
@@ -45,6 +45,10 @@ using System.Web.UI.HtmlControls;
             string title = TorneRen.basic.FilterSQL( txbtitle.Text );
             string source = TorneRen.basic.FilterSQL( txbsource.Text );
             string jianjie = TorneRen.basic.FilterSQL( txbjianjie.Text);
+            if (ddllm.SelectedItem == null)
+            {
+                return;
+            }
             string sql = "insert into content (ip,jianjie,source,tougao,title,content,lanmuid,lanmuname,author,data,ispass) values ('" + ip + "','" + jianjie + "','" + source + "','1','" + title + "','" + content + "','" + ddllm.SelectedValue + "','" + ddllm.SelectedItem.Text + "','" + author + "','"+TorneRen.basic.GetSqliteDate()+"','0')";
             TorneRen.shujuku.ExecuteSql(sql);
             TorneRen.JS.AlertAndRedirect("IP为" + TorneRen.basic.GetUserIp(this) + "的朋友，感谢您的信息推荐，我们在审核后将会发布！", "tougao.aspx");

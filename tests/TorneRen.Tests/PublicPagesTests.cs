@@ -172,12 +172,14 @@ namespace TorneRen.Tests
             string body = Article(cid, "另一篇");
             site.Sql("update content set content='正文里有甲乙丙' where id=" + body);
             Article(cid, "无关文章");
+            Pending(Article(cid, "待审甲乙丙文章"));
 
             Browser b = site.NewBrowser();
             b.Get("site/search.aspx?keys=" + Uri.EscapeDataString("甲乙丙"));
             Assert.Contains("href='s" + hit + ".aspx'", b.Html);
             Assert.Contains("href='s" + body + ".aspx'", b.Html);
             Assert.DoesNotContain("无关文章", b.Html);
+            Assert.DoesNotContain("待审甲乙丙文章", b.Html);
 
             b.Get("site/search.aspx");
             b.PostBack("txbkeys", "含有甲乙丙", "btnok", "搜索");
@@ -236,8 +238,9 @@ namespace TorneRen.Tests
         public void Rss_feed_is_valid_rss_of_the_columns_articles()
         {
             string cid = Column("订阅栏目", 0, 0);
-            string a = Article(cid, "订阅文章一");
+            string a = Article(cid, "订阅文章一 & 附录");
             Article(cid, "订阅文章二");
+            Pending(Article(cid, "待审订阅文章"));
             Article(Column("别的栏目", 0, 0), "别的文章");
 
             Browser b = site.NewBrowser();
@@ -248,7 +251,7 @@ namespace TorneRen.Tests
             Assert.Equal("2.0", xml.DocumentElement.GetAttribute("version"));
             XmlNodeList items = xml.SelectNodes("/rss/channel/item");
             Assert.Equal(2, items.Count);
-            Assert.Equal("订阅文章一", items[0]["title"].InnerText);
+            Assert.Equal("订阅文章一 & 附录", items[0]["title"].InnerText);
             Assert.Equal(site.BaseUrl + "site/s" + a + ".aspx", items[0]["link"].InnerText);
             DateTime.ParseExact(items[0]["pubDate"].InnerText, "r", System.Globalization.CultureInfo.InvariantCulture);
 
@@ -260,13 +263,16 @@ namespace TorneRen.Tests
         public void Google_sitemap_lists_article_urls()
         {
             string a = Article(Column("收录栏目", 0, 0), "收录文章");
+            site.Sql("update content set data='2024-05-06 10:20:30' where id=" + a);
             Browser b = site.NewBrowser();
             b.Get("site/google.aspx");
             XmlDocument xml = new XmlDocument();
             xml.LoadXml(b.Html);
             XmlNamespaceManager ns = new XmlNamespaceManager(xml.NameTable);
             ns.AddNamespace("s", "http://www.google.com/schemas/sitemap/0.84");
-            Assert.NotNull(xml.SelectSingleNode("/s:urlset/s:url[s:loc='" + site.BaseUrl + "site/s" + a + ".aspx']", ns));
+            XmlNode url = xml.SelectSingleNode("/s:urlset/s:url[s:loc='" + site.BaseUrl + "site/s" + a + ".aspx']", ns);
+            Assert.NotNull(url);
+            Assert.Equal("2024-05-06", url["lastmod"].InnerText);
         }
 
         [Fact]
@@ -283,6 +289,12 @@ namespace TorneRen.Tests
             b.PostBack("txbname", "留言人", "txbneirong", "错码留言", "txbcode", "0000", "btnok", "提交留言");
             Assert.Contains("alert('验证码错误！')", b.Html);
             Assert.Equal("0", site.Scalar("select count(*) from liuyan where neirong='错码留言'"));
+
+            // Without the code cookie (blocked or expired) the message is refused as a wrong code.
+            Browser nocookie = site.NewBrowser();
+            nocookie.Get("site/liuyan.aspx");
+            nocookie.PostBack("txbname", "留言人", "txbneirong", "无码留言", "txbcode", code, "btnok", "提交留言");
+            Assert.Contains("alert('验证码错误！')", nocookie.Html);
 
             b.PostBack("txbname", "留言人", "txbneirong", "对码留言", "txbcode", code.ToLower(), "btnok", "提交留言");
             Assert.Contains("感谢您的留言", b.Html);
@@ -320,10 +332,17 @@ namespace TorneRen.Tests
         [Fact]
         public void Submission_is_stored_as_a_pending_visitor_article()
         {
-            string cid = Column("投稿栏目", 0, 1);
+            // With no column open to submissions (as the seeded site) the post is not stored and does not fail.
+            site.Sql("update lanmu set tougao=0");
             Browser b = site.NewBrowser();
             b.Get("site/yzm.aspx");
             string code = b.Cookies.GetCookies(new Uri(site.BaseUrl + "site/"))["yzmcode"].Value;
+            b.Get("site/tougao.aspx");
+            b.PostBack("txbtitle", "无栏目投稿", "txbcode", code, "btnplok", "提交");
+            Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
+            Assert.Equal("0", site.Scalar("select count(*) from content where title='无栏目投稿'"));
+
+            string cid = Column("投稿栏目", 0, 1);
             b.Get("site/tougao.aspx");
             Assert.Contains("<option value=\"" + cid + "\">投稿栏目</option>", b.Html);
             b.PostBack("ddllm", cid, "txbtitle", "访客投稿", "txbauthor", "投稿人", "txbsource", "来源", "txbjianjie", "简介", "txbcontent", "投稿正文", "txbcode", code, "btnplok", "提交");
