@@ -124,10 +124,12 @@ namespace Copyright
         {
             get
             {
-                Process proc = Process.GetCurrentProcess();
-                // The working set is in bytes, so 52,428,800 bytes formats as "50" and 53,000,000
-                // bytes as "50.5".
-                return (proc.WorkingSet64 / 1024.00d / 1024.00d).ToString("0.#");
+                using (Process proc = Process.GetCurrentProcess())
+                {
+                    // The working set is in bytes, so 52,428,800 bytes formats as "50" and 53,000,000
+                    // bytes as "50.5".
+                    return (proc.WorkingSet64 / 1024.00d / 1024.00d).ToString("0.#");
+                }
             }
         }
     }
