@@ -11,10 +11,10 @@ using Xunit;
 
 namespace TorneRen.Tests
 {
-	/// <summary>The DragonWebControls example site (001_DragonWebControls/example) on the real host.</summary>
+	/// <summary>The DragonWebControls example site (DragonWebControls/example) on the real host.</summary>
 	public class ExampleHost : SiteHost
 	{
-		public ExampleHost() : base(Path.Combine(SiteHost.Repo, "001_DragonWebControls", "example"))
+		public ExampleHost() : base(Path.Combine(SiteHost.Repo, "DragonWebControls", "example"))
 		{
 		}
 	}
