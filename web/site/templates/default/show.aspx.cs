@@ -80,12 +80,12 @@ public partial class site_Templates_default_show : System.Web.UI.Page
         }
 
     }
-    private void showPages(string content1, string pagetitle1)
+    private void showPages(string content, string pagetitle)
     {
         // A non-numeric page becomes 1; a page beyond the sub-page count leaves the bound list
         // empty.
         int thisPage = !TorneRen.PageValidate.IsNumber(TorneRen.basic.FilterSQL(Request["page"])) ? 1 : Convert.ToInt32(TorneRen.basic.FilterSQL(Request["page"]));
-        DataSet ds = ShowFenyeNewsContet(content1, pagetitle1);
+        DataSet ds = ShowFenyeNewsContet(content, pagetitle);
         PagedDataSource pds = new PagedDataSource();
         pds.DataSource = ds.Tables[0].DefaultView;
         pds.AllowPaging = true;
@@ -115,7 +115,7 @@ public partial class site_Templates_default_show : System.Web.UI.Page
 
         for (int j = 1; j < CountPage + 1; j++)
         {
-            PagerString += @"<option value=""show.aspx?cid=" + cid + "&id=" + id + "&page=" + (j) + @""">" + ds.Tables[0].Rows[j - 1]["pagetitle"] + "</option>";
+            PagerString += @"<option value=""show.aspx?cid=" + cid + "&id=" + id + "&page=" + j + @""">" + ds.Tables[0].Rows[j - 1]["pagetitle"] + "</option>";
         }
         PagerString += "</select></li>";
         PagerString += "</div>";
@@ -150,10 +150,10 @@ public partial class site_Templates_default_show : System.Web.UI.Page
     /// <summary>
     /// 获得一个数据集增加一个分页内容
     /// </summary>
-    /// <param name="content1"></param>
-    /// <param name="pagetitle1"></param>
+    /// <param name="content"></param>
+    /// <param name="pagetitle"></param>
     /// <returns></returns>
-    protected DataSet ShowFenyeNewsContet(string content1, string pagetitle1)
+    protected DataSet ShowFenyeNewsContet(string content, string pagetitle)
     {
         DataSet ds = new DataSet();
         DataTable dt = new DataTable();
@@ -166,8 +166,8 @@ public partial class site_Templates_default_show : System.Web.UI.Page
         colList.Add("pageindex", typeof(string));
 
         DataRow dr = dt.NewRow();
-        dr["content"] = content1;
-        dr["pagetitle"] = pagetitle1;
+        dr["content"] = content;
+        dr["pagetitle"] = pagetitle;
         dr["pageindex"] = "1";
         dt.Rows.Add(dr);
 
@@ -191,18 +191,18 @@ public partial class site_Templates_default_show : System.Web.UI.Page
 
         cid = !TorneRen.PageValidate.IsNumber(TorneRen.basic.FilterSQL(Request["cid"])) ? 0 : Convert.ToInt32(TorneRen.basic.FilterSQL(Request["cid"]));
         string sql = "select * from tonggao where id=" + id;
-        DataRow row1;
+        DataRow cachedRow;
         // A cached row keeps the hit count from when it was cached, so the shown count stops
         // rising even though the update above still runs.
         if (TorneRen.Caching.TorneRenCache.IsExits("tonggaoshow" + id))
         {
-            row1 = (DataRow)System.Web.HttpContext.Current.Cache.Get("tonggaoshow" + id);
-            NewsTitle = row1["title"].ToString();
-            NewsDate = TorneRen.DataTimeFormat.FormatTime(row1["sj"].ToString(), "1");
+            cachedRow = (DataRow)System.Web.HttpContext.Current.Cache.Get("tonggaoshow" + id);
+            NewsTitle = cachedRow["title"].ToString();
+            NewsDate = TorneRen.DataTimeFormat.FormatTime(cachedRow["sj"].ToString(), "1");
             NewsAuthor = "管理员";
-            NewsHit = row1["hit"].ToString();
-            NewsContent = row1["content"].ToString();
-            HtmlTtile = row1["title"].ToString();
+            NewsHit = cachedRow["hit"].ToString();
+            NewsContent = cachedRow["content"].ToString();
+            HtmlTtile = cachedRow["title"].ToString();
             PreviousLink.Text ="";
             NextLink.Text = "";
         }
@@ -233,17 +233,17 @@ public partial class site_Templates_default_show : System.Web.UI.Page
 
         cid = !TorneRen.PageValidate.IsNumber(TorneRen.basic.FilterSQL(Request["cid"])) ? 0 : Convert.ToInt32(TorneRen.basic.FilterSQL(Request["cid"]));
         string sql = "select * from jcxm where id=" + id;
-        DataRow row1;
+        DataRow cachedRow;
         // Same caching as notices: the displayed hit count is frozen at the first cached read.
         if (TorneRen.Caching.TorneRenCache.IsExits("jcxmshow" + id))
         {
-            row1 = (DataRow)System.Web.HttpContext.Current.Cache.Get("jcxmshow" + id);
-            NewsTitle = row1["title"].ToString();
-            NewsDate = TorneRen.DataTimeFormat.FormatTime(row1["sj"].ToString(), "1");
+            cachedRow = (DataRow)System.Web.HttpContext.Current.Cache.Get("jcxmshow" + id);
+            NewsTitle = cachedRow["title"].ToString();
+            NewsDate = TorneRen.DataTimeFormat.FormatTime(cachedRow["sj"].ToString(), "1");
             NewsAuthor = "管理员";
-            NewsHit = row1["hit"].ToString();
-            NewsContent = row1["content"].ToString();
-            HtmlTtile = row1["title"].ToString();
+            NewsHit = cachedRow["hit"].ToString();
+            NewsContent = cachedRow["content"].ToString();
+            HtmlTtile = cachedRow["title"].ToString();
             PreviousLink.Text = "";
             NextLink.Text = "";
         }
