@@ -34,9 +34,7 @@ using System.Data;
             foreach (DataRowView row in ds)
             {
 
-                string title = row["title"].ToString();
                 string url = TorneRen.basic.GetSiteUrl() + "site/s" + row["id"].ToString() + ".aspx";
-                string description = row["jianjie"].ToString();
                 string datepublished = ((DateTime)row["data"]).ToString("yyyy-MM-dd");
                 oBuilder.Append("<url>");
                 oBuilder.Append("<loc>");
