@@ -91,8 +91,6 @@ namespace Copyright
             {
                 if (context == null)
                     return DateTime.Now;
-                DateTime result;
-                result = (DateTime)context.Items["beginRequestTime"];
                 return (DateTime)context.Items["beginRequestTime"];
             }
             set
