@@ -23,21 +23,21 @@ namespace TorneRen.Api
              * 选择最大父栏目
              **/
             string sql = "select * from lanmu where parentid=" + state.RootColuID + " order by paixu desc,id desc";
-            DataTable dttemp = shujuku.GetDataTable(sql);
+            DataTable topColumns = shujuku.GetDataTable(sql);
             string nvbar = "<div id=\"navbar\"><div class=\"m\">";
             nvbar += basic.GetUserMenu("before");
 
-            for (int flag = 0; flag < dttemp.Rows.Count; flag++)
+            for (int i = 0; i < topColumns.Rows.Count; i++)
             {
-                string onsql = "onmouseover='menu.show(this," + flag.ToString() + ",1,false)'";
-                if (dttemp.Rows[flag]["id"].ToString() == cid)
+                string onmouseover = "onmouseover='menu.show(this," + i.ToString() + ",1,false)'";
+                if (topColumns.Rows[i]["id"].ToString() == cid)
                 {
-                    nvbar += "<a href=\"" + url + "list" + dttemp.Rows[flag]["id"].ToString() + ".aspx\" " + onsql + "  class=\"thisclass\">" + dttemp.Rows[flag]["context"].ToString() + "</a> ";
+                    nvbar += "<a href=\"" + url + "list" + topColumns.Rows[i]["id"].ToString() + ".aspx\" " + onmouseover + "  class=\"thisclass\">" + topColumns.Rows[i]["context"].ToString() + "</a> ";
 
                 }
                 else
                 {
-                    nvbar += "<a href=\"" + url + "list" + dttemp.Rows[flag]["id"].ToString() + ".aspx\"  " + onsql + ">" + dttemp.Rows[flag]["context"].ToString() + "</a> ";
+                    nvbar += "<a href=\"" + url + "list" + topColumns.Rows[i]["id"].ToString() + ".aspx\"  " + onmouseover + ">" + topColumns.Rows[i]["context"].ToString() + "</a> ";
                 }
             }
             nvbar += basic.GetUserMenu("after");
@@ -52,14 +52,14 @@ namespace TorneRen.Api
             string menuarray = string.Empty;
             string sql = "select * from lanmu where parentid=" + state.RootColuID + " order by paixu desc,id desc";
 
-            DataTable dttemp = shujuku.GetDataTable(sql);
-            for (int flag = 0; flag < dttemp.Rows.Count; flag++)
+            DataTable topColumns = shujuku.GetDataTable(sql);
+            for (int menuIndex = 0; menuIndex < topColumns.Rows.Count; menuIndex++)
             {
-                string childsql = "select * from lanmu where ParentID=" + dttemp.Rows[flag]["id"] + " order by paixu desc,id desc";
+                string childsql = "select * from lanmu where ParentID=" + topColumns.Rows[menuIndex]["id"] + " order by paixu desc,id desc";
                 DataTable dt = shujuku.GetDataTable(childsql);
                 if (dt.Rows.Count > 0)
                 {
-                    menuarray += "linkset[" + flag.ToString() + "]=[";
+                    menuarray += "linkset[" + menuIndex.ToString() + "]=[";
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         menuarray = menuarray + "[\"" + dt.Rows[i]["context"] + "\",\"list.aspx?cid=" + dt.Rows[i]["id"] + "\",false],";
@@ -70,7 +70,7 @@ namespace TorneRen.Api
                 }
                 else
                 {
-                    menuarray += "linkset[" + flag.ToString() + "]=" + "[];";
+                    menuarray += "linkset[" + menuIndex.ToString() + "]=" + "[];";
                 }
 
 
@@ -242,10 +242,8 @@ namespace TorneRen.Api
         /// <returns></returns>
         private static string LinkType(string id)
         {
-            string artlj = null;
             string reallinks = shujuku.GetValueByKey("link,id", "lanmu", "id=" + id, "reallinks");
-            artlj = reallinks == "" ? "<a href='" + basic.GetSiteUrl() + "site/list" + id + ".aspx'>" : "<a href='" + reallinks + "'>";
-            return artlj;
+            return reallinks == "" ? "<a href='" + basic.GetSiteUrl() + "site/list" + id + ".aspx'>" : "<a href='" + reallinks + "'>";
 
 
         }
