@@ -55,13 +55,13 @@ namespace TorneRen.Api
             string relatedPage = string.Empty;
             int startNum = CurrentPage - number > 0 ? CurrentPage - number : 1;
             int endNum = CurrentPage + number > PageCount ? PageCount + 1 : CurrentPage + number;
-            for (int flag = startNum; flag < endNum; flag++)
+            for (int page = startNum; page < endNum; page++)
             {
 
-                if (flag == CurrentPage)
-                    relatedPage += "<li class=\"p_current\">" + flag + "</li>";
+                if (page == CurrentPage)
+                    relatedPage += "<li class=\"p_current\">" + page + "</li>";
                 else
-                    relatedPage += "<li><a href=\"list.aspx?page=" + flag + "&cid=" + cid + "\" >" + flag + "</a></li>";
+                    relatedPage += "<li><a href=\"list.aspx?page=" + page + "&cid=" + cid + "\" >" + page + "</a></li>";
             }
             return relatedPage;
         }
