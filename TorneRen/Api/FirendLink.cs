@@ -78,16 +78,16 @@ namespace TorneRen.Api
             string str = "<div >";
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                string sdds;
+                string img;
                 if (width.Length != 0 && height.Length != 0)
                 {
-                    sdds = "<img width=" + width + " height=" + height + "  border=0 src=" + dt.Rows[i]["logo"] + ">";
+                    img = "<img width=" + width + " height=" + height + "  border=0 src=" + dt.Rows[i]["logo"] + ">";
                 }
                 else
                 {
-                    sdds = "<img  border=0 src=" + dt.Rows[i]["logo"] + ">";
+                    img = "<img  border=0 src=" + dt.Rows[i]["logo"] + ">";
                 }
-                str = str + "<a href='" + dt.Rows[i]["link"] + "' target='_blank'>" + sdds + "</a>&nbsp;&nbsp;";
+                str = str + "<a href='" + dt.Rows[i]["link"] + "' target='_blank'>" + img + "</a>&nbsp;&nbsp;";
             }
             str = str + "</div>";
             return str;
@@ -104,10 +104,10 @@ namespace TorneRen.Api
         {
             int d = row * col;
             string sql = id == 0 ? "select * from links order by paixu desc limit " + d : "select * from links where fenlei=" + id + " order by paixu desc limit " + d;
-            int ns = shujuku.GetDataTable(sql).Rows.Count;
-            if (d > ns)
+            int count = shujuku.GetDataTable(sql).Rows.Count;
+            if (d > count)
             {
-                col = (int)ns / row;
+                col = count / row;
             }
             DataTable dt = shujuku.GetDataTable(sql, "multipleLink" + id);
             string str = "<table >";
