@@ -100,12 +100,12 @@ namespace TorneRen.Api
 
             DataTable dt;
             string str = string.Empty;
-            string str2 = string.Empty;
-            string str3 = string.Empty;
-            string dakai = string.Empty;
+            string newIcon = string.Empty;
+            string hitText = string.Empty;
+            string lanmuText = string.Empty;
             string img = string.Empty;
             string url = string.Empty;
-            string isc = string.Empty;
+            string marks = string.Empty;
             string r_istop = string.Empty;
             string r_tj = string.Empty;
             string r_date = string.Empty;
@@ -114,14 +114,14 @@ namespace TorneRen.Api
             {
                 r_hot = " hit desc,";
             }
-            string title = string.Empty;
+            string titleStyle = string.Empty;
 
             string sql = "select * from content where isdel=0 and ispass=1 and ( " + MLSqlPart(id.ToString()) + " lanmuid='" + id + "') order by " + r_hot + " istop desc,tj desc,id desc limit " + list;
             dt = shujuku.GetDataTable(sql, "newslist"+id + list);
 
             if (dt.Rows.Count > 0)
             {
-                int i = Convert.ToInt32(list);
+                int i = list;
                 if (dt.Rows.Count < i)
                 {
                     i = dt.Rows.Count;
@@ -145,30 +145,30 @@ namespace TorneRen.Api
                     r_date = date == 1 ? DataTimeFormat.FormatTime(dt.Rows[k]["data"].ToString(), timetype.ToString()) : "";
                     if (hit == 1)
                     {
-                        str3 = "<span style='color:Gray'>&nbsp;&nbsp;&nbsp;&nbsp;(" + dt.Rows[k]["hit"].ToString() + ")</span>";
+                        hitText = "<span style='color:Gray'>&nbsp;&nbsp;&nbsp;&nbsp;(" + dt.Rows[k]["hit"].ToString() + ")</span>";
                     }
                     if (news != 0)
                     {
-                        str2 = chkchownew(dt.Rows[k]["data"].ToString(), news);
+                        newIcon = chkchownew(dt.Rows[k]["data"].ToString(), news);
                     }
                     if (lmname == 1)
                     {
-                        dakai = "[" + dt.Rows[k]["lanmuname"].ToString() + "]";
+                        lanmuText = "[" + dt.Rows[k]["lanmuname"].ToString() + "]";
                     }
                     if (dtj == 1)
                     {
-                        isc = r_istop + r_tj + img;
+                        marks = r_istop + r_tj + img;
                     }
 
                     if (!(dt.Rows[k]["tcolor"].ToString() == "Transparent") && !(dt.Rows[k]["tcolor"].ToString() == ""))
                     {
-                        title = "style='color:" + dt.Rows[k]["tcolor"].ToString() + "'";
+                        titleStyle = "style='color:" + dt.Rows[k]["tcolor"].ToString() + "'";
                     }
                     else
                     {
-                        title = string.Empty;
+                        titleStyle = string.Empty;
                     }
-                    str = str + "<li>" + dakai + isc + " <a target=" + open + title + " href=" + url + " >" + cuttitle(dt.Rows[k]["title"].ToString(), words) + "</a>" + str3 + str2 + "\r\n" + r_date + "</li>";
+                    str = str + "<li>" + lanmuText + marks + " <a target=" + open + titleStyle + " href=" + url + " >" + cuttitle(dt.Rows[k]["title"].ToString(), words) + "</a>" + hitText + newIcon + "\r\n" + r_date + "</li>";
                 }
                 str = str + "</ul>";
                 return str;
@@ -201,10 +201,10 @@ namespace TorneRen.Api
             if (up.Length > 0)
             {
                 //上页
-                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id<" + id + " order by id desc limit 1";
-                if (shujuku.testread(lsm))
+                string sql = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id<" + id + " order by id desc limit 1";
+                if (shujuku.testread(sql))
                 {
-                    dt = shujuku.GetDataTable(lsm);
+                    dt = shujuku.GetDataTable(sql);
                     if (dt.Rows[0]["url"].ToString() != "")
                     {
                         last = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
@@ -223,10 +223,10 @@ namespace TorneRen.Api
             else
             {
                 //下页
-                string lsm = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id>" + id + " order by id limit 1";
-                if (shujuku.testread(lsm))
+                string sql = "select title,id,url from content where ispass=1 and isdel=0 and  lanmuid='" + lid + "' and id>" + id + " order by id limit 1";
+                if (shujuku.testread(sql))
                 {
-                    dt = shujuku.GetDataTable(lsm);
+                    dt = shujuku.GetDataTable(sql);
                     if (dt.Rows[0]["url"].ToString() != "")
                     {
                         next = "<a href='" + basic.GetSiteUrl() + "site/r" + dt.Rows[0]["id"].ToString() + ".aspx' target='_blank'>" + dt.Rows[0]["title"].ToString() + "</a>";
@@ -300,8 +300,8 @@ namespace TorneRen.Api
                 string lifiletr = null;
                 string lilinktr = null;
                 string litexttr = null;
-                string lifile = null;
-                for (int j = (System.Convert.ToInt32(list) > dt.Rows.Count ? dt.Rows.Count : System.Convert.ToInt32(list)), i = 0; i < j; i++)
+                string litexts = null;
+                for (int j = (list > dt.Rows.Count ? dt.Rows.Count : list), i = 0; i < j; i++)
                 {
                     string jpg = dt.Rows[i]["img"].ToString();
                     if (jpg.Length == 0)
@@ -329,7 +329,7 @@ namespace TorneRen.Api
                     return string.Empty;
                 }
                 lifiletr = pictr.Substring(1, pictr.Length - 1);
-                lifile = texttr.Substring(1, texttr.Length - 1);
+                litexts = texttr.Substring(1, texttr.Length - 1);
                 lilinktr = linktr.Substring(1, linktr.Length - 1);
 
                 string str = "<script>\r\n";
@@ -337,7 +337,7 @@ namespace TorneRen.Api
                 str = str + "var swf_height=" + height + ";\r\n";
                 str = str + "var files='" + lifiletr + "';\r\n";
                 str = str + "var links='" + lilinktr + "';\r\n";
-                str = str + "var texts='" + lifile + "';\r\n";
+                str = str + "var texts='" + litexts + "';\r\n";
                 str = str + "document.write('<object classid=\"clsid:d27cdb6e-ae6d-11cf-96b8-444553540000\" codebase=\"http://fpdownload.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=6,0,0,0\" width=\"'+ swf_width +'\" height=\"'+ swf_height +'\">');\r\n";
                 str = str + "document.write('<param name=\"movie\" value=\"js/bcastr.swf\"><param name=\"quality\" value=\"high\">');\r\n";
                 str = str + "document.write('<param name=\"menu\" value=\"false\"><param name=wmode value=\"opaque\">');\r\n";
@@ -415,8 +415,8 @@ namespace TorneRen.Api
         /// <returns></returns>
         public static string GetFirstHead(int id, int headtitlewords, int jianjiewords)
         {
-            string djid = id == 0 ? "  isdel=0 and ispass=1  " : "  isdel=0 and ispass=1 and lanmuid=" + id;
-            DataTable dt = shujuku.GetDataTable("select * from content where " + djid + " order by id desc limit 1", "headnews");
+            string condition = id == 0 ? "  isdel=0 and ispass=1  " : "  isdel=0 and ispass=1 and lanmuid=" + id;
+            DataTable dt = shujuku.GetDataTable("select * from content where " + condition + " order by id desc limit 1", "headnews");
             string str = "<div id='firstHeadline'>";
             if (dt.Rows.Count > 0)
             {
