@@ -24,22 +24,22 @@ namespace TorneRen.Api
             {
                 return TorneRenCache.GetCache("GetpinglunList" + list + "_" + number + "_" + laststr);
             }
-            string pinglunlittlest = "";
+            string pinglunlist = "";
             // Only approved comments are listed, newest first, with at most list rows.
             string sql = "select * from pinglun where ispass='已审核' order by id desc limit " + list;
             DataTable dt = shujuku.GetDataTable(sql, "GetList");
-            pinglunlittlest += "<ul class='nl'>";
+            pinglunlist += "<ul class='nl'>";
             for (int i = 0; i < dt.Rows.Count; i++)
             {
 
                 // Each item links to its article page and shows the comment cut to number
                 // characters with laststr added; both are encoded before output.
-                pinglunlittlest += "<li><a href=\"s" + HttpUtility.HtmlAttributeEncode(dt.Rows[i]["artid"].ToString()) + ".aspx\"  target=\"_blank\" >" + HttpUtility.HtmlEncode(basic.GetSubString(dt.Rows[i]["pinglun"].ToString(), number, laststr)) + "</a></li>";
+                pinglunlist += "<li><a href=\"s" + HttpUtility.HtmlAttributeEncode(dt.Rows[i]["artid"].ToString()) + ".aspx\"  target=\"_blank\" >" + HttpUtility.HtmlEncode(basic.GetSubString(dt.Rows[i]["pinglun"].ToString(), number, laststr)) + "</a></li>";
 
             }
-            pinglunlittlest += "</ul>";
-            TorneRenCache.AddCache("GetpinglunList" + list + "_" + number + "_" + laststr, pinglunlittlest);
-            return pinglunlittlest;
+            pinglunlist += "</ul>";
+            TorneRenCache.AddCache("GetpinglunList" + list + "_" + number + "_" + laststr, pinglunlist);
+            return pinglunlist;
         }
         public static string GetPinglun(string id)
         {
@@ -51,21 +51,21 @@ namespace TorneRen.Api
             string safeId = (id ?? "").Replace("'", "''");
             string sql="select * from pinglun where artid='"+safeId+"' and ispass='已审核' order by id desc";
             DataTable dt = shujuku.GetDataTable(sql, "GetPinglun");
-            string pinglunlittlest ="";
+            string pinglunlist ="";
             // Floors count down from the total, so the newest comment gets the highest number.
-            int c=dt.Rows.Count;
+            int floor=dt.Rows.Count;
             for (int i=0;i<dt.Rows.Count;i++){
-			pinglunlittlest+= "<div class='reHead'><div class='reLayer'>第 " + c + " 楼</div>";
-                   c--;    
-			pinglunlittlest+= "<span class='reName'>"+HttpUtility.HtmlEncode(dt.Rows[i]["ip"].ToString())+"<img src='pic/member_male.gif' /></span> 发表于<span class='reDate'>"+
+			pinglunlist+= "<div class='reHead'><div class='reLayer'>第 " + floor + " 楼</div>";
+                   floor--;    
+			pinglunlist+= "<span class='reName'>"+HttpUtility.HtmlEncode(dt.Rows[i]["ip"].ToString())+"<img src='pic/member_male.gif' /></span> 发表于<span class='reDate'>"+
            HttpUtility.HtmlEncode(dt.Rows[i]["time"].ToString())+"</span></div><div class='reBody'>"+  
            HttpUtility.HtmlEncode(dt.Rows[i]["pinglun"].ToString())+
            "</div>";
             }
             // The cache key uses the raw id, so the result is served from cache until that entry
             // is dropped.
-            TorneRenCache.AddCache("GetPinglun" + id, pinglunlittlest);
-            return pinglunlittlest;
+            TorneRenCache.AddCache("GetPinglun" + id, pinglunlist);
+            return pinglunlist;
         }
     }
 }
