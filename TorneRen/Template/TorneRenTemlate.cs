@@ -25,19 +25,19 @@ namespace TorneRen.Template
             }
             else
             {
-                StringBuilder templates = new StringBuilder();;
+                StringBuilder templates = new StringBuilder();
                 try
                 {
                     // Template files are decoded as GB2312. A file saved in another encoding will
                     // show garbled non-ASCII text.
                     using (StreamReader tpl = new StreamReader(System.Web.HttpContext.Current.Server.MapPath(path), Encoding.GetEncoding("GB2312")))
                     {
-                        string tp;
+                        string line;
                         // ReadLine drops line breaks, so the lines are joined with nothing between
                         // them. For example, "a" and "b" become "ab".
-                        while ((tp = tpl.ReadLine()) != null)
+                        while ((line = tpl.ReadLine()) != null)
                         {
-                            templates.Append(tp);
+                            templates.Append(line);
                         }
                         tpl.Close();
                     }
