@@ -27,12 +27,12 @@ namespace TorneRen.Caching
 
         public static bool IsExits(string key)
         {
-            bool isexits = false;
+            bool exists = false;
             if (HttpContext.Current.Cache.Get(key) != null)
             {
-                isexits = true;
+                exists = true;
             }
-            return isexits;
+            return exists;
         }
 
         public static void RemoveAllCache()
