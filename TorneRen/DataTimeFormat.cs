@@ -39,28 +39,28 @@ namespace TorneRen
             // Convert.ToDateTime parses with the current culture and throws FormatException on
             // text it cannot read; a null string gives DateTime.MinValue.
             DateTime DT = Convert.ToDateTime(time);
-            string s = string.Empty;
+            string format = string.Empty;
             switch (type)
             {
                 case "1":
-                    s = "yyyy年MM月dd日";
+                    format = "yyyy年MM月dd日";
                     break;
                 case "2":
-                    s = "MM月dd日";
+                    format = "MM月dd日";
                     break;
                 case "3":
-                    s = "MM月dd日H时";
+                    format = "MM月dd日H时";
                     break;
                 case "4":
-                    s = "yyyy年MM月dd日H时";
+                    format = "yyyy年MM月dd日H时";
                     break;
                 default:
                     // "d" is the short date pattern of the invariant culture, so it does not
                     // follow the server locale.
-                    s = "d";
+                    format = "d";
                     break;
             }
-            return DT.ToString(s, DateTimeFormatInfo.InvariantInfo);
+            return DT.ToString(format, DateTimeFormatInfo.InvariantInfo);
         }
         /// <summary>
         /// 格式化为根据现在时间的格式
