@@ -102,10 +102,10 @@ namespace TorneRen.Api
         /// <returns>string</returns>
         public static string multipleLink(int id, int row, int col)
         {
-            int d = row * col;
-            string sql = id == 0 ? "select * from links order by paixu desc limit " + d : "select * from links where fenlei=" + id + " order by paixu desc limit " + d;
+            int limit = row * col;
+            string sql = id == 0 ? "select * from links order by paixu desc limit " + limit : "select * from links where fenlei=" + id + " order by paixu desc limit " + limit;
             int count = shujuku.GetDataTable(sql).Rows.Count;
-            if (d > count)
+            if (limit > count)
             {
                 col = count / row;
             }
