@@ -114,7 +114,7 @@ namespace Copyright
             get
             {
                 // There are 10,000,000 ticks per second, so 12,345,678 ticks formats as "1.235".
-                return ((double)(DateTime.Now.Ticks - BeginRequestTime.Ticks) / 10000000).ToString("#0.000");
+                return ((double)(DateTime.Now.Ticks - BeginRequestTime.Ticks) / TimeSpan.TicksPerSecond).ToString("#0.000");
             }
         }
 
