@@ -64,7 +64,7 @@ namespace TorneRen.Api
         /// <param name="time">数据库时间</param>
         /// <param name="days">显示时间在当地区间内</param>
         /// <returns></returns>
-        private static string chkchownew(string time, int days)
+        private static string chkshownew(string time, int days)
         {
             DateTime dd = Convert.ToDateTime(time);
             if (DateTime.Now.Subtract(dd).Days < days)
@@ -149,7 +149,7 @@ namespace TorneRen.Api
                     }
                     if (news != 0)
                     {
-                        newIcon = chkchownew(dt.Rows[k]["data"].ToString(), news);
+                        newIcon = chkshownew(dt.Rows[k]["data"].ToString(), news);
                     }
                     if (lmname == 1)
                     {
