@@ -60,7 +60,7 @@ public class StateManage : Page
         {
             if(queryStringHelper == null)
             {
-                throw (new Exception("QuerystringHelper is null"));
+                throw new Exception("QuerystringHelper is null");
             }
 
             return queryStringHelper;
@@ -75,7 +75,7 @@ public class StateManage : Page
         {
             if (sessionHelper == null)
             {
-                throw (new Exception("SessionHelper is null"));
+                throw new Exception("SessionHelper is null");
             }
 
             return sessionHelper;
@@ -90,7 +90,7 @@ public class StateManage : Page
         {
             if (appHelper == null)
             {
-                throw (new Exception("ApplicationHelper is null"));
+                throw new Exception("ApplicationHelper is null");
             }
 
             return appHelper;
@@ -105,7 +105,7 @@ public class StateManage : Page
         {
         if (viewStateHelper == null)
             {
-                throw (new Exception("ViewStateHelper is null"));
+                throw new Exception("ViewStateHelper is null");
             }
             
             return viewStateHelper;
@@ -121,7 +121,7 @@ public class StateManage : Page
         {
             if (cookieHelper == null)
             {
-                throw (new Exception("CookieHelper is null"));
+                throw new Exception("CookieHelper is null");
             }
 
             return cookieHelper;
