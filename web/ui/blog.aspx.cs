@@ -47,7 +47,6 @@ public partial class UI_blog : System.Web.UI.Page
             LblPageCount.Visible = false;
             LblRecordCount.Visible = false;
             Label1.Visible = false;
-            Label1.Visible = false;
             Label2.Visible = false;
             Label3.Visible = false;
             Label4.Visible = false;

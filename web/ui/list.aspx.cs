@@ -137,7 +137,6 @@ public partial class UI_list : System.Web.UI.Page
             LblCurrentIndex.Visible = false;
             LblPageCount.Visible = false;
             LblRecordCount.Visible = false;
-            Label1.Visible = false ;
             Label1.Visible = false;
             Label2.Visible = false;
             Label3.Visible = false;
@@ -159,7 +158,6 @@ public partial class UI_list : System.Web.UI.Page
             LblCurrentIndex.Visible = true;
             LblPageCount.Visible = true;
             LblRecordCount.Visible = true;
-            Label1.Visible = true;
             Label1.Visible = true;
             Label2.Visible = true;
             Label3.Visible = true;

@@ -40,7 +40,6 @@ public partial class UI_tougao : System.Web.UI.Page//Page
             LblPageCount.Visible = false;
             LblRecordCount.Visible = false;
             Label1.Visible = false;
-            Label1.Visible = false;
             Label2.Visible = false;
             Label3.Visible = false;
             Label4.Visible = false;
