@@ -34,36 +34,36 @@ public partial class UI_login : System.Web.UI.Page
     }
     public void Chkuser()
     {
-        string bydhaf = basic.FilterSQL(txbusername.Text);
-        string sdhhasa =  MD5MK.MD5String(basic.FilterSQL(txbpassword.Text));
+        string username = basic.FilterSQL(txbusername.Text);
+        string passwordHash =  MD5MK.MD5String(basic.FilterSQL(txbpassword.Text));
         string cookiess = NextSecureNumber(10000000, 99999999).ToString();
-        string strSq = "select * from [master] where nicheng='" + bydhaf + "'";
-        DataTable dtio = shujuku.GetDataTable(strSq);
-        if (dtio.Rows.Count == 0)
+        string sql = "select * from [master] where nicheng='" + username + "'";
+        DataTable dt = shujuku.GetDataTable(sql);
+        if (dt.Rows.Count == 0)
         {
-            log.log2DB(this,"用户:"+bydhaf+" 登陆失败");
+            log.log2DB(this,"用户:"+username+" 登陆失败");
             JS.AlertAndRedirect("用户名密码错误", "login.aspx?title=用户名密码错误");
             return;
         }
-        if (dtio.Rows[0]["state"].ToString() == "1")
+        if (dt.Rows[0]["state"].ToString() == "1")
         {
-            if (sdhhasa == dtio.Rows[0]["master_password"].ToString())
+            if (passwordHash == dt.Rows[0]["master_password"].ToString())
             {
                 Session["master_id"] =  MD5MK.MD5String(cookiess);
-                Session["master_name"] = dtio.Rows[0]["Master_Name"].ToString();
-                Session["nicheng"] = bydhaf;
-                Session["power"] = dtio.Rows[0]["power"].ToString();
-                Session["pname"] = dtio.Rows[0]["pname"].ToString();
-                Session["luruid"] = dtio.Rows[0]["id"].ToString();
+                Session["master_name"] = dt.Rows[0]["Master_Name"].ToString();
+                Session["nicheng"] = username;
+                Session["power"] = dt.Rows[0]["power"].ToString();
+                Session["pname"] = dt.Rows[0]["pname"].ToString();
+                Session["luruid"] = dt.Rows[0]["id"].ToString();
                 userip = basic.GetUserIp(this);
-                string updates = "update [master] Set cookiess='" + cookiess + "',[lastime]='" + basic.GetSqliteDate() + "',[lastip]='" + userip + "' where id=" + dtio.Rows[0]["id"];
+                string updates = "update [master] Set cookiess='" + cookiess + "',[lastime]='" + basic.GetSqliteDate() + "',[lastip]='" + userip + "' where id=" + dt.Rows[0]["id"];
                 shujuku.ExecuteSql(updates);
-                log.log2DB(this,"用户:"+bydhaf+"登陆成功");
+                log.log2DB(this,"用户:"+username+"登陆成功");
                 JS.AlertAndRedirect("登陆成功!", "../main.aspx");
             }
             else
             {
-                log.log2DB(this,"用户:"+bydhaf+" 登陆失败");
+                log.log2DB(this,"用户:"+username+" 登陆失败");
                 JS.AlertAndRedirect("用户名密码错误", "login.aspx?title=用户名密码错误");
             }
         }
