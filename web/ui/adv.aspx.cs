@@ -34,15 +34,15 @@ public partial class UI_adv : System.Web.UI.Page
 
     protected void btnok_Click(object sender, EventArgs e)
     {
-        string t1 = TorneRen.basic.FilterSQL(txbbeforelist.Text);
-        string t2 = TorneRen.basic.FilterSQL(txbafterlist.Text);
-        string t3 = TorneRen.basic.FilterSQL(txbsidelist.Text);
-        string t4 = TorneRen.basic.FilterSQL(txbinnews.Text);
-        string t5 = TorneRen.basic.FilterSQL(txbbeforenews.Text);
-        string t6 = TorneRen.basic.FilterSQL(txbafternews.Text);
-        string t7 = TorneRen.basic.FilterSQL(txbsidenews.Text);
+        string beforelist = TorneRen.basic.FilterSQL(txbbeforelist.Text);
+        string afterlist = TorneRen.basic.FilterSQL(txbafterlist.Text);
+        string listside = TorneRen.basic.FilterSQL(txbsidelist.Text);
+        string innews = TorneRen.basic.FilterSQL(txbinnews.Text);
+        string beforenews = TorneRen.basic.FilterSQL(txbbeforenews.Text);
+        string afternews = TorneRen.basic.FilterSQL(txbafternews.Text);
+        string newsside = TorneRen.basic.FilterSQL(txbsidenews.Text);
 
-        string strsql = "update adv set [beforelist]='" + t1 + "',[afterlist]='" + t2 + "',[beforenews]='" + t5 + "',[afternews]='" + t6 + "',[listside]='" + t3 + "',[newsside]='" + t7 + "',[innews]='" + t4 + "'";
+        string strsql = "update adv set [beforelist]='" + beforelist + "',[afterlist]='" + afterlist + "',[beforenews]='" + beforenews + "',[afternews]='" + afternews + "',[listside]='" + listside + "',[newsside]='" + newsside + "',[innews]='" + innews + "'";
         TorneRen.UImsg.PageRender(TorneRen.shujuku.ExecuteSql(strsql));
     }
 }
