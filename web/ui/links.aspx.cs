@@ -63,20 +63,20 @@ public partial class UI_links : System.Web.UI.Page
         litlist.Text = "";
         ddllm.Items.Clear();
         ddllinkfl.Items.Clear();
-        DataTable dtlop = shujuku.GetDataTable("select * from linkfl  order by id asc");
+        DataTable dt = shujuku.GetDataTable("select * from linkfl  order by id asc");
 
-        ddllinkfl.DataSource = dtlop;
+        ddllinkfl.DataSource = dt;
         ddllinkfl.DataTextField = "context";
         ddllinkfl.DataValueField = "id";
         ddllinkfl.DataBind();
 
-        DataView dv1 = new DataView(dtlop);
-        foreach (DataRowView drv1 in dv1)
+        DataView dv = new DataView(dt);
+        foreach (DataRowView drv in dv)
         {
-            litlist.Text += "<tr><td>" + drv1["context"].ToString() + "</td><td>" + drv1["id"] + "</td><td><a href='?action=mod&id=" + drv1["id"]
-                + "'>修改</a>    <a href=del.aspx?T=linkfl&id=" + drv1["id"].ToString() + ">删除</a></td></tr>";
-            ListItem item1 = new ListItem(drv1["context"].ToString(), drv1["id"].ToString());
-            ddllm.Items.Add(item1);
+            litlist.Text += "<tr><td>" + drv["context"].ToString() + "</td><td>" + drv["id"] + "</td><td><a href='?action=mod&id=" + drv["id"]
+                + "'>修改</a>    <a href=del.aspx?T=linkfl&id=" + drv["id"].ToString() + ">删除</a></td></tr>";
+            ListItem item = new ListItem(drv["context"].ToString(), drv["id"].ToString());
+            ddllm.Items.Add(item);
         }
         ddllm.Items.Add("请选择");
         ddllm.SelectedIndex = ddllm.Items.Count - 1;
@@ -90,7 +90,7 @@ public partial class UI_links : System.Web.UI.Page
             JS.Alert("请输入完整！");
             return;
         }
-        string sql1 = string.Empty;
+        string sql = string.Empty;
         if (btnroot.Text == "确定修改")
         {
             int id;
@@ -99,13 +99,13 @@ public partial class UI_links : System.Web.UI.Page
                 UImsg.PageRender(false);
                 return;
             }
-            sql1 = "update linkfl set context='" + root + "' where id=" + id;
+            sql = "update linkfl set context='" + root + "' where id=" + id;
         }
         else
         {
-            sql1 = "insert into linkfl (context) values('" + root + "') ";
+            sql = "insert into linkfl (context) values('" + root + "') ";
         }
-        UImsg.PageRender(shujuku.ExecuteSql(sql1));
+        UImsg.PageRender(shujuku.ExecuteSql(sql));
     }
     protected void btnlinkok_Click(object sender, EventArgs e)
     {
@@ -113,14 +113,14 @@ public partial class UI_links : System.Web.UI.Page
         string paixu = TorneRen.basic.FilterSQL(txbpaixu.Text);
         string link = TorneRen.basic.FilterSQL(txblink.Text);
         string logo = TorneRen.basic.FilterSQL(txblogo.Text);
-        string fenlzei = ddllinkfl.SelectedValue.ToString().Replace("'", "''");
+        string fenlei = ddllinkfl.SelectedValue.Replace("'", "''");
 
         if (title.Length == 0 || link.Length == 0)
         {
             JS.Alert("请填写标题、链接");
             return;
         }
-        string sql1 = string.Empty;
+        string sql = string.Empty;
         if (btnlinkok.Text == "修改")
         {
             int id;
@@ -129,25 +129,25 @@ public partial class UI_links : System.Web.UI.Page
                 UImsg.PageRender(false);
                 return;
             }
-            sql1 = "update links set title='" + title + "',paixu='" + paixu + "',link='" + link + "',logo='" + logo + "',fenlei='" + fenlzei + "' where id=" + id;
+            sql = "update links set title='" + title + "',paixu='" + paixu + "',link='" + link + "',logo='" + logo + "',fenlei='" + fenlei + "' where id=" + id;
         }
         else
         {
-            sql1 = "insert into links (fenlei,title,link,logo,paixu) values('" + fenlzei + "','" + title + "','" + link + "','" + logo + "','" + paixu + "') ";
+            sql = "insert into links (fenlei,title,link,logo,paixu) values('" + fenlei + "','" + title + "','" + link + "','" + logo + "','" + paixu + "') ";
         }
-        UImsg.PageRender(shujuku.ExecuteSql(sql1));
+        UImsg.PageRender(shujuku.ExecuteSql(sql));
     }
     protected void ddllm_SelectedIndexChanged(object sender, EventArgs e)
     {
         litlink.Text = "";
-        DataView dv1 = new DataView(shujuku.GetDataTable("select * from links where fenlei='" + ddllm.SelectedValue.Replace("'", "''") + "'  order by paixu desc"));
-        foreach (DataRowView drv1 in dv1)
+        DataView dv = new DataView(shujuku.GetDataTable("select * from links where fenlei='" + ddllm.SelectedValue.Replace("'", "''") + "'  order by paixu desc"));
+        foreach (DataRowView drv in dv)
         {
-            string logoimg = drv1["logo"].ToString() == "" ? "未指定LOGO" : "<img src='" + drv1["logo"] + "'>";
+            string logoimg = drv["logo"].ToString() == "" ? "未指定LOGO" : "<img src='" + drv["logo"] + "'>";
 
-            litlink.Text += "<tr><td >" + drv1["paixu"] + "</td><td>" + drv1["title"].ToString()
-                + "</td><td>" + drv1["link"].ToString() + "</td><td>" + logoimg + "</td><td><a href='?action=modlink&id=" + drv1["id"]
-                + "'>修改</a>    <a href=del.aspx?T=links&id=" + drv1["id"].ToString() + ">删除</a></td></tr>";                 
+            litlink.Text += "<tr><td >" + drv["paixu"] + "</td><td>" + drv["title"].ToString()
+                + "</td><td>" + drv["link"].ToString() + "</td><td>" + logoimg + "</td><td><a href='?action=modlink&id=" + drv["id"]
+                + "'>修改</a>    <a href=del.aspx?T=links&id=" + drv["id"].ToString() + ">删除</a></td></tr>";                 
         }
     }
 }
