@@ -10,7 +10,7 @@ using System.Web.UI.HtmlControls;
 using TorneRen;
 public partial class UI_fenlei : System.Web.UI.Page
 {
-    ArrayList ayl = new ArrayList();
+    ArrayList ids = new ArrayList();
     string action = "";
     
     protected void Page_Load(object sender, EventArgs e)
@@ -59,7 +59,7 @@ public partial class UI_fenlei : System.Web.UI.Page
         string id = cid.ToString();
         GetAllId(id,0);
         DeleteFenleiID();
-}
+    }
     private void LoadList()
     {
         litlist.Text = "";
@@ -77,10 +77,10 @@ public partial class UI_fenlei : System.Web.UI.Page
             string felgefu = MakeFelgefu(count);
             litlist.Text += "<tr><td>" + felgefu + drv["context"].ToString() + "</td><td>" + drv["paixu"].ToString() +","+ drv["pinglun"].ToString() +"," + drv["tougao"].ToString() + "</td><td>" + drv["link"].ToString() + "</td><td> <a href=del.aspx?T=lanmu&id=" + drv["id"].ToString() + "></a><a href='?action=mod&id=" + drv["id"]
                 + "'  title='header=[说明] body=[对分类名称、排序序号、是否允许评论等进行修改]'>修改</a> <a href='?action=del&id=" + drv["id"] + "' title='header=[删除说明] body=[被删除项如果包含子项，那么所有的子项也将被删除]'>删除</a></td></tr>";
-            ListItem item1 = new ListItem(MakeFelgefu(count) + drv["context"].ToString(), drv["id"].ToString());
-            ddllm.Items.Add(item1);
-            ddlnew.Items.Add(item1);
-            ddlold.Items.Add(item1);
+            ListItem item = new ListItem(MakeFelgefu(count) + drv["context"].ToString(), drv["id"].ToString());
+            ddllm.Items.Add(item);
+            ddlnew.Items.Add(item);
+            ddlold.Items.Add(item);
             MakeTr(drv["id"].ToString(), count + 1);
 
         }
@@ -102,19 +102,19 @@ public partial class UI_fenlei : System.Web.UI.Page
     {
         if(count==0)
         {
-            ayl.Add(id);
+            ids.Add(id);
         }
         DataView dv = new DataView(shujuku.GetDataTable("select * from lanmu where parentid=" + id+" order by id asc"));
         foreach (DataRowView drv in dv)
         {
-            ayl.Add(drv["id"].ToString());
+            ids.Add(drv["id"].ToString());
             GetAllId(drv["id"].ToString(), count + 1);
         }
     }
-    private string ArrayList2String(ArrayList aly)
+    private string ArrayList2String(ArrayList list)
     {
         string str = "";
-        foreach (string p in aly)
+        foreach (string p in list)
         {
             str += p+",";
         }
@@ -123,7 +123,7 @@ public partial class UI_fenlei : System.Web.UI.Page
     }
     private void DeleteFenleiID()
     {
-        string sql = "delete from lanmu where id in (" + ArrayList2String(ayl)+")";
+        string sql = "delete from lanmu where id in (" + ArrayList2String(ids)+")";
         shujuku.ExecuteSql(sql);
         LoadList();
     }
@@ -137,14 +137,14 @@ public partial class UI_fenlei : System.Web.UI.Page
         }
         string parentid = parentidValue.ToString();
         string zifl = TorneRen.basic.FilterSQL(txbzifl.Text);
-        string strsqlone = "insert into lanmu (parentid,context) values(" + parentid + ",'" + zifl + "') ";
-        UImsg.PageRender(shujuku.ExecuteSql(strsqlone)); 
+        string sql = "insert into lanmu (parentid,context) values(" + parentid + ",'" + zifl + "') ";
+        UImsg.PageRender(shujuku.ExecuteSql(sql)); 
     }
     protected void btnroot_Click(object sender, EventArgs e)
     {
         string rootname = TorneRen.basic.FilterSQL(txbroot.Text);
-        string strsqltwo = "insert into lanmu (parentid,context) values('0','" + rootname + "') ";
-        UImsg.PageRender(shujuku.ExecuteSql(strsqltwo));
+        string sql = "insert into lanmu (parentid,context) values('0','" + rootname + "') ";
+        UImsg.PageRender(shujuku.ExecuteSql(sql));
     }
     protected void btnmodok_Click(object sender, EventArgs e)
     {
