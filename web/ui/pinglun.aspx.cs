@@ -86,8 +86,8 @@ public partial class UI_pinglun : System.Web.UI.Page//Page
     protected void btnExecute_Click(object sender, EventArgs e)
     {
         string strSql = "";
-        int errid;
-        string type = ddlOper.SelectedValue.ToString();
+        int id;
+        string type = ddlOper.SelectedValue;
         if (type == "pass")
         {
             strSql = "update pinglun set ispass='已审核' where id = ";
@@ -107,12 +107,10 @@ public partial class UI_pinglun : System.Web.UI.Page//Page
         {
             if (((CheckBox)gvList.Rows[i].Cells[0].FindControl("chkContentId")).Checked == true)
             {
-                errid = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
-                string h = strSql + errid;
-                bool c = TorneRen.shujuku.ExecuteSql(h);
-                if (c)
+                id = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
+                if (TorneRen.shujuku.ExecuteSql(strSql + id))
                 {
-                    log.log2DB("用户:" + Session["master_name"].ToString() + "将编号为" + errid + "的评论信息更新为" + type);
+                    log.log2DB("用户:" + Session["master_name"].ToString() + "将编号为" + id + "的评论信息更新为" + type);
                 }
             }
         }
