@@ -85,8 +85,8 @@ public partial class UI_tougao : System.Web.UI.Page//Page
     protected void btnExecute_Click(object sender, EventArgs e)
     {
         string strSql = "";
-        int errid;
-        string type = ddlOper.SelectedValue.ToString();
+        int id;
+        string type = ddlOper.SelectedValue;
         if (type == "pass")
         {
             strSql = "update content set ispass='1' where id = ";
@@ -106,12 +106,10 @@ public partial class UI_tougao : System.Web.UI.Page//Page
         {
             if (((CheckBox)gvList.Rows[i].Cells[0].FindControl("chkContentId")).Checked == true)
             {
-                errid = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
-                string h = strSql + errid;
-                bool c = TorneRen.shujuku.ExecuteSql(h);
-                if (c)
+                id = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
+                if (TorneRen.shujuku.ExecuteSql(strSql + id))
                 {
-                    log.log2DB("用户:" + Session["master_name"].ToString() + "将编号为" + errid + "的 推荐信息 更新为" + type);
+                    log.log2DB("用户:" + Session["master_name"].ToString() + "将编号为" + id + "的 推荐信息 更新为" + type);
                 }
             }
         }
