@@ -106,7 +106,7 @@ public partial class UI_blog : System.Web.UI.Page
 
         string BasicOper = "";
         int id;
-        string oper = ddlOper.SelectedValue.ToString();
+        string oper = ddlOper.SelectedValue;
 
         if (oper == "del")
         {
@@ -122,12 +122,10 @@ public partial class UI_blog : System.Web.UI.Page
             {
 
                 id = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
-                string opersql;
-                opersql = BasicOper + id;
 
-                if (shujuku.ExecuteSql(opersql))
+                if (shujuku.ExecuteSql(BasicOper + id))
                 {
-                    shujuku.ExecuteSql("insert into blog (ip,content) values ('" + basic.GetUserIp(this).ToString().Replace("'", "''") + "','用户:" + Session["master_name"].ToString().Replace("'", "''") + "删除了编号为" + id + "的安全日志信息')");
+                    shujuku.ExecuteSql("insert into blog (ip,content) values ('" + basic.GetUserIp(this).Replace("'", "''") + "','用户:" + Session["master_name"].ToString().Replace("'", "''") + "删除了编号为" + id + "的安全日志信息')");
                 }
             }
 
@@ -156,8 +154,7 @@ public partial class UI_blog : System.Web.UI.Page
     }
     protected void btnall_Click(object sender, EventArgs e)
     {
-        string btnname = btnall.Text;
-        if (btnname == "选择全部")
+        if (btnall.Text == "选择全部")
         {
             foreach (GridViewRow gr in gvList.Rows)
             {
@@ -177,11 +174,7 @@ public partial class UI_blog : System.Web.UI.Page
     }
     protected void btnDelAll_Click(object sender, EventArgs e)
     {
-        bool isSucceed = false;
-
-
-
-        isSucceed = shujuku.ExecuteSql("delete  from blog") && log.log2DB(this, "用户:" + Session["master_name"].ToString() + "删除了所有的安全日志信息");
+        bool isSucceed = shujuku.ExecuteSql("delete  from blog") && log.log2DB(this, "用户:" + Session["master_name"].ToString() + "删除了所有的安全日志信息");
 
 
 
