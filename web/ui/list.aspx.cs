@@ -70,9 +70,9 @@ public partial class UI_list : System.Web.UI.Page
 
     protected void SetSql()
     {
-        if (ddllm.SelectedValue.ToString() != "全部")
+        if (ddllm.SelectedValue != "全部")
         {
-            SQLFlag += " lanmuid='" + ddllm.SelectedValue.ToString() + "' and ";
+            SQLFlag += " lanmuid='" + ddllm.SelectedValue + "' and ";
         }
 
         string GetDateSql = "select * from content where " + SQLFlag + " ispass=1 and isdel=0 order by id desc";
@@ -228,7 +228,7 @@ public partial class UI_list : System.Web.UI.Page
         basic.GetUserIp(this);
         string BasicOper = "";
         int id;
-        string oper = ddlOper.SelectedValue.ToString();
+        string oper = ddlOper.SelectedValue;
 
         if (oper == "pass")
         {
@@ -265,9 +265,8 @@ public partial class UI_list : System.Web.UI.Page
             {
 
                 id = Convert.ToInt32(gvList.Rows[i].Cells[1].Text);
-                string opersql;
-                opersql = BasicOper.Replace("$id$", id.ToString());
-                if ((!basic.ChkPoewr(this)) && oper == "pass")
+                string opersql = BasicOper.Replace("$id$", id.ToString());
+                if (!basic.ChkPoewr(this) && oper == "pass")
                 {
                     JS.Alert("对不起！您没有权限审核文章！");
 
@@ -304,8 +303,7 @@ public partial class UI_list : System.Web.UI.Page
     }
     protected void btnall_Click(object sender, EventArgs e)
     {
-        string btnname = btnall.Text;
-        if (btnname == "选择全部")
+        if (btnall.Text == "选择全部")
         {
             foreach (GridViewRow gr in gvList.Rows)
             {
@@ -326,9 +324,9 @@ public partial class UI_list : System.Web.UI.Page
     protected void btnSearch_Click(object sender, EventArgs e)
     {
 
-        if (ddllm.SelectedValue.ToString() != "全部")
+        if (ddllm.SelectedValue != "全部")
         {
-            SQLFlag += " lanmuid='" + ddllm.SelectedValue.ToString() + "' and ";
+            SQLFlag += " lanmuid='" + ddllm.SelectedValue + "' and ";
         }
         string strKeyword = basic.SafeRequest(txtKeyWord.Text.Trim());
         if (strKeyword == "")
