@@ -94,7 +94,7 @@ public partial class UI_fbtg : System.Web.UI.Page
     {
         string strSql = "";
         int ContentID;
-        string curSel = ddlOper.SelectedValue.ToString();
+        string curSel = ddlOper.SelectedValue;
         if (curSel == "del")
         {
             strSql = "delete from tonggao where id=";
@@ -148,7 +148,7 @@ public partial class UI_fbtg : System.Web.UI.Page
     {
         string title = TorneRen.basic.FilterSQL(txbtitle.Text);
         string content = txbcontent.Text;
-        string xzmuban = ddlmb.SelectedValue.ToString().Replace("'", "''");
+        string xzmuban = ddlmb.SelectedValue.Replace("'", "''");
 
         if (title.Length == 0 || content.Length == 0)
         {
