@@ -300,19 +300,19 @@ public partial class UI_news : System.Web.UI.Page
     //保存到分页表
     protected void Savefenye(string artid)
     {
-        string tit = string.Empty;
-        string con = string.Empty;
+        string pagetitle = string.Empty;
+        string pagecontent = string.Empty;
         TorneRen.shujuku.ExecuteSql("delete  from contentpage where artid=" + artid);
 
         for (int i = 2; i < ddlpage.Items.Count + 1; i++)
         {
             Regex r = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase);
             String[] mrArray = r.Split(this.ViewState[i.ToString()].ToString());
-            con = mrArray[0].Replace("'", "''");
-            tit = mrArray[1].Replace("'", "''");
-            string str = "insert into contentpage (pagecontent,pagetitle,artid,pageindex) values ('" + con + "','" + tit + "','" + artid + "','" + i.ToString() + "')";
+            pagecontent = mrArray[0].Replace("'", "''");
+            pagetitle = mrArray[1].Replace("'", "''");
+            string sql = "insert into contentpage (pagecontent,pagetitle,artid,pageindex) values ('" + pagecontent + "','" + pagetitle + "','" + artid + "','" + i.ToString() + "')";
 
-            TorneRen.shujuku.ExecuteSql(str);
+            TorneRen.shujuku.ExecuteSql(sql);
         }
     }
     protected void InsetData()
@@ -363,10 +363,10 @@ public partial class UI_news : System.Web.UI.Page
         Regex r = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase);
         String[] mrArray = r.Split(this.ViewState["1"].ToString());
 
-        string pagetitle = TorneRen.basic.SafeRequest(mrArray[0]);
-        string ut = TorneRen.basic.SafeRequest(mrArray[1]);
-        string str = "insert into [content] (pagetitle,ip,source,keys,jianjie,data,hit,istop,tj,tcolor,luruid,isimg,title,lanmuname,lanmuid,Img,Author,url,content,ispass) values ('" + ut + "','" + TorneRen.basic.GetUserIp(this) + "','" + source + "','" + keys + "','" + jianjie + "','" + data + "','" + hit + "','" + istop + "','" + tj + "','" + tcolor + "','" + luruid + "','" + isimg + "','" + title + "','" + lanmuname + "','" + lanmuid + "','" + img + "','" + author + "','" + url + "','" + pagetitle + "','" + pass + "') ";
-        if (TorneRen.shujuku.ExecuteSql(str))
+        string content = TorneRen.basic.SafeRequest(mrArray[0]);
+        string pagetitle = TorneRen.basic.SafeRequest(mrArray[1]);
+        string sql = "insert into [content] (pagetitle,ip,source,keys,jianjie,data,hit,istop,tj,tcolor,luruid,isimg,title,lanmuname,lanmuid,Img,Author,url,content,ispass) values ('" + pagetitle + "','" + TorneRen.basic.GetUserIp(this) + "','" + source + "','" + keys + "','" + jianjie + "','" + data + "','" + hit + "','" + istop + "','" + tj + "','" + tcolor + "','" + luruid + "','" + isimg + "','" + title + "','" + lanmuname + "','" + lanmuid + "','" + img + "','" + author + "','" + url + "','" + content + "','" + pass + "') ";
+        if (TorneRen.shujuku.ExecuteSql(sql))
         {
             //获取目前插入的文章ID
             Savefenye(TorneRen.shujuku.GetDataSet("select id from content where luruid=? order by id desc limit 1", luruid).Tables[0].Rows[0][0].ToString());
@@ -385,8 +385,8 @@ public partial class UI_news : System.Web.UI.Page
         int newsIdValue;
         int.TryParse(Request["id"], out newsIdValue);
         string news_id = newsIdValue.ToString();
-        string str = "select * from  content where id=" + news_id;
-        DataTable dt = TorneRen.shujuku.GetDataTable(str);
+        string sql = "select * from  content where id=" + news_id;
+        DataTable dt = TorneRen.shujuku.GetDataTable(sql);
         txbTitle.Text = dt.Rows[0]["title"].ToString();
         ddllm.SelectedIndex = ddllm.Items.IndexOf(ddllm.Items.FindByValue(dt.Rows[0]["lanmuid"].ToString()));
         if (dt.Rows[0]["isimg"].ToString() == "1")
@@ -427,8 +427,8 @@ public partial class UI_news : System.Web.UI.Page
         string url = TorneRen.basic.SafeRequest(txbUrl.Text.ToString());
         Regex r = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase);
         String[] mrArray = r.Split(this.ViewState["1"].ToString());
-        string pagetitle = TorneRen.basic.SafeRequest(mrArray[0]);
-        string ut = TorneRen.basic.SafeRequest(mrArray[1]);
+        string content = TorneRen.basic.SafeRequest(mrArray[0]);
+        string pagetitle = TorneRen.basic.SafeRequest(mrArray[1]);
         string pass = string.Empty;
         if (chkIsEdit.Checked)
             pass = "1";
@@ -465,8 +465,8 @@ public partial class UI_news : System.Web.UI.Page
         int.TryParse(Request["id"], out idValue);
         string id = idValue.ToString();
 
-        string str = "update content set pagetitle='" + ut + "',data='" + data + "',keys='" + keys + "',source='" + source + "',jianjie='" + jianjie + "',hit='" + hit + "',istop='" + istop + "',tj='" + tj + "',tcolor='" + tcolor + "',title='" + title + "', isimg='" + isimg + "',lanmuname='" + lanmuname + "',lanmuid='" + lanmuid + "',img='" + img + "',author='" + author + "',url='" + url + "',content='" + pagetitle + "',ispass='" + pass + "' where id=" + id;
-        if (TorneRen.shujuku.ExecuteSql(str))
+        string sql = "update content set pagetitle='" + pagetitle + "',data='" + data + "',keys='" + keys + "',source='" + source + "',jianjie='" + jianjie + "',hit='" + hit + "',istop='" + istop + "',tj='" + tj + "',tcolor='" + tcolor + "',title='" + title + "', isimg='" + isimg + "',lanmuname='" + lanmuname + "',lanmuid='" + lanmuid + "',img='" + img + "',author='" + author + "',url='" + url + "',content='" + content + "',ispass='" + pass + "' where id=" + id;
+        if (TorneRen.shujuku.ExecuteSql(sql))
         {
             Savefenye(id);
             TorneRen.UImsg.PageRender(log.log2DB(this, "用户:" + author + "修改文章成功,ID为:" + Request["id"] + ",标题是:" + title));
@@ -530,11 +530,11 @@ public partial class UI_news : System.Web.UI.Page
         {
             System.IO.Directory.CreateDirectory(filePath);
         }
-        string Ssj = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+        string fileName = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         int i = fudoc.FileName.LastIndexOf(".");
-        string exstr = fudoc.FileName.Substring(i, fudoc.FileName.Length - i).ToUpper();
-        Ssj = Ssj + exstr;
-        if (System.IO.File.Exists(filePath + Ssj))
+        string ext = fudoc.FileName.Substring(i, fudoc.FileName.Length - i).ToUpper();
+        fileName = fileName + ext;
+        if (System.IO.File.Exists(filePath + fileName))
         {
             TorneRen.JS.Alert("指定类别下已存在同名文件！请重命名您要上传的文件！以确保不会重名！");
         }
@@ -542,8 +542,8 @@ public partial class UI_news : System.Web.UI.Page
         {
             try
             {
-                fudoc.SaveAs(filePath + Ssj);
-                txbUrl.Text = TorneRen.basic.GetSiteUrl() + "uploads/" + leimu + "/" + Ssj;
+                fudoc.SaveAs(filePath + fileName);
+                txbUrl.Text = TorneRen.basic.GetSiteUrl() + "uploads/" + leimu + "/" + fileName;
                 TorneRen.JS.Alert("上传成功！");
             }
             catch (Exception err)
