@@ -317,13 +317,13 @@ public partial class UI_news : System.Web.UI.Page
     }
     protected void InsetData()
     {
-        string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
-        string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
+        string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue);
+        string title = TorneRen.basic.SafeRequest(txbTitle.Text);
         string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
-        string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
+        string img = TorneRen.basic.SafeRequest(txbImg.Text);
         string author = Session["master_name"].ToString();
-        string url = TorneRen.basic.SafeRequest(txbUrl.Text.ToString());
+        string url = TorneRen.basic.SafeRequest(txbUrl.Text);
         //session中存着的ID
         string luruid = Session["luruid"].ToString();
         string pass = string.Empty;
@@ -418,13 +418,13 @@ public partial class UI_news : System.Web.UI.Page
     }
     protected void Update()
     {
-        string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue.ToString());
-        string title = TorneRen.basic.SafeRequest(txbTitle.Text.ToString());
+        string tcolor = TorneRen.basic.SafeRequest(ddltitleColor.SelectedValue);
+        string title = TorneRen.basic.SafeRequest(txbTitle.Text);
         string lanmuname = ddllm.SelectedItem.Text.TrimStart('　', '├');
         string lanmuid = ddllm.SelectedValue;
-        string img = TorneRen.basic.SafeRequest(txbImg.Text.ToString());
+        string img = TorneRen.basic.SafeRequest(txbImg.Text);
         string author = Session["Author"].ToString();
-        string url = TorneRen.basic.SafeRequest(txbUrl.Text.ToString());
+        string url = TorneRen.basic.SafeRequest(txbUrl.Text);
         Regex r = new Regex("TorneRenLoveYM", RegexOptions.IgnoreCase);
         String[] mrArray = r.Split(this.ViewState["1"].ToString());
         string content = TorneRen.basic.SafeRequest(mrArray[0]);
