@@ -32,13 +32,13 @@ public class UI_dbyasuo : System.Web.UI.Page
     {
         string filesource = null;
         string filetarget = null;
-        string xchange = System.DateTime.Now.ToString().Replace(":",".").Replace("/","-");
+        string timestamp = System.DateTime.Now.ToString().Replace(":",".").Replace("/","-");
         filesource = Server.MapPath("../App_Data/sqlitecms.db3");
-        filetarget = Server.MapPath("../App_Data/" + xchange + ".db3");
+        filetarget = Server.MapPath("../App_Data/" + timestamp + ".db3");
         try
         {
             System.IO.File.Copy(filesource, filetarget, true);
-            MsgLabel.Text = "数据库备份成功到" + xchange + ".db3!";
+            MsgLabel.Text = "数据库备份成功到" + timestamp + ".db3!";
         }
         catch (Exception ex)
         {
