@@ -38,7 +38,7 @@ namespace ASP
         {
             try
             {
-                this.lblnc.Text = (((double)(Process.GetCurrentProcess().WorkingSet) / 1048576)).ToString("N2");
+                this.lblnc.Text = ((double)Process.GetCurrentProcess().WorkingSet / 1048576).ToString("N2");
             }
             catch
             {
@@ -52,15 +52,13 @@ namespace ASP
             IDictionaryEnumerator enumerator = HttpContext.Current.Cache.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Literal text1 = this.litlist;
-                string text2 = (text1.Text + "    <tr><td><font color=blue>["
+                this.litlist.Text = this.litlist.Text + "    <tr><td><font color=blue>["
                                 + enumerator.Value.GetType()
                                 + "]</font><font color=green>"
                                 + basic.GetSubString(enumerator.Key.ToString(), 20)
                                 + "</font></td><td>"
                                 + basic.GetSubString(basic.ForTXT(enumerator.Value.ToString()), 50, "……")
-                                + "</td></tr>");
-                text1.Text = text2;
+                                + "</td></tr>";
             }
         }
 
@@ -81,7 +79,7 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
 
@@ -89,7 +87,7 @@ namespace ASP
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
