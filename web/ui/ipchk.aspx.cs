@@ -27,38 +27,38 @@ namespace ASP
 
         protected void GetIpList()
         {
-            string str = "select * from iptable";
-            DataTable dataTable = TorneRen.shujuku.GetDataTable(str);
-            string text1 = "";
-            for(int i = 0; (i < dataTable.Rows.Count); i = (i + 1))
+            string sql = "select * from iptable";
+            DataTable dataTable = TorneRen.shujuku.GetDataTable(sql);
+            string html = "";
+            for(int i = 0; i < dataTable.Rows.Count; i++)
             {
-                text1 = (text1 + " <tr><td>"
+                html = html + " <tr><td>"
                                 + dataTable.Rows[i]["bip"]
                                 + "</td><td>"
                                 + dataTable.Rows[i]["eip"]
                                 + "</td><td><a href=\'/ui/del.aspx?T=iptable&id="
                                 + dataTable.Rows[i]["id"].ToString()
-                                + "\' >删除</a></td></tr>");
+                                + "\' >删除</a></td></tr>";
             }
-            this.litiplist.Text = text1;
+            this.litiplist.Text = html;
         }
 
         protected void InsertIP()
         {
-            string text1 = this.txbbip.Text;
-            string text2 = this.txbeip.Text;
-            string text3 = (((("insert into iptable (bip,eip) values (\'"
-                        + text1.Replace("'", "''"))
-                        + "\',\'")
-                        + text2.Replace("'", "''"))
-                        + "\')");
-            if(TorneRen.shujuku.ExecuteSql(text3))
+            string bip = this.txbbip.Text;
+            string eip = this.txbeip.Text;
+            string sql = "insert into iptable (bip,eip) values (\'"
+                        + bip.Replace("'", "''")
+                        + "\',\'"
+                        + eip.Replace("'", "''")
+                        + "\')";
+            if(TorneRen.shujuku.ExecuteSql(sql))
             {
                 TorneRen.UImsg.PageRender(log.log2DB("用户:"
                                 + base.Session["master_name"].ToString()
                                 + "添加IP限制"
-                                + text1
-                                + "-" + text2));
+                                + bip
+                                + "-" + eip));
             }
             this.txbeip.Text = "";
             this.txbbip.Text = "";
@@ -69,7 +69,7 @@ namespace ASP
             TorneRen.basic.CheckAdmin(this);
             try
             {
-                if((!base.IsPostBack && base.Request["ip"].Length > 0))
+                if(!base.IsPostBack && base.Request["ip"].Length > 0)
                 {
                     this.txbbip.Text = base.Request["ip"];
                     this.txbeip.Text = base.Request["ip"];
@@ -92,14 +92,14 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
         protected global_asax ApplicationInstance
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
