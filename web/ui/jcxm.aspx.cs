@@ -40,14 +40,14 @@ namespace ASP
 
         private void bindData()
         {
-            string str = "select * from jcxm  order by id desc";
-            this.ds = TorneRen.shujuku.GetDataSet(str);
+            string sql = "select * from jcxm  order by id desc";
+            this.ds = TorneRen.shujuku.GetDataSet(sql);
             this.gvList.DataSource = this.ds;
             this.gvList.DataBind();
             this.LblCurrentIndex.Text = (this.gvList.PageIndex + 1).ToString();
             this.LblPageCount.Text = this.gvList.PageCount.ToString();
             this.LblRecordCount.Text = this.ds.Tables[0].Rows.Count.ToString();
-            if((this.ds.Tables[0].Rows.Count == 0))
+            if(this.ds.Tables[0].Rows.Count == 0)
             {
                 this.btnFirst.Visible = false;
                 this.btnPrev.Visible = false;
@@ -57,7 +57,6 @@ namespace ASP
                 this.LblPageCount.Visible = false;
                 this.LblRecordCount.Visible = false;
                 this.Label1.Visible = false;
-                this.Label1.Visible = false;
                 this.Label2.Visible = false;
                 this.Label3.Visible = false;
                 this.Label4.Visible = false;
@@ -66,7 +65,7 @@ namespace ASP
             }
             else
             {
-                if((this.gvList.PageCount == 1))
+                if(this.gvList.PageCount == 1)
                 {
                     this.btnFirst.Visible = false;
                     this.btnPrev.Visible = false;
@@ -75,26 +74,26 @@ namespace ASP
                 }
             }
             this.btnFirst.CommandName = "1";
-            this.btnPrev.CommandName = (((this.gvList.PageIndex == 0)) ? "1" : this.gvList.PageIndex.ToString());
-            this.btnNext.CommandName = (((this.gvList.PageCount == 1)) ? this.gvList.PageCount.ToString() : (this.gvList.PageIndex + 2).ToString());
+            this.btnPrev.CommandName = this.gvList.PageIndex == 0 ? "1" : this.gvList.PageIndex.ToString();
+            this.btnNext.CommandName = this.gvList.PageCount == 1 ? this.gvList.PageCount.ToString() : (this.gvList.PageIndex + 2).ToString();
             this.btnLast.CommandName = this.gvList.PageCount.ToString();
         }
 
         protected void btnall_Click(object sender, EventArgs e)
         {
-            if((this.btnall.Text == "选择全部"))
+            if(this.btnall.Text == "选择全部")
             {
-                foreach (GridViewRow row1 in this.gvList.Rows)
+                foreach (GridViewRow row in this.gvList.Rows)
                 {
-                    ((CheckBox)(row1.Cells[0].FindControl("chkContentId"))).Checked = true;
+                    ((CheckBox)row.Cells[0].FindControl("chkContentId")).Checked = true;
                 }
                 this.btnall.Text = "取消全选";
             }
             else
             {
-                foreach (GridViewRow row2 in this.gvList.Rows)
+                foreach (GridViewRow row in this.gvList.Rows)
                 {
-                    ((CheckBox)(row2.Cells[0].FindControl("chkContentId"))).Checked = false;
+                    ((CheckBox)row.Cells[0].FindControl("chkContentId")).Checked = false;
                 }
                 this.btnall.Text = "选择全部";
             }
@@ -102,26 +101,24 @@ namespace ASP
 
         protected void btnExecute_Click(object sender, EventArgs e)
         {
-            int text3;
-            string text1 = "";
-            string text2 = this.ddlOper.SelectedValue.ToString();
-            if((text2 == "del"))
+            int id;
+            string sql = "";
+            string oper = this.ddlOper.SelectedValue;
+            if(oper == "del")
             {
-                text1 = "delete from jcxm where id=";
+                sql = "delete from jcxm where id=";
             }
-            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            for (int i = 0; i < this.gvList.Rows.Count; i++)
             {
-                if (((CheckBox)(this.gvList.Rows[num1].Cells[0].FindControl("chkContentId"))).Checked)
+                if (((CheckBox)this.gvList.Rows[i].Cells[0].FindControl("chkContentId")).Checked)
                 {
-                    string text4;
-                    text3 = Convert.ToInt32(this.gvList.Rows[num1].Cells[1].Text);
-                    text4 = (text1 + text3);
-                    if(TorneRen.shujuku.ExecuteSql(text4))
+                    id = Convert.ToInt32(this.gvList.Rows[i].Cells[1].Text);
+                    if(TorneRen.shujuku.ExecuteSql(sql + id))
                     {
                         log.log2DB("用户:"
                                         + base.Session["master_name"].ToString()
                                         + "删除了编号为"
-                                        + text3
+                                        + id
                                         + "的基础项目信息");
                     }
                 }
@@ -132,35 +129,34 @@ namespace ASP
 
         protected void btnok_Click(object sender, EventArgs e)
         {
-            string text1 = TorneRen.basic.FilterSQL(this.txbtitle.Text);
-            string text2 = TorneRen.basic.SafeRequest(this.txbcontent.Text);
-            string text3 = TorneRen.basic.FilterSQL(this.ddlmb.SelectedValue);
-            if(((text1.Length <= 0) || (text2.Length <= 0)))
+            string title = TorneRen.basic.FilterSQL(this.txbtitle.Text);
+            string content = TorneRen.basic.SafeRequest(this.txbcontent.Text);
+            string muban = TorneRen.basic.FilterSQL(this.ddlmb.SelectedValue);
+            if(title.Length <= 0 || content.Length <= 0)
             {
                 TorneRen.JS.Alert("请填写标题、内容");
             }
             else
             {
-                string text4 = null;
-                if((this.btnok.Text == "确定修改"))
+                string sql = null;
+                if(this.btnok.Text == "确定修改")
                 {
                     int id;
                     int.TryParse(base.Request["id"], out id);
-                    text4 = ("update jcxm set muban=\'" + text3 + "\',title=\'" + text1 + "\',content=\'" + text2 + "\' where id="
-                                    + id);
+                    sql = "update jcxm set muban=\'" + muban + "\',title=\'" + title + "\',content=\'" + content + "\' where id="
+                                    + id;
                 }
                 else
                 {
-                    text4 = ("insert into jcxm (muban,title,content)values(\'" + text3 + "\',\'" + text1 + "\',\'" + text2 + "\')");
+                    sql = "insert into jcxm (muban,title,content)values(\'" + muban + "\',\'" + title + "\',\'" + content + "\')";
                 }
-                TorneRen.UImsg.PageRender(TorneRen.shujuku.ExecuteSql(text4));
+                TorneRen.UImsg.PageRender(TorneRen.shujuku.ExecuteSql(sql));
             }
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            int num = this.gvList.PageCount;
-            if((num > 1))
+            if(this.gvList.PageCount > 1)
             {
                 this.gvList.PageIndex = e.NewPageIndex;
                 this.bindData();
@@ -173,9 +169,9 @@ namespace ASP
 
         protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            for (int i = 0; i < this.gvList.Rows.Count; i++)
             {
-                if ((e.Row.RowType == DataControlRowType.DataRow))
+                if (e.Row.RowType == DataControlRowType.DataRow)
                 {
                     e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor=\'#f4f5eb\'");
                     e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
@@ -185,8 +181,8 @@ namespace ASP
 
         protected void Getmuban()
         {
-            string str = "select title,id from muban";
-            DataTable dataTable = TorneRen.shujuku.GetDataTable(str);
+            string sql = "select title,id from muban";
+            DataTable dataTable = TorneRen.shujuku.GetDataTable(sql);
             this.ddlmb.DataSource = dataTable.DefaultView;
             this.ddlmb.DataTextField = "title";
             this.ddlmb.DataValueField = "id";
@@ -200,7 +196,7 @@ namespace ASP
             {
                 this.bindData();
                 this.Getmuban();
-                if((base.Request["action"] == "xiugai"))
+                if(base.Request["action"] == "xiugai")
                 {
                     this.switchtype();
                 }
@@ -209,7 +205,7 @@ namespace ASP
 
         protected void PagerButtonClick(object sender, EventArgs e)
         {
-            this.gvList.PageIndex = (Convert.ToInt32(((LinkButton)sender).CommandName) - 1);
+            this.gvList.PageIndex = Convert.ToInt32(((LinkButton)sender).CommandName) - 1;
             this.bindData();
             this.btnall.Text = "选择全部";
         }
@@ -218,8 +214,8 @@ namespace ASP
         {
             int id;
             int.TryParse(base.Request["id"], out id);
-            this.txbcontent.Text = TorneRen.shujuku.GetValueByKey("content,id", "jcxm", ("id=" + id));
-            this.txbtitle.Text = TorneRen.shujuku.GetValueByKey("title,id", "jcxm", ("id=" + id));
+            this.txbcontent.Text = TorneRen.shujuku.GetValueByKey("content,id", "jcxm", "id=" + id);
+            this.txbtitle.Text = TorneRen.shujuku.GetValueByKey("title,id", "jcxm", "id=" + id);
             this.btnok.Text = "确定修改";
         }
 
@@ -227,7 +223,7 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
 
@@ -235,7 +231,7 @@ namespace ASP
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
