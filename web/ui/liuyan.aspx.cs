@@ -38,14 +38,14 @@ namespace ASP
 
         private void bindData()
         {
-            string str = "select * from liuyan  order by id desc";
-            this.ds = TorneRen.shujuku.GetDataSet(str);
+            string sql = "select * from liuyan  order by id desc";
+            this.ds = TorneRen.shujuku.GetDataSet(sql);
             this.gvList.DataSource = this.ds;
             this.gvList.DataBind();
             this.LblCurrentIndex.Text = (this.gvList.PageIndex + 1).ToString();
             this.LblPageCount.Text = this.gvList.PageCount.ToString();
             this.LblRecordCount.Text = this.ds.Tables[0].Rows.Count.ToString();
-            if((this.ds.Tables[0].Rows.Count == 0))
+            if(this.ds.Tables[0].Rows.Count == 0)
             {
                 this.btnFirst.Visible = false;
                 this.btnPrev.Visible = false;
@@ -55,7 +55,6 @@ namespace ASP
                 this.LblPageCount.Visible = false;
                 this.LblRecordCount.Visible = false;
                 this.Label1.Visible = false;
-                this.Label1.Visible = false;
                 this.Label2.Visible = false;
                 this.Label3.Visible = false;
                 this.Label4.Visible = false;
@@ -64,7 +63,7 @@ namespace ASP
             }
             else
             {
-                if((this.gvList.PageCount == 1))
+                if(this.gvList.PageCount == 1)
                 {
                     this.btnFirst.Visible = false;
                     this.btnPrev.Visible = false;
@@ -73,26 +72,26 @@ namespace ASP
                 }
             }
             this.btnFirst.CommandName = "1";
-            this.btnPrev.CommandName = (((this.gvList.PageIndex == 0)) ? "1" : this.gvList.PageIndex.ToString());
-            this.btnNext.CommandName = (((this.gvList.PageCount == 1)) ? this.gvList.PageCount.ToString() : (this.gvList.PageIndex + 2).ToString());
+            this.btnPrev.CommandName = this.gvList.PageIndex == 0 ? "1" : this.gvList.PageIndex.ToString();
+            this.btnNext.CommandName = this.gvList.PageCount == 1 ? this.gvList.PageCount.ToString() : (this.gvList.PageIndex + 2).ToString();
             this.btnLast.CommandName = this.gvList.PageCount.ToString();
         }
 
         protected void btnall_Click(object sender, EventArgs e)
         {
-            if((this.btnall.Text == "选择全部"))
+            if(this.btnall.Text == "选择全部")
             {
-                foreach (GridViewRow row1 in this.gvList.Rows)
+                foreach (GridViewRow row in this.gvList.Rows)
                 {
-                    ((CheckBox)(row1.Cells[0].FindControl("chkContentId"))).Checked = true;
+                    ((CheckBox)row.Cells[0].FindControl("chkContentId")).Checked = true;
                 }
                 this.btnall.Text = "取消全选";
             }
             else
             {
-                foreach (GridViewRow row2 in this.gvList.Rows)
+                foreach (GridViewRow row in this.gvList.Rows)
                 {
-                    ((CheckBox)(row2.Cells[0].FindControl("chkContentId"))).Checked = false;
+                    ((CheckBox)row.Cells[0].FindControl("chkContentId")).Checked = false;
                 }
                 this.btnall.Text = "选择全部";
             }
@@ -100,35 +99,33 @@ namespace ASP
 
         protected void btnExecute_Click(object sender, EventArgs e)
         {
-            int text3;
-            string text1 = "";
-            string text2 = this.ddlOper.SelectedValue.ToString();
-            if((text2 == "pass"))
+            int id;
+            string sql = "";
+            string oper = this.ddlOper.SelectedValue;
+            if(oper == "pass")
             {
-                text1 = "update liuyan set ispass='已审核' where id = ";
+                sql = "update liuyan set ispass='已审核' where id = ";
             }
-            if((text2 == "nopass"))
+            if(oper == "nopass")
             {
-                text1 = "update liuyan set ispass='未审核' where id = ";
+                sql = "update liuyan set ispass='未审核' where id = ";
             }
-            if((text2 == "del"))
+            if(oper == "del")
             {
-                text1 = "delete from liuyan where id=";
+                sql = "delete from liuyan where id=";
             }
-            for (int num1 = 0; (num1 < this.gvList.Rows.Count); num1++)
+            for (int i = 0; i < this.gvList.Rows.Count; i++)
             {
-                if (((CheckBox)(this.gvList.Rows[num1].Cells[0].FindControl("chkContentId"))).Checked)
+                if (((CheckBox)this.gvList.Rows[i].Cells[0].FindControl("chkContentId")).Checked)
                 {
-                    string text4;
-                    text3 = Convert.ToInt32(this.gvList.Rows[num1].Cells[1].Text);
-                    text4 = (text1 + text3);
-                    if(TorneRen.shujuku.ExecuteSql(text4))
+                    id = Convert.ToInt32(this.gvList.Rows[i].Cells[1].Text);
+                    if(TorneRen.shujuku.ExecuteSql(sql + id))
                     {
-                        log.log2DB((((("用户:"
-                                        + base.Session["master_name"].ToString())
-                                        + "将编号为")
-                                        + text3)
-                                        + "的留言信息更新为") + text2);
+                        log.log2DB("用户:"
+                                        + base.Session["master_name"].ToString()
+                                        + "将编号为"
+                                        + id
+                                        + "的留言信息更新为" + oper);
                     }
                 }
             }
@@ -138,20 +135,19 @@ namespace ASP
 
         protected void btnok_Click(object sender, EventArgs e)
         {
-            string text1 = basic.FilterSQL(this.txbhuifu.Text);
-            string text2 = basic.FilterSQL(base.Request["id"]);
+            string huifu = basic.FilterSQL(this.txbhuifu.Text);
+            string idText = basic.FilterSQL(base.Request["id"]);
             int id;
-            if ((text2.Length != 0) && int.TryParse(text2, out id))
+            if (idText.Length != 0 && int.TryParse(idText, out id))
             {
-                string text3 = ((("update liuyan set huifu=\'" + text1) + "\' where id=") + id);
-                UImsg.PageRender(shujuku.ExecuteSql(text3));
+                string sql = "update liuyan set huifu=\'" + huifu + "\' where id=" + id;
+                UImsg.PageRender(shujuku.ExecuteSql(sql));
             }
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            int num = this.gvList.PageCount;
-            if((num > 1))
+            if(this.gvList.PageCount > 1)
             {
                 this.gvList.PageIndex = e.NewPageIndex;
                 this.bindData();
@@ -164,7 +160,7 @@ namespace ASP
 
         protected void gvList_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            if ((e.Row.RowType == DataControlRowType.DataRow))
+            if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 e.Row.Attributes.Add("onmouseover", "c=this.style.backgroundColor;this.style.backgroundColor=\'#f4f5eb\'");
                 e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=c");
@@ -178,11 +174,11 @@ namespace ASP
             {
                 this.bindData();
             }
-            string text1 = basic.FilterSQL(base.Request["action"]);
-            if((text1 == "huifu"))
+            string action = basic.FilterSQL(base.Request["action"]);
+            if(action == "huifu")
             {
                 this.plhuifu.Visible = true;
-                this.lblmb.Text = ("第 " + basic.ForTXT(basic.FilterSQL(base.Request["id"]))) + " 号留言";
+                this.lblmb.Text = "第 " + basic.ForTXT(basic.FilterSQL(base.Request["id"])) + " 号留言";
             }
             else
             {
@@ -192,7 +188,7 @@ namespace ASP
 
         protected void PagerButtonClick(object sender, EventArgs e)
         {
-            this.gvList.PageIndex = (Convert.ToInt32(((LinkButton)sender).CommandName) - 1);
+            this.gvList.PageIndex = Convert.ToInt32(((LinkButton)sender).CommandName) - 1;
             this.bindData();
             this.btnall.Text = "选择全部";
         }
@@ -201,7 +197,7 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
 
@@ -209,7 +205,7 @@ namespace ASP
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
