@@ -27,59 +27,56 @@ namespace ASP
 
         protected void btnok_Click(object sender, EventArgs e)
         {
-            string text1 = basic.FilterSQL(this.txbsiteurl.Text);
-            string text2 = basic.FilterSQL(this.txbcachesj.Text);
-            string text3 = basic.FilterSQL(this.txbindex.Text);
-            string text4 = basic.FilterSQL(this.txbsitename.Text);
-            string text5 = basic.SafeRequest(this.txbqdh.Text);
-            string text6 = basic.SafeRequest(this.txbhdh.Text);
-            string text7 = basic.SafeRequest(this.txbbanner.Text);
-            string text8 = basic.SafeRequest(this.txblogo.Text);
-            string text9 = basic.SafeRequest(this.txbmeta.Text);
-            string text10 = basic.SafeRequest(this.txbbottom.Text);
-            if(((text1.Length <= 0)
-                            || ((text2.Length <= 0)
-                            || ((text3.Length <= 0) || (text4.Length <= 0)))))
+            string siteUrl = basic.FilterSQL(this.txbsiteurl.Text);
+            string cacheSj = basic.FilterSQL(this.txbcachesj.Text);
+            string indexUrl = basic.FilterSQL(this.txbindex.Text);
+            string siteName = basic.FilterSQL(this.txbsitename.Text);
+            string qiandaohang = basic.SafeRequest(this.txbqdh.Text);
+            string houdaohang = basic.SafeRequest(this.txbhdh.Text);
+            string banner = basic.SafeRequest(this.txbbanner.Text);
+            string logo = basic.SafeRequest(this.txblogo.Text);
+            string meta = basic.SafeRequest(this.txbmeta.Text);
+            string bottom = basic.SafeRequest(this.txbbottom.Text);
+            if(siteUrl.Length <= 0 || cacheSj.Length <= 0 || indexUrl.Length <= 0 || siteName.Length <= 0)
             {
                 JS.Alert("请检查输入！不能有空值");
             }
             else
             {
-                if(!PageValidate.IsNumber(text2))
+                if(!PageValidate.IsNumber(cacheSj))
                 {
                     JS.Alert("请在缓存时间框输入数字");
                 }
                 else
                 {
-                    string text11 = ("update config set bottom=\'" + text10
+                    string sql = "update config set bottom=\'" + bottom
                                     + "\',meta=\'"
-                                    + text9
+                                    + meta
                                     + "\',logo=\'"
-                                    + text8
+                                    + logo
                                     + "\',banner=\'"
-                                    + text7
+                                    + banner
                                     + "\',houdaohang=\'"
-                                    + text6
+                                    + houdaohang
                                     + "\',qiandaohang=\'"
-                                    + text5
+                                    + qiandaohang
                                     + "\',sitename=\'"
-                                    + text4
+                                    + siteName
                                     + "\',indexredict=\'"
-                                    + text3
+                                    + indexUrl
                                     + "\',cachesj=\'"
-                                    + text2
+                                    + cacheSj
                                     + "\',siteurl=\'"
-                                    + text1
-                                    + "\' where id=\'1\'");
-                    UImsg.PageRender(shujuku.ExecuteSql(text11));
+                                    + siteUrl
+                                    + "\' where id=\'1\'";
+                    UImsg.PageRender(shujuku.ExecuteSql(sql));
                 }
             }
         }
 
         private void GetSiteUrl()
         {
-            string text1 = base.Request.Url.AbsoluteUri;
-            this.lblsiteurl.Text = ("建议参考值" + text1.Replace("ui/siteconfig.aspx", ""));
+            this.lblsiteurl.Text = "建议参考值" + base.Request.Url.AbsoluteUri.Replace("ui/siteconfig.aspx", "");
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -105,7 +102,7 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
 
@@ -113,7 +110,7 @@ namespace ASP
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
