@@ -22,14 +22,14 @@ namespace ASP
         {
             get
             {
-                return ((DefaultProfile)(this.Context.Profile));
+                return (DefaultProfile)this.Context.Profile;
             }
         }
         protected global_asax ApplicationInstance
         {
             get
             {
-                return ((global_asax)(this.Context.ApplicationInstance));
+                return (global_asax)this.Context.ApplicationInstance;
             }
         }
     }
