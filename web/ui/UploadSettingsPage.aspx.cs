@@ -58,7 +58,7 @@ public class UploadSettingsPage : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         basic.CheckAdmin(this);
-        m_sSaveFileName = Server.MapPath("../system_dntb/uploadconfig/default.config").ToString();
+        m_sSaveFileName = Server.MapPath("../system_dntb/uploadconfig/default.config");
         if (!IsPostBack)
         {
             UpBinder(m_sSaveFileName);
