@@ -11,7 +11,6 @@ namespace DragonWebControls
     using System.Text.RegularExpressions;
     using System.Web;
     using System.Drawing.Design;
-    using SortCommandEventHandler = System.Web.UI.WebControls.DataGridSortCommandEventHandler;
 
     /// <summary>
     /// Pages the linked DataGrid. It hides the grid's own pager, keeps page index and sort state in
@@ -1102,7 +1101,7 @@ namespace DragonWebControls
 
             // SortCommand subscribers run after the sort state is updated. Rebinding the grid is
             // left to them.
-            SortCommandEventHandler sp = (SortCommandEventHandler)Events[SortEvent];
+            DataGridSortCommandEventHandler sp = (DataGridSortCommandEventHandler)Events[SortEvent];
             if (sp != null) sp(source, e);
 
         }
