@@ -256,7 +256,7 @@ namespace DragonWebControls
             // 24/10 = 2, so the groups are 0, 1 and 2. PageCount 0 gives -1/10 = 0.
             get
             {
-                return (int)Decimal.Truncate(((PageCount - 1) / ButtonCount));
+                return (int)Decimal.Truncate((PageCount - 1) / ButtonCount);
 
             }
 
@@ -811,7 +811,7 @@ namespace DragonWebControls
                             _Table = ((DataSet)_DataGrid.DataSource).Tables[0];
                         break;
                     case "DataTable":
-                        _Table = ((DataTable)_DataGrid.DataSource);
+                        _Table = (DataTable)_DataGrid.DataSource;
                         break;
                     default:
                         switch (_DataGrid.DataSource.GetType().BaseType.Name)
@@ -844,8 +844,7 @@ namespace DragonWebControls
                 {
                     // The item is captured before SelectedIndex is reset, because SelectedItem
                     // follows SelectedIndex.
-                    DataGridItem selectitem = null;
-                    selectitem = _DataGrid.SelectedItem;
+                    DataGridItem selectitem = _DataGrid.SelectedItem;
                     _DataGrid.SelectedIndex = -1;
                     if (selectitem != null) SetColor(selectitem);
                 }
@@ -881,8 +880,8 @@ namespace DragonWebControls
                                 MyItem.Attributes["onmouseout"] = "JavaScript:this.bgColor='" + ColorTranslator.ToHtml(this.RowColor) + "';";
                                 if (this.ShowSelectColumn && this.SelectColumnImage != string.Empty)
                                 {
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Text = "<Img src='" + this.SelectColumnImage + "' style='BORDER-STYLE:none'>";
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Enabled = true;
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Text = "<Img src='" + this.SelectColumnImage + "' style='BORDER-STYLE:none'>";
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Enabled = true;
                                 }
                             }
                             break;
@@ -893,8 +892,8 @@ namespace DragonWebControls
                                 MyItem.Attributes["onmouseout"] = "JavaScript:this.bgColor='" + ColorTranslator.ToHtml(this.AlternatingRowColor) + "';";
                                 if (this.ShowSelectColumn && this.SelectColumnImage != string.Empty)
                                 {
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Text = "<Img src='" + this.SelectColumnImage + "' style='BORDER-STYLE:none'>";
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Enabled = true;
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Text = "<Img src='" + this.SelectColumnImage + "' style='BORDER-STYLE:none'>";
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Enabled = true;
                                 }
                             }
                             break;
@@ -908,8 +907,8 @@ namespace DragonWebControls
                                 // re-enable the button.
                                 if (this.ShowSelectColumn && this.SelectColumnSelectImage != string.Empty)
                                 {
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Text = "<Img src='" + this.SelectColumnSelectImage + "' style='BORDER-STYLE:none'>";
-                                    ((LinkButton)(MyItem.Cells[0].Controls[0])).Enabled = false;
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Text = "<Img src='" + this.SelectColumnSelectImage + "' style='BORDER-STYLE:none'>";
+                                    ((LinkButton)MyItem.Cells[0].Controls[0]).Enabled = false;
                                 }
                             }
                             break;
@@ -1278,7 +1277,7 @@ namespace DragonWebControls
                             }
                             bc.HeaderStyle.Width = this.SelectColumnWidth;
 
-                            _DataGrid.Columns.AddAt(0, (DataGridColumn)bc);
+                            _DataGrid.Columns.AddAt(0, bc);
                         }
                     }
                     else
@@ -1308,7 +1307,7 @@ namespace DragonWebControls
                             bc.CommandName = "Select";
                         }
                         bc.HeaderStyle.Width = this.SelectColumnWidth;
-                        _DataGrid.Columns.AddAt(0, (DataGridColumn)bc);
+                        _DataGrid.Columns.AddAt(0, bc);
                     }
                 }
                 else
