@@ -242,9 +242,9 @@ namespace DragonWebControls
             set
             {
                 ViewState["_pageindex"] = value;
-                PageChangeEventHandle pageindex = (PageChangeEventHandle)Events[PageChangeEvent];
+                PageChangeEventHandle handler = (PageChangeEventHandle)Events[PageChangeEvent];
                 _DataGrid.SelectedIndex = -1;
-                if (pageindex != null) pageindex(this, new PageChangeEventArgs(PageIndex));
+                if (handler != null) handler(this, new PageChangeEventArgs(PageIndex));
             }
 
         }
@@ -570,16 +570,16 @@ namespace DragonWebControls
             // value throws at Length.
             set
             {
-                string[] test = value;
-                int length = test.Length;
+                string[] fields = value;
+                int length = fields.Length;
                 if (length > 0)
                 {
                     for (int i = 0; i < length; i++)
                     {
-                        test[i] = test[i].ToUpper();
+                        fields[i] = fields[i].ToUpper();
                     }
                 }
-                ViewState["_NavigationField"] = test;
+                ViewState["_NavigationField"] = fields;
             }
         }
         [DefaultValue(true), Category("DataGrid 设置"), Description("是否显示选择列。")]
@@ -1100,8 +1100,8 @@ namespace DragonWebControls
 
             // SortCommand subscribers run after the sort state is updated. Rebinding the grid is
             // left to them.
-            DataGridSortCommandEventHandler sp = (DataGridSortCommandEventHandler)Events[SortEvent];
-            if (sp != null) sp(source, e);
+            DataGridSortCommandEventHandler handler = (DataGridSortCommandEventHandler)Events[SortEvent];
+            if (handler != null) handler(source, e);
 
         }
 
