@@ -265,44 +265,44 @@ namespace DragonWebControls
 
 			// The input is narrowed by the drop-down button plus extra border. For example,
 			// BorderWidth 2 gives 21 + 2*(2-1) = 23px less than the parent's width.
-			string c="POSITION:static;WIDTH:Expression(this.parentElement.offsetWidth-"+(21+2*(this.BorderWidth.Value-1)).ToString()+");border-style:None;";
-			c+="BACKGROUND-COLOR: transparent;";
-			string d;
+			string css="POSITION:static;WIDTH:Expression(this.parentElement.offsetWidth-"+(21+2*(this.BorderWidth.Value-1)).ToString()+");border-style:None;";
+			css+="BACKGROUND-COLOR: transparent;";
+			string disabled;
 			if(this.Enabled)
 			{
-				d="";
+				disabled="";
 			}
 			else
 			{
-				d=" disabled ";
+				disabled=" disabled ";
 			}
-			string e="";
+			string decoration="";
 			if(this.Font.Name!=string.Empty)
 			{
-				c+="FONT-FAMILY:"+Font.Name+";";
+				css+="FONT-FAMILY:"+Font.Name+";";
 			}
-			if(this.Font.Bold)c+="FONT-WEIGHT: bold;";
-			if(this.Font.Italic)c+="FONT-STYLE: italic;";
+			if(this.Font.Bold)css+="FONT-WEIGHT: bold;";
+			if(this.Font.Italic)css+="FONT-STYLE: italic;";
 			// Decorations are appended so several can combine, for example " line-through
 			// underline ".
-			if(this.Font.Strikeout)e=" line-through ";
-			if(this.Font.Underline)e=e+"  underline ";
-			if(this.Font.Overline)e=e+"  overline ";
-			if(e!="")c+="TEXT-DECORATION:"+e+";";
-			if(this.ForeColor!=Color.Empty)c+="COLOR:"+ColorTranslator.ToHtml(this.ForeColor)+";";
+			if(this.Font.Strikeout)decoration=" line-through ";
+			if(this.Font.Underline)decoration=decoration+"  underline ";
+			if(this.Font.Overline)decoration=decoration+"  overline ";
+			if(decoration!="")css+="TEXT-DECORATION:"+decoration+";";
+			if(this.ForeColor!=Color.Empty)css+="COLOR:"+ColorTranslator.ToHtml(this.ForeColor)+";";
 			// With AutoPostBack, the postback fires only when the client validateDate() returns
 			// true.
-			if(this.AutoPostBack)this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+d+"style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange="+"\"javaScript:if (validateDate()==true){"+this.Page.GetPostBackEventReference(this)+"}\""+">"));
-			else this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+d+"style='"+c+"'value='"+EncodeAttribute(this.Text)+"' onchange=javaScript:validateDate();>"));
-			c="WIDTH: 19px; FONT-FAMILY: Marlett;HEIGHT: 20px;";
+			if(this.AutoPostBack)this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+disabled+"style='"+css+"'value='"+EncodeAttribute(this.Text)+"' onchange="+"\"javaScript:if (validateDate()==true){"+this.Page.GetPostBackEventReference(this)+"}\""+">"));
+			else this.Controls.Add(new LiteralControl("<input name='"+this.UniqueID+"'"+disabled+"style='"+css+"'value='"+EncodeAttribute(this.Text)+"' onchange=javaScript:validateDate();>"));
+			css="WIDTH: 19px; FONT-FAMILY: Marlett;HEIGHT: 20px;";
 			if(this.ButtonColorType)
 			{
-				c=c+"BORDER-STYLE:solid;BORDER-WIDTH: 1px;BORDER-COLOR:"+ColorTranslator.ToHtml(this.CalendarStyle.BorderColor)+";FILTER:progid:dximagetransform.microsoft.gradient(gradienttype=0, startcolorstr="+ColorTranslator.ToHtml(this.CalendarStyle.StartColor)+", endcolorstr="+ColorTranslator.ToHtml(this.CalendarStyle.EndColor)+") ;";
+				css=css+"BORDER-STYLE:solid;BORDER-WIDTH: 1px;BORDER-COLOR:"+ColorTranslator.ToHtml(this.CalendarStyle.BorderColor)+";FILTER:progid:dximagetransform.microsoft.gradient(gradienttype=0, startcolorstr="+ColorTranslator.ToHtml(this.CalendarStyle.StartColor)+", endcolorstr="+ColorTranslator.ToHtml(this.CalendarStyle.EndColor)+") ;";
 			}
 			
 			// Clicking passes the text input and CalendarStyle.ToString() to the script's
 			// popCalendar.
-			this.Controls.Add(new LiteralControl("<input name=B_"+this.UniqueID+d+" type=button value='6' hidefocus style='"+c+"' onclick=javaScript:popCalendar(document.all('"+this.UniqueID+"'),"+"\""+this.CalendarStyle.ToString()+"\""+") onselectstart='javaScript:return false';>"));
+			this.Controls.Add(new LiteralControl("<input name=B_"+this.UniqueID+disabled+" type=button value='6' hidefocus style='"+css+"' onclick=javaScript:popCalendar(document.all('"+this.UniqueID+"'),"+"\""+this.CalendarStyle.ToString()+"\""+") onselectstart='javaScript:return false';>"));
 
 		}
 		/// <summary>
