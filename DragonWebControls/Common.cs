@@ -42,11 +42,11 @@ namespace DragonWebControls
 				byte[] bytesOfIV = Encoding.ASCII.GetBytes(IV);
 				DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
 				MemoryStream stream = new MemoryStream();
-				CryptoStream stream2 = new CryptoStream(stream, provider.CreateEncryptor(bytesOfKey, bytesOfIV), CryptoStreamMode.Write);
-				StreamWriter writer = new StreamWriter(stream2);
+				CryptoStream cryptoStream = new CryptoStream(stream, provider.CreateEncryptor(bytesOfKey, bytesOfIV), CryptoStreamMode.Write);
+				StreamWriter writer = new StreamWriter(cryptoStream);
 				writer.Write(data);
 				writer.Flush();
-				stream2.FlushFinalBlock();
+				cryptoStream.FlushFinalBlock();
 				writer.Flush();
 				return HttpContext.Current.Server.UrlEncode(Convert.ToBase64String(stream.GetBuffer(), 0, (int) stream.Length));
 			}
@@ -87,8 +87,8 @@ namespace DragonWebControls
 				}
 				DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
 				MemoryStream stream = new MemoryStream(byteArray);
-				CryptoStream stream2 = new CryptoStream(stream, provider.CreateDecryptor(bytesOfKey, bytesOfIV), CryptoStreamMode.Read);
-				StreamReader reader = new StreamReader(stream2);
+				CryptoStream cryptoStream = new CryptoStream(stream, provider.CreateDecryptor(bytesOfKey, bytesOfIV), CryptoStreamMode.Read);
+				StreamReader reader = new StreamReader(cryptoStream);
 				try 
 				{
 					return reader.ReadToEnd();
