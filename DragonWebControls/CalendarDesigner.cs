@@ -16,8 +16,8 @@ namespace DragonWebControls
 			try
 			{
 				XPCalendar calendar = (XPCalendar)this.Component;
-				StringWriter str = new StringWriter();
-				HtmlTextWriter tex = new HtmlTextWriter(str);
+				StringWriter stringWriter = new StringWriter();
+				HtmlTextWriter htmlWriter = new HtmlTextWriter(stringWriter);
 				DropDownList drop = new DropDownList();
 				drop.Items.Add(calendar.Text);
 				drop.Width = calendar.Width;
@@ -27,8 +27,8 @@ namespace DragonWebControls
 				drop.BackColor = calendar.BackColor;
 				drop.Font.CopyFrom(calendar.Font);
 				drop.ForeColor = calendar.ForeColor;
-				drop.RenderControl(tex);
-				return str.ToString();
+				drop.RenderControl(htmlWriter);
+				return stringWriter.ToString();
 			}
 			catch
 			{

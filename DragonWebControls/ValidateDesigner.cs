@@ -16,20 +16,20 @@ namespace DragonWebControls
 		{
 			try
 			{
-				ValidateCode calendar = (ValidateCode)this.Component;
-				StringWriter str = new StringWriter();
-				HtmlTextWriter tex = new HtmlTextWriter(str);
+				ValidateCode validateCode = (ValidateCode)this.Component;
+				StringWriter stringWriter = new StringWriter();
+				HtmlTextWriter htmlWriter = new HtmlTextWriter(stringWriter);
 				System.Web.UI.WebControls.Label lb=new System.Web.UI.WebControls.Label();
 				lb.Text="验证码";
-				lb.Width = calendar.Width;
-				lb.Height = calendar.Height;
-				lb.BorderStyle = calendar.BorderStyle;
-				lb.BorderColor = calendar.BorderColor;
-				lb.BackColor = calendar.BackColor;
-				lb.Font.CopyFrom(calendar.Font);
-				lb.ForeColor = calendar.ForeColor;
-				lb.RenderControl(tex);
-				return str.ToString();
+				lb.Width = validateCode.Width;
+				lb.Height = validateCode.Height;
+				lb.BorderStyle = validateCode.BorderStyle;
+				lb.BorderColor = validateCode.BorderColor;
+				lb.BackColor = validateCode.BackColor;
+				lb.Font.CopyFrom(validateCode.Font);
+				lb.ForeColor = validateCode.ForeColor;
+				lb.RenderControl(htmlWriter);
+				return stringWriter.ToString();
 			}
 			catch
 			{
