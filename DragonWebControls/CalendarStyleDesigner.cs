@@ -28,7 +28,7 @@ namespace DragonWebControls
 				ColorList style=new ColorList();
 				try
 				{
-					string[] nombres= (value.ToString()).Split(new Char[]{';'});
+					string[] nombres= value.ToString().Split(new Char[]{';'});
 					style.StartColor=System.Drawing.ColorTranslator.FromHtml(nombres[0]);
 					style.EndColor=System.Drawing.ColorTranslator.FromHtml(nombres[1]);
 					style.HightColor=System.Drawing.ColorTranslator.FromHtml(nombres[2]);
@@ -57,7 +57,7 @@ namespace DragonWebControls
 
 		public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{
-			if (destinationType==(typeof(string)))
+			if (destinationType==typeof(string))
 			{
 				try
 				{
