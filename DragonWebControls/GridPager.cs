@@ -256,7 +256,7 @@ namespace DragonWebControls
             // 24/10 = 2, so the groups are 0, 1 and 2. PageCount 0 gives -1/10 = 0.
             get
             {
-                return (int)Decimal.Truncate((PageCount - 1) / ButtonCount);
+                return (PageCount - 1) / ButtonCount;
 
             }
 
@@ -269,7 +269,7 @@ namespace DragonWebControls
             // to 20.
             get
             {
-                return (int)Decimal.Truncate(PageIndex / ButtonCount);
+                return PageIndex / ButtonCount;
 
             }
 
