@@ -446,7 +446,7 @@ namespace DragonWebControls
 		/// <returns></returns>
 		private string GetRandomizeCode ()
 		{
-			string _str="";
+			string code="";
 			using ( RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider () )
 			{
 				for ( int i=1 ; i<=this.CodeLength ; i++ )
@@ -454,21 +454,21 @@ namespace DragonWebControls
 					switch (this.CodeType )
 					{
 						case enumCodeType.数字字母 :
-							_str += GetLetterOrNumber(rng);
+							code += GetLetterOrNumber(rng);
 							break;
 						case enumCodeType.数字 :
-							_str += NextRandom (rng, 0, 10).ToString ();
+							code += NextRandom (rng, 0, 10).ToString ();
 							break;
 						case enumCodeType.字母 :
-							_str += GetLetter(rng);
+							code += GetLetter(rng);
 							break;
 					}
 				}
 			}
 			//Store RandomizeCode into Session
 			//出于变量考虑，加上Page名，和UniqueID，防止Session冲突
-			Page.Session [Page.Session.SessionID + "_" + Page.Request.Path + "_" + UniqueID + "_code"] = _str;
-			return _str;
+			Page.Session [Page.Session.SessionID + "_" + Page.Request.Path + "_" + UniqueID + "_code"] = code;
+			return code;
 		}
 
 		/// <summary>
