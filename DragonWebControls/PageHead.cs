@@ -205,14 +205,14 @@ namespace DragonWebControls
 				}
 			set
 			{
-				string bv=value;
+				string path=value;
 				// A trailing slash is added so that file names can be joined straight onto the
 				// path; for example "img" becomes "img/". An empty or null value throws.
-				if (bv.Substring(bv.Length-1,1)!="/")
+				if (path.Substring(path.Length-1,1)!="/")
 				{
-					bv=bv+"/";
+					path=path+"/";
 				}
-				ViewState["_DefaultPath"]=bv;
+				ViewState["_DefaultPath"]=path;
 			}
 		}
 
