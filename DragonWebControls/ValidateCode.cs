@@ -478,8 +478,7 @@ namespace DragonWebControls
 		/// <returns></returns>
 		private string GetLetterOrNumber (RandomNumberGenerator rnd)
 		{
-			int intTmp = NextRandom (rnd, 0, 2) ;
-			if ( intTmp == 0 )
+			if ( NextRandom (rnd, 0, 2) == 0 )
 				return GetLetter (rnd) ;
 			else
 				return NextRandom (rnd, 0, 10).ToString() ;
@@ -491,8 +490,7 @@ namespace DragonWebControls
 		/// <returns></returns>
 		private string GetLetter (RandomNumberGenerator rnd)
 		{
-			int intTmp = NextRandom (rnd, 0, 2) ;
-			if ( intTmp == 0 )
+			if ( NextRandom (rnd, 0, 2) == 0 )
 				return ((char)NextRandom(rnd,65,91)).ToString() ;
 			else
 				return ((char)NextRandom(rnd,97,123)).ToString() ;
