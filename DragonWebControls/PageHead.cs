@@ -826,7 +826,7 @@ namespace DragonWebControls
 						// Delete only posts back after the browser confirm dialog returns true; on
 						// cancel the handler returns false, so the button's default action is
 						// stopped too.
-						bt.Attributes["onclick"]="if(confirm('确定删除当前的记录？')==true){ " + valid + "DragonPageHead"+this.Page.GetPostBackClientEvent(this,key.ToString()) + ";} else {return false}" ;
+						bt.Attributes["onclick"]="if(confirm('确定删除当前的记录？')==true){ " + valid + "DragonPageHead"+this.Page.GetPostBackClientEvent(this,key) + ";} else {return false}" ;
 					}
 				}
 				bt.RenderControl(writer);
