@@ -134,36 +134,36 @@ namespace DragonWebControls
 			DDlist.RenderControl(output);	
 		
 			#region 编辑文本框
-			TextBox t=new TextBox();
-			t.Enabled=this.Enabled ;
-			t.Text =SelectedItem==null ? String.Empty : this.SelectedItem.Text;
+			TextBox textBox=new TextBox();
+			textBox.Enabled=this.Enabled ;
+			textBox.Text =SelectedItem==null ? String.Empty : this.SelectedItem.Text;
 			if(AutoPostBack)
 			{
-				t.Attributes["onChange"]=Page.GetPostBackClientEvent(this,"") ;
+				textBox.Attributes["onChange"]=Page.GetPostBackClientEvent(this,"") ;
 			}
-			t.ID=this.UniqueID ;
-			t.Width=this.Width ;
-            t.Font.MergeWith(this.Font) ;
-			t.BackColor =this.BackColor ;
-			t.ForeColor =this.ForeColor ;
-			t.CssClass =CssClass ;
+			textBox.ID=this.UniqueID ;
+			textBox.Width=this.Width ;
+            textBox.Font.MergeWith(this.Font) ;
+			textBox.BackColor =this.BackColor ;
+			textBox.ForeColor =this.ForeColor ;
+			textBox.CssClass =CssClass ;
 			if (DropDownType==enumDropDownType.DropDownList)
 			{
-				t.Attributes["readonly"]="true"  ;//使textbox只读
+				textBox.Attributes["readonly"]="true"  ;//使textbox只读
 			}
 
 			if (this.Attributes.CssStyle["POSITION"]!=null && this.Attributes.CssStyle["POSITION"].ToLower()=="absolute")
 			{
-				t.Attributes.CssStyle.Add("POSITION",Attributes.CssStyle["POSITION"]);
-				t.Attributes.CssStyle.Add("TOP",Attributes.CssStyle["TOP"]);
+				textBox.Attributes.CssStyle.Add("POSITION",Attributes.CssStyle["POSITION"]);
+				textBox.Attributes.CssStyle.Add("TOP",Attributes.CssStyle["TOP"]);
 			}
 			else
 			{
-				t.Attributes.CssStyle.Add("POSITION","relative");
-				t.Attributes.CssStyle.Add("TOP","-1");			
+				textBox.Attributes.CssStyle.Add("POSITION","relative");
+				textBox.Attributes.CssStyle.Add("TOP","-1");			
 			}
-			t.Attributes.CssStyle.Add("LEFT",Attributes.CssStyle["LEFT"]);
-			t.RenderControl(output);
+			textBox.Attributes.CssStyle.Add("LEFT",Attributes.CssStyle["LEFT"]);
+			textBox.RenderControl(output);
 			#endregion
 
 			output.RenderEndTag();
